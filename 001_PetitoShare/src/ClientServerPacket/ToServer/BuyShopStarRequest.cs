@@ -1,0 +1,39 @@
+using Petito_Share.ClientServerPacket.ShareFormat;
+using ProtoBuf;
+
+namespace Petito_Share.ClientServerPacket.ToServer
+{
+    /// <summary>
+    /// ショップ　スター購入リクエスト
+    /// </summary>
+    [ProtoContract]
+    public class BuyShopStarRequest : IToServerPacketUser
+    {
+        /// <summary>ページ名</summary>
+        public const string PAGE_NAME = "BuyShopStar.aspx";
+        private ShopStar shopStar;
+        #region IToServerPacketUser
+        /// <summary>ページ名</summary>
+        public string PageName => PAGE_NAME;
+        /// <summary>ユーザーキー</summary>
+        [ProtoMember(1)]
+        public long UserKey { get; set; }
+        /// <summary>ユーザーUUID</summary>
+        [ProtoMember(2)]
+        public string UserUUID { get; set; }
+        /// <summary>サーバーキー</summary>
+        [ProtoMember(3)]
+        public int ServerKey { get; set; }
+        #endregion
+        /// <summary>ショップ　スター</summary>
+        [ProtoMember(4)]
+        public ShopStar ShopStar
+        {
+            get { return shopStar ?? (shopStar = new ShopStar()); }
+            set { shopStar = value; }
+        }
+        /// <summary>言語ナンバー</summary>
+        [ProtoMember(5)]
+        public int LanguageNumber { get; set; }
+    }
+}

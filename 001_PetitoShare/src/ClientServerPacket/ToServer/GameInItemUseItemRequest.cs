@@ -1,0 +1,40 @@
+using Petito_Enum;
+using ProtoBuf;
+
+namespace Petito_Share.ClientServerPacket.ToServer
+{
+    /// <summary>
+    /// ゲーム内アイテム使用リクエスト
+    /// </summary>
+    [ProtoContract]
+    public class GameInItemUseItemRequest : IToServerPacketUser
+    {
+        /// <summary>ページ名</summary>
+        public const string PAGE_NAME = "GameInItemUseItem.aspx";
+        #region IToServerPacketUser
+        /// <summary>ページ名</summary>
+        public string PageName => PAGE_NAME;
+        /// <summary>ユーザーキー</summary>
+        [ProtoMember(1)]
+        public long UserKey { get; set; }
+        /// <summary>ユーザーUUID</summary>
+        [ProtoMember(2)]
+        public string UserUUID { get; set; }
+        /// <summary>サーバーキー</summary>
+        [ProtoMember(3)]
+        public int ServerKey { get; set; }
+        #endregion
+        /// <summary>ゲーム内消費アイテムの種類</summary>
+        [ProtoMember(4)]
+        public ConsumableItemTypes ConsumableItemType { get; set; }
+        /// <summary>ゲーム内アイテム使用の種別</summary>
+        [ProtoMember(5)]
+        public InGameItemUseTypes InGameItemUseType { get; set; }
+        /// <summary>プラスアイテムカウント</summary>
+        [ProtoMember(6)]
+        public int ItemCount { get; set; }
+        /// <summary>ゲーム開始回数</summary>
+        [ProtoMember(7)]
+        public int GameStartCount { get; set; }
+    }
+}

@@ -1,0 +1,47 @@
+using OwlLibForUnity.Network;
+
+using Petito_Share.ClientServerPacket.ShareFormat;
+using ProtoBuf;
+
+namespace Petito_Share.ClientServerPacket.ToServer
+{
+    using ProtoMember = ProtoBuf.ProtoMemberAttribute;
+
+    [ProtoContract]
+    public class LoginAccountWithLinkBenderRequest : IToServerPacketBase
+    {
+        public const string PAGE_NAME = "LoginAccountWithLinkBender.aspx";
+
+        private AppleAccountLink appleAccountLink;
+
+        public string PageName
+        {
+            get
+            {
+                return PAGE_NAME;
+            }
+        }
+
+        [ProtoMember(1)]
+        public Petito_Enum.AcccountLinkBenderType BenderType { get; set; }
+
+        [ProtoMember(2)]
+        public string BenderId { get; set; }
+
+        [ProtoMember(3)]
+        public string BenderToken { get; set; }
+
+        [ProtoMember(4)]
+        public AppleAccountLink AppleAccountLink
+        {
+            get
+            {
+                return appleAccountLink ?? (appleAccountLink = new AppleAccountLink());
+            }
+            set
+            {
+                appleAccountLink = value;
+            }
+        }
+    }
+}

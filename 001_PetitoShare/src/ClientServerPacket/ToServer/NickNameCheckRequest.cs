@@ -1,0 +1,23 @@
+using OwlLibForUnity.Network;
+using ProtoBuf;
+
+namespace Petito_Share.ClientServerPacket.ToServer
+{
+    using ProtoMember = ProtoBuf.ProtoMemberAttribute;
+
+    [ProtoContract]
+    public class NickNameCheckRequest : IToServerPacketBase
+    {
+        public const string PAGE_NAME = "NickNameCheck.aspx";
+        public string PageName
+        {
+            get
+            {
+                return PAGE_NAME;
+            }
+        }
+
+        [ProtoMember(1)]
+        public string NickName { get; set; }
+    }
+}

@@ -1,0 +1,23 @@
+using OwlLibForUnity.Network;
+using ProtoBuf;
+
+namespace Petito_Share.ClientServerPacket.ToServer
+{
+    using ProtoMember = ProtoBuf.ProtoMemberAttribute;
+
+    [ProtoContract]
+    public class ServerTimeRequest : IToServerPacketBase
+    {
+        public const string PAGE_NAME = "ServerTime.aspx";
+        public string PageName
+        {
+            get
+            {
+                return PAGE_NAME;
+            }
+        }
+
+        [ProtoMember(1)]
+        public int RandomValue { get; set; }
+    }
+}

@@ -1,0 +1,42 @@
+using Petito_Share.ClientServerPacket.ShareFormat;
+using ProtoBuf;
+
+namespace Petito_Share.ClientServerPacket.ToServer
+{
+    /// <summary>
+    /// ユーザーの実績グループ　獲得リクエスト
+    /// </summary>
+    [ProtoContract]
+    public class UserAchievementGroupAcquireRequest : IToServerPacketUser
+    {
+        /// <summary>ページ名</summary>
+        public const string PAGE_NAME = "UserAchievementGroupAcquire.aspx";
+        private RewardItem rewardItem;
+        #region IToServerPacketUser
+        /// <summary>ページ名</summary>
+        public string PageName => PAGE_NAME;
+        /// <summary>ユーザーキー</summary>
+        [ProtoMember(1)]
+        public long UserKey { get; set; }
+        /// <summary>ユーザーUUID</summary>
+        [ProtoMember(2)]
+        public string UserUUID { get; set; }
+        /// <summary>サーバーキー</summary>
+        [ProtoMember(3)]
+        public int ServerKey { get; set; }
+        #endregion
+        /// <summary>実績グループID</summary>
+        [ProtoMember(4)]
+        public int AchievementGroupId { get; set; }
+        /// <summary>報酬アイテム</summary>
+        [ProtoMember(5)]
+        public RewardItem RewardItem
+        {
+            get { return rewardItem ?? (rewardItem = new RewardItem()); }
+            set { rewardItem = value; }
+        }
+        /// <summary>言語ナンバー</summary>
+        [ProtoMember(6)]
+        public int LanguageNumber { get; set; }
+    }
+}

@@ -1,0 +1,30 @@
+using ProtoBuf;
+
+namespace Petito_Share.ClientServerPacket.ToServer
+{
+    /// <summary>
+    /// ユーザーのメインキャラ選択リクエスト
+    /// </summary>
+    [ProtoContract]
+    public class UserChoiceMainCharacterUpdateRequest : IToServerPacketUser
+    {
+        /// <summary>ページ名</summary>
+        public const string PAGE_NAME = "UserChoiceMainCharacter.aspx";
+        #region IToServerPacketUser
+        /// <summary>ページ名</summary>
+        public string PageName => PAGE_NAME;
+        /// <summary>ユーザーキー</summary>
+        [ProtoMember(1)]
+        public long UserKey { get; set; }
+        /// <summary>ユーザーUUID</summary>
+        [ProtoMember(2)]
+        public string UserUUID { get; set; }
+        /// <summary>サーバーキー</summary>
+        [ProtoMember(3)]
+        public int ServerKey { get; set; }
+        #endregion
+        /// <summary>キャラID</summary>
+        [ProtoMember(4)]
+        public int CharacterId { get; set; }
+    }
+}

@@ -1,0 +1,34 @@
+using System;
+
+using OwlLibForUnity.Network;
+using ProtoBuf;
+
+namespace Petito_Share.ClientServerPacket.ToServer
+{
+    using ProtoMember = ProtoBuf.ProtoMemberAttribute;
+
+    [ProtoContract]
+    public class UserMailBoxRequest : IToServerPacketUser
+    {
+        public const string PAGE_NAME = "UserMailBox.aspx";
+        public string PageName
+        {
+            get
+            {
+                return PAGE_NAME;
+            }
+        }
+
+        [ProtoMember(1)]
+        public Int64 UserKey { get; set; }
+
+        [ProtoMember(2)]
+        public string UserUUID { get; set; }
+
+        [ProtoMember(3)]
+        public int ServerKey { get; set; }
+
+        [ProtoMember(4)]
+        public int PageIndex { get; set; }
+    }
+}

@@ -1,0 +1,39 @@
+using ProtoBuf;
+
+namespace Petito_Share.ClientServerPacket.ToServer
+{
+    /// <summary>
+    /// ユーザーのニックネームの変更リクエスト
+    /// </summary>
+    [ProtoContract]
+    public class UserNickNameChangeRequest : IToServerPacketUser
+    {
+        /// <summary>ページ名</summary>
+        public const string PAGE_NAME = "UserNickNameChange.aspx";
+        #region IToServerPacketUser
+        /// <summary>ページ名</summary>
+        public string PageName => PAGE_NAME;
+        /// <summary>ユーザーキー</summary>
+        [ProtoMember(1)]
+        public long UserKey { get; set; }
+        /// <summary>ユーザーUUID</summary>
+        [ProtoMember(2)]
+        public string UserUUID { get; set; }
+        /// <summary>サーバーキー</summary>
+        [ProtoMember(3)]
+        public int ServerKey { get; set; }
+        #endregion
+        /// <summary>現連鎖数</summary>
+        [ProtoMember(4)]
+        public int Star { get; set; }
+        /// <summary>使用連鎖数</summary>
+        [ProtoMember(5)]
+        public int UseStar { get; set; }
+        /// <summary>ニックネーム</summary>
+        [ProtoMember(6)]
+        public string NickName { get; set; }
+        /// <summary>変更後のニックネーム</summary>
+        [ProtoMember(7)]
+        public string ChangeNickName { get; set; }
+    }
+}

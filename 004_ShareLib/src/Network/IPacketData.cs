@@ -1,0 +1,7 @@
+namespace ShareLib.Network
+{
+    public interface IPacketData
+    {
+        int packet_id { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ShareLib.Network.Packet.Headers
+{
+    public interface IFixedSizeHeader
+    {
+        int HeaderSize { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ShareLib.Network.Packet.Headers
+{
+    public interface IPacketIdHeader
+    {
+        int PacketID { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ShareLib.Network.Packet.Headers
+{
+    public interface IPacketSizeHeader
+    {
+        int PacketSize { get; set; }
+    }
+}

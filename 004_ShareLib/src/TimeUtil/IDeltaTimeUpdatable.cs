@@ -1,0 +1,9 @@
+using System;
+
+namespace ShareLib.TimeUtil
+{
+    public interface IDeltaTimeUpdatable
+    {
+        void Update(TimeSpan deltaTime);
+    }
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class AnimState_PuzzleFX_RePosition : StateMachineBehaviour
+{
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class Board : MonoBehaviour
+{
+    public int X;
+
+    public int Y;
+
+    public virtual void Initialize()
+    {
+    }
+}

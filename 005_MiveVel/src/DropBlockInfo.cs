@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class DropBlockInfo
+{
+	public Brick DropBlock;
+	public DropType Type;
+}
