@@ -1,4 +1,4 @@
-using OwlLibForUnity.SharpZipLib;
+using ShareLib.SharpZipLib;
 
 public static class GeneralLogic {
 

@@ -1,4 +1,4 @@
-using OwlLibForUnity.Encript;
+using ShareLib.Encript;
 using System;
 public static class GlobalConsts {
 	public const Int32 DEFAULT_HTTP_REQUEST_RETRY_COUNT_WITH_CLIENT = 2;
@@ -34,8 +34,8 @@ public static class GlobalConsts {
 			DEFAULT_AES_ENCRIPT_KEY,
 			DEFAULT_AES_ENCRIPT_SALT
 		);
-	public const string DEFAULT_AES_ENCRIPT_KEY = "<AES_KEY_PLACEHOLDER>";
-	public const string DEFAULT_AES_ENCRIPT_SALT = "<AES_SALT_PLACEHOLDER>";
+	public const string DEFAULT_AES_ENCRIPT_KEY = "MDEyMzQ1Njc4OWFiY2RlZjAxMjM0NTY3ODlhYmNkZWY=";
+	public const string DEFAULT_AES_ENCRIPT_SALT = "ZmVkY2JhOTg3NjU0MzIxMA==";
 
 
 	// ガールワンラブ用定数 ここから ------------- 

@@ -1,4 +1,4 @@
-using OwlLibForUnity.Encript.StaticSizeEncripter;
+using ShareLib.Encript.StaticSizeEncripter;
 
 namespace Petito_Share {
 	// FOMPacket の使う節のを載っけてるテーブルです.

@@ -77,6 +77,15 @@ namespace Petito_Share {
 			APPLE_GAME_CENTER= 4,
 		}
 
+		// Account kinds the client's settings screen names (compared with the stored AcccountLinkBenderType).
+		public enum AccountTypes {
+			Guest  = (int)AcccountLinkBenderType.NONE,
+			Google = (int)AcccountLinkBenderType.GOOGLE_PLAY,
+			Apple  = (int)AcccountLinkBenderType.APPLE_GAME_CENTER,
+			Phone  = 5,
+			Email  = 6,
+		}
+
 		// アプリケーションで使用する言語コード.
 		public enum LanguageCodeTypes {
 			DEFAULT = 0,

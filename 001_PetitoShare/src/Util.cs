@@ -1,4 +1,4 @@
-using OwlLibForUnity.SharpZipLib;
+using ShareLib.SharpZipLib;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -365,9 +365,9 @@ public sealed partial class PetitoClientPacketDataSerializerRequest : TypeModel 
 		}
 		{
 			global::Petito_Share.Petito_Enum.StoryTypes num4 = instance.StoryType;
-			// StoryTypes.None is treated as the default and omitted; any other member is sent as
+			// StoryTypes.NONE is treated as the default and omitted; any other member is sent as
 			// its underlying int32 value.
-			if (num4 != global::Petito_Share.Petito_Enum.StoryTypes.None) {
+			if (num4 != global::Petito_Share.Petito_Enum.StoryTypes.NONE) {
 				ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
 				ProtoWriter.WriteInt32((int)num4, dest);
 			}

@@ -91,7 +91,7 @@ public sealed partial class PetitoClientPacketDataSerializerRequest : global::Pr
             {
                 // The header has to come directly before the value, and the value write has to
                 // match the wire type the header declares.
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt64(val, dest);
             }
         }
@@ -109,7 +109,7 @@ public sealed partial class PetitoClientPacketDataSerializerRequest : global::Pr
             int val = instance.ServerKey;
             if (val != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, dest);
                 // A negative ServerKey is sign-extended to 64 bits before varint encoding, so -1
                 // takes ten bytes on the wire. ReadInt32 on the other side still restores -1.
                 ProtoBuf.ProtoWriter.WriteInt32(val, dest);
@@ -121,7 +121,7 @@ public sealed partial class PetitoClientPacketDataSerializerRequest : global::Pr
             // id of 0 cannot be told apart from one that was never sent.
             if (val != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt32(val, dest);
             }
         }
@@ -236,7 +236,7 @@ public sealed partial class PetitoClientPacketDataSerializerRequest : global::Pr
             long val = instance.UserKey;
             if (val != default(long))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt64(val, dest);
             }
         }
@@ -252,7 +252,7 @@ public sealed partial class PetitoClientPacketDataSerializerRequest : global::Pr
             int val = instance.ServerKey;
             if (val != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt32(val, dest);
             }
         }
@@ -263,7 +263,7 @@ public sealed partial class PetitoClientPacketDataSerializerRequest : global::Pr
             // leaves it at 0.
             if (val != ((global::Petito_Share.Petito_Enum.ConsumableItemTypes)0))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, dest);
                 // The cast sends only the member's underlying number, so sender and receiver must
                 // agree on the numbering of ConsumableItemTypes. Renumbering a member changes the
                 // meaning of a message encoded with the earlier numbering.
@@ -274,7 +274,7 @@ public sealed partial class PetitoClientPacketDataSerializerRequest : global::Pr
             global::Petito_Share.Petito_Enum.InGameItemUseTypes val = instance.InGameItemUseType;
             if (val != ((global::Petito_Share.Petito_Enum.InGameItemUseTypes)0))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, dest);
                 // InGameItemUseType follows the same rule: its number is written, and value 0 is
                 // omitted.
                 ProtoBuf.ProtoWriter.WriteInt32((int)val, dest);
@@ -286,7 +286,7 @@ public sealed partial class PetitoClientPacketDataSerializerRequest : global::Pr
             // (field 6, varint) followed by the single byte 0x03.
             if (val != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt32(val, dest);
             }
         }
@@ -296,7 +296,7 @@ public sealed partial class PetitoClientPacketDataSerializerRequest : global::Pr
             // counts.
             if (val != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt32(val, dest);
             }
         }
@@ -389,7 +389,7 @@ public sealed partial class PetitoClientPacketDataSerializerRequest : global::Pr
             long val = instance.UserKey;
             if (val != default(long))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt64(val, dest);
             }
         }
@@ -405,7 +405,7 @@ public sealed partial class PetitoClientPacketDataSerializerRequest : global::Pr
             int val = instance.ServerKey;
             if (val != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt32(val, dest);
             }
         }
@@ -415,7 +415,7 @@ public sealed partial class PetitoClientPacketDataSerializerRequest : global::Pr
             // than setting it explicitly.
             if (val != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt32(val, dest);
             }
         }
@@ -425,7 +425,7 @@ public sealed partial class PetitoClientPacketDataSerializerRequest : global::Pr
             // values, so any pair of ints is encoded as given.
             if (val != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt32(val, dest);
             }
         }
@@ -435,7 +435,7 @@ public sealed partial class PetitoClientPacketDataSerializerRequest : global::Pr
             // when it is 0.
             if (val != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt32(val, dest);
             }
         }
@@ -517,7 +517,7 @@ public sealed partial class PetitoClientPacketDataSerializerRequest : global::Pr
             long val = instance.UserKey;
             if (val != default(long))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt64(val, dest);
             }
         }
@@ -533,7 +533,7 @@ public sealed partial class PetitoClientPacketDataSerializerRequest : global::Pr
             int val = instance.ServerKey;
             if (val != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt32(val, dest);
             }
         }
@@ -591,7 +591,7 @@ public sealed partial class PetitoClientPacketDataSerializerRequest : global::Pr
             long val = instance.UserKey;
             if (val != default(long))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt64(val, dest);
             }
         }
@@ -607,7 +607,7 @@ public sealed partial class PetitoClientPacketDataSerializerRequest : global::Pr
             int val = instance.ServerKey;
             if (val != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt32(val, dest);
             }
         }
@@ -634,7 +634,7 @@ public sealed partial class PetitoClientPacketDataSerializerRequest : global::Pr
             int val = instance.ItemType;
             if (val != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, dest);
                 // ItemType is a plain int here, so the value 0 is omitted and any other number is
                 // written as given.
                 ProtoBuf.ProtoWriter.WriteInt32(val, dest);

@@ -12,8 +12,7 @@ using System.Collections.Generic;
 using ProtoBuf;
 using ProtoBuf.Meta;
 using Petito_Share.ClientServerPacket.ShareFormat;
-using Petito_Share.ClientServerPacket.Request;
-using Petito_Share.Petito_Enum;
+using static Petito_Share.Petito_Enum;
 
 public sealed partial class PetitoClientPacketDataSerializerRequest : TypeModel
 {
@@ -303,7 +302,7 @@ public sealed partial class PetitoClientPacketDataSerializerRequest : TypeModel
 				ProtoWriter.WriteInt32(star, writer);
 			}
 			MarketTypes marketType = obj.MarketType;
-			if (marketType != MarketTypes.NONE)
+			if (marketType != default(MarketTypes))
 			{
 				ProtoWriter.WriteFieldHeader(6, WireType.Variant, writer);
 				ProtoWriter.WriteInt32((int)marketType, writer);
@@ -497,7 +496,7 @@ public sealed partial class PetitoClientPacketDataSerializerRequest : TypeModel
 	}
 
 	/// <summary>
-	/// Two varint fields: the reward type as tag 1, skipped when it is UnityReward_NONE, and the
+	/// Two varint fields: the reward type as tag 1, skipped when it is NONE, and the
 	/// count as tag 2, skipped when it is 0.
 	/// </summary>
 	private static void Write(UnityReward obj, ProtoWriter writer)
@@ -507,7 +506,7 @@ public sealed partial class PetitoClientPacketDataSerializerRequest : TypeModel
 			TypeModel.ThrowUnexpectedSubtype(typeof(UnityReward), ((object)obj).GetType());
 		}
 		UnityRewardTypes unityRewardType = obj.UnityRewardType;
-		if (unityRewardType != UnityRewardTypes.UnityReward_NONE)
+		if (unityRewardType != UnityRewardTypes.NONE)
 		{
 			ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 			ProtoWriter.WriteInt32((int)unityRewardType, writer);
@@ -757,7 +756,7 @@ public sealed partial class PetitoClientPacketDataSerializerRequest : TypeModel
 	/// Returning false tells protobuf-net not to include DateTime.Kind when it serializes DateTime
 	/// values.
 	/// </summary>
-	protected internal override bool SerializeDateTimeKind()
+	protected override bool SerializeDateTimeKind()
 	{
 		return false;
 	}

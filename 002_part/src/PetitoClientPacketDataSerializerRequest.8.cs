@@ -18,7 +18,7 @@ public sealed partial class PetitoClientPacketDataSerializerRequest : ProtoBuf.M
 	/// which Write runs. If the value's runtime type does not match the key, the cast throws
 	/// InvalidCastException before anything is written.
 	/// </summary>
-	protected internal override void Serialize(int key, object value, ProtoWriter writer)
+	protected override void Serialize(int key, object value, ProtoWriter writer)
 	{
 		// A key outside 0 to 71 matches no case and falls out of the switch, so nothing is written
 		// and no error is raised. For example, key 72 returns with the writer untouched.
@@ -115,7 +115,7 @@ public sealed partial class PetitoClientPacketDataSerializerRequest : ProtoBuf.M
 	/// value, which may be null, is passed to Read as its starting instance, and whatever Read
 	/// returns becomes the result.
 	/// </summary>
-	protected internal override object Deserialize(int key, object value, ProtoReader reader)
+	protected override object Deserialize(int key, object value, ProtoReader reader)
 	{
 		// Every case returns directly, so no break is needed and exactly one Read runs per call.
 		switch(key)

@@ -13,14 +13,14 @@ using System.Collections.Generic;
 using ProtoBuf.Meta;
 
 
-public sealed partial class TorvoRa : TypeModel { private static void
-Write(Dorlenex_Share.ClientServerPacket.ToServer.UserNickNameChangeRequest value, ProtoBuf.ProtoWriter writer)
+public sealed partial class PetitoClientPacketDataSerializerRequest : TypeModel { private static void
+Write(Petito_Share.ClientServerPacket.ToServer.UserNickNameChangeRequest value, ProtoBuf.ProtoWriter writer)
 {
   // The writer handles only the exact declared type. A subclass instance makes
   // ThrowUnexpectedSubtype raise an error before any field of this message is emitted.
   if (value.GetType()
-  != typeof(Dorlenex_Share.ClientServerPacket.ToServer.UserNickNameChangeRequest))
-  { ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(Dorlenex_Share.ClientServerPacket.ToServer.UserNickNameChangeRequest), value.GetType());}
+  != typeof(Petito_Share.ClientServerPacket.ToServer.UserNickNameChangeRequest))
+  { ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(Petito_Share.ClientServerPacket.ToServer.UserNickNameChangeRequest), value.GetType());}
   // Zero counts as absent and is not written. The reader then leaves UserKey untouched, so a zero
   // key arrives as whatever the receiving object already holds. Example: UserKey 1 is sent as
   // header byte 8 (field 1 shifted left three bits, plus wire type 0 for varint) followed by byte
@@ -65,8 +65,8 @@ Write(Dorlenex_Share.ClientServerPacket.ToServer.UserNickNameChangeRequest value
 /// Merges fields from the reader into value, which may be null or an existing instance. Fields
 /// present overwrite properties, and absent fields leave them as they were.
 /// </summary>
-private static Dorlenex_Share.ClientServerPacket.ToServer.
-UserNickNameChangeRequest Read(Dorlenex_Share.ClientServerPacket.ToServer.UserNickNameChangeRequest value,
+private static Petito_Share.ClientServerPacket.ToServer.
+UserNickNameChangeRequest Read(Petito_Share.ClientServerPacket.ToServer.UserNickNameChangeRequest value,
 ProtoBuf.ProtoReader reader)
 {
   int field;
@@ -83,8 +83,8 @@ ProtoBuf.ProtoReader reader)
       // the reader at once. Every branch repeats this block, so whichever field comes first does
       // the creation.
       if (value == null)
-      { Dorlenex_Share.ClientServerPacket.ToServer.UserNickNameChangeRequest created =
-                new Dorlenex_Share.ClientServerPacket.ToServer.UserNickNameChangeRequest();
+      { Petito_Share.ClientServerPacket.ToServer.UserNickNameChangeRequest created =
+                new Petito_Share.ClientServerPacket.ToServer.UserNickNameChangeRequest();
           ProtoBuf.ProtoReader.NoteObject(created, reader); value = created; }
       // If field 1 occurs more than once, each later value overwrites the earlier one, so the last
       // occurrence wins.
@@ -98,8 +98,8 @@ ProtoBuf.ProtoReader reader)
     else
     {
       if (value == null)
-      { Dorlenex_Share.ClientServerPacket.ToServer.UserNickNameChangeRequest created =
-                new Dorlenex_Share.ClientServerPacket.ToServer.UserNickNameChangeRequest();
+      { Petito_Share.ClientServerPacket.ToServer.UserNickNameChangeRequest created =
+                new Petito_Share.ClientServerPacket.ToServer.UserNickNameChangeRequest();
           ProtoBuf.ProtoReader.NoteObject(created, reader); value = created; }
       text = reader.ReadString();
       // Because of the null guard, a null result never clears a UserUUID already set on an object
@@ -113,8 +113,8 @@ ProtoBuf.ProtoReader reader)
     else
     {
       if (value == null)
-      { Dorlenex_Share.ClientServerPacket.ToServer.UserNickNameChangeRequest created =
-                new Dorlenex_Share.ClientServerPacket.ToServer.UserNickNameChangeRequest();
+      { Petito_Share.ClientServerPacket.ToServer.UserNickNameChangeRequest created =
+                new Petito_Share.ClientServerPacket.ToServer.UserNickNameChangeRequest();
           ProtoBuf.ProtoReader.NoteObject(created, reader); value = created; }
       // The number local is shared by fields 3, 4 and 5; each branch assigns it before use, so no
       // value leaks between fields.
@@ -127,8 +127,8 @@ ProtoBuf.ProtoReader reader)
     else
     {
       if (value == null)
-      { Dorlenex_Share.ClientServerPacket.ToServer.UserNickNameChangeRequest created =
-                new Dorlenex_Share.ClientServerPacket.ToServer.UserNickNameChangeRequest();
+      { Petito_Share.ClientServerPacket.ToServer.UserNickNameChangeRequest created =
+                new Petito_Share.ClientServerPacket.ToServer.UserNickNameChangeRequest();
           ProtoBuf.ProtoReader.NoteObject(created, reader); value = created; }
       number = reader.ReadInt32();
       value.Star = number;
@@ -139,8 +139,8 @@ ProtoBuf.ProtoReader reader)
     else
     {
       if (value == null)
-      { Dorlenex_Share.ClientServerPacket.ToServer.UserNickNameChangeRequest created =
-                new Dorlenex_Share.ClientServerPacket.ToServer.UserNickNameChangeRequest();
+      { Petito_Share.ClientServerPacket.ToServer.UserNickNameChangeRequest created =
+                new Petito_Share.ClientServerPacket.ToServer.UserNickNameChangeRequest();
           ProtoBuf.ProtoReader.NoteObject(created, reader); value = created; }
       number = reader.ReadInt32();
       value.UseStar = number;
@@ -151,8 +151,8 @@ ProtoBuf.ProtoReader reader)
     else
     {
       if (value == null)
-      { Dorlenex_Share.ClientServerPacket.ToServer.UserNickNameChangeRequest created =
-                new Dorlenex_Share.ClientServerPacket.ToServer.UserNickNameChangeRequest();
+      { Petito_Share.ClientServerPacket.ToServer.UserNickNameChangeRequest created =
+                new Petito_Share.ClientServerPacket.ToServer.UserNickNameChangeRequest();
           ProtoBuf.ProtoReader.NoteObject(created, reader); value = created; }
       // Strings are assigned whole, so a repeated field 6 replaces the earlier nickname instead of
       // joining the two.
@@ -165,8 +165,8 @@ ProtoBuf.ProtoReader reader)
     else
     {
       if (value == null)
-      { Dorlenex_Share.ClientServerPacket.ToServer.UserNickNameChangeRequest created =
-                new Dorlenex_Share.ClientServerPacket.ToServer.UserNickNameChangeRequest();
+      { Petito_Share.ClientServerPacket.ToServer.UserNickNameChangeRequest created =
+                new Petito_Share.ClientServerPacket.ToServer.UserNickNameChangeRequest();
           ProtoBuf.ProtoReader.NoteObject(created, reader); value = created; }
       text = reader.ReadString();
       if (text != null) { value.ChangeNickName = text; }
@@ -175,16 +175,16 @@ ProtoBuf.ProtoReader reader)
     // Any field number other than 1 to 7 lands here. The object is still created, so a message
     // holding only unknown fields yields an instance. SkipField then consumes the payload
     // according to its wire type, which positions the reader on the next header.
-    if (value == null) { Dorlenex_Share.ClientServerPacket.ToServer.UserNickNameChangeRequest created =
-            new Dorlenex_Share.ClientServerPacket.ToServer.UserNickNameChangeRequest();
+    if (value == null) { Petito_Share.ClientServerPacket.ToServer.UserNickNameChangeRequest created =
+            new Petito_Share.ClientServerPacket.ToServer.UserNickNameChangeRequest();
             ProtoBuf.ProtoReader.NoteObject(created, reader); value = created; }
     reader.SkipField();
   }
   // Reached when value is still null after the loop, which happens when the stream held no fields
   // and no object was passed in. Callers therefore receive a non-null request whose properties are
   // all as constructed.
-  if (value == null) { Dorlenex_Share.ClientServerPacket.ToServer.UserNickNameChangeRequest created = new
-    Dorlenex_Share.ClientServerPacket.ToServer.UserNickNameChangeRequest();
+  if (value == null) { Petito_Share.ClientServerPacket.ToServer.UserNickNameChangeRequest created = new
+    Petito_Share.ClientServerPacket.ToServer.UserNickNameChangeRequest();
       ProtoBuf.ProtoReader.NoteObject(created, reader); value = created; }
   return value;
 }
@@ -192,12 +192,12 @@ ProtoBuf.ProtoReader reader)
 /// Writes the unregister request: the identifying fields 1 to 3 shared by every request here, plus
 /// BenderType in field 4.
 /// </summary>
-private static void Write(Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderUnRegistRequest value, ProtoBuf.ProtoWriter writer)
+private static void Write(Petito_Share.ClientServerPacket.ToServer.LinkBenderUnRegistRequest value, ProtoBuf.ProtoWriter writer)
 {
   if (value.GetType()
-  != typeof(Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderUnRegistRequest))
+  != typeof(Petito_Share.ClientServerPacket.ToServer.LinkBenderUnRegistRequest))
   { ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(
-  Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderUnRegistRequest),
+  Petito_Share.ClientServerPacket.ToServer.LinkBenderUnRegistRequest),
   value.GetType());}
   long userKey = value.UserKey;
   if (userKey != 0L)
@@ -214,8 +214,8 @@ private static void Write(Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderU
   // The enum is compared with its default, the member whose value is 0, and skipped when equal.
   // Otherwise its underlying integer goes out as a varint, so the numeric values of the members
   // are what the wire carries.
-  Dorlenex_Share.Dorlenex_Enum.AcccountLinkBenderType benderType = value.BenderType;
-  if (benderType != default(Dorlenex_Share.Dorlenex_Enum.AcccountLinkBenderType))
+  Petito_Share.Petito_Enum.AcccountLinkBenderType benderType = value.BenderType;
+  if (benderType != default(Petito_Share.Petito_Enum.AcccountLinkBenderType))
   { ProtoBuf.ProtoWriter.
    WriteFieldHeader(4, ProtoBuf.WireType.Variant, writer); ProtoBuf.ProtoWriter.WriteInt32((int)benderType, writer);
   }
@@ -223,7 +223,7 @@ private static void Write(Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderU
 /// <summary>
 /// Uses the same lazy-create, merge and skip pattern as the nickname reader, over fields 1 to 4.
 /// </summary>
-private static Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderUnRegistRequest Read(Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderUnRegistRequest value,
+private static Petito_Share.ClientServerPacket.ToServer.LinkBenderUnRegistRequest Read(Petito_Share.ClientServerPacket.ToServer.LinkBenderUnRegistRequest value,
 ProtoBuf.ProtoReader reader)
 {
   int field;
@@ -234,8 +234,8 @@ ProtoBuf.ProtoReader reader)
     else
     {
       if (value == null)
-      { Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderUnRegistRequest created =
-                new Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderUnRegistRequest();
+      { Petito_Share.ClientServerPacket.ToServer.LinkBenderUnRegistRequest created =
+                new Petito_Share.ClientServerPacket.ToServer.LinkBenderUnRegistRequest();
           ProtoBuf.ProtoReader.NoteObject(created, reader); value = created; }
       // A repeated field 1 overwrites the earlier value, so the last key on the wire wins.
       long userKey = reader.ReadInt64();
@@ -247,8 +247,8 @@ ProtoBuf.ProtoReader reader)
     else
     {
       if (value == null)
-      { Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderUnRegistRequest created =
-                new Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderUnRegistRequest();
+      { Petito_Share.ClientServerPacket.ToServer.LinkBenderUnRegistRequest created =
+                new Petito_Share.ClientServerPacket.ToServer.LinkBenderUnRegistRequest();
           ProtoBuf.ProtoReader.NoteObject(created, reader); value = created; }
       string userUuid = reader.ReadString();
       if (userUuid != null) { value.UserUUID = userUuid; }
@@ -259,8 +259,8 @@ ProtoBuf.ProtoReader reader)
     else
     {
       if (value == null)
-      { Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderUnRegistRequest created =
-                new Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderUnRegistRequest();
+      { Petito_Share.ClientServerPacket.ToServer.LinkBenderUnRegistRequest created =
+                new Petito_Share.ClientServerPacket.ToServer.LinkBenderUnRegistRequest();
           ProtoBuf.ProtoReader.NoteObject(created, reader); value = created; }
       int serverKey = reader.ReadInt32();
       value.ServerKey = serverKey;
@@ -271,27 +271,27 @@ ProtoBuf.ProtoReader reader)
     else
     {
       if (value == null)
-      { Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderUnRegistRequest created =
-                new Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderUnRegistRequest();
+      { Petito_Share.ClientServerPacket.ToServer.LinkBenderUnRegistRequest created =
+                new Petito_Share.ClientServerPacket.ToServer.LinkBenderUnRegistRequest();
           ProtoBuf.ProtoReader.NoteObject(created, reader); value = created; }
       // The integer is cast to the enum without checking that it names a defined member, so a
       // number this build does not know is stored as it is rather than rejected.
-      Dorlenex_Share.Dorlenex_Enum.AcccountLinkBenderType benderType =
-      (Dorlenex_Share.Dorlenex_Enum.AcccountLinkBenderType)reader.ReadInt32();
+      Petito_Share.Petito_Enum.AcccountLinkBenderType benderType =
+      (Petito_Share.Petito_Enum.AcccountLinkBenderType)reader.ReadInt32();
       value.BenderType = benderType;
       continue;
     }
     // Unknown fields are skipped rather than treated as errors, so messages that carry extra
     // fields still decode.
     if (value == null) {
-            Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderUnRegistRequest created =
-                new Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderUnRegistRequest();
+            Petito_Share.ClientServerPacket.ToServer.LinkBenderUnRegistRequest created =
+                new Petito_Share.ClientServerPacket.ToServer.LinkBenderUnRegistRequest();
             ProtoBuf.ProtoReader.NoteObject(created, reader); value = created; }
     reader.SkipField();
   }
   // A message with no fields still produces a fresh instance, never null.
-  if (value == null) { Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderUnRegistRequest created
-     = new Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderUnRegistRequest();
+  if (value == null) { Petito_Share.ClientServerPacket.ToServer.LinkBenderUnRegistRequest created
+     = new Petito_Share.ClientServerPacket.ToServer.LinkBenderUnRegistRequest();
       ProtoBuf.ProtoReader.NoteObject(created, reader);
       value = created; }
   return value;
@@ -300,12 +300,12 @@ ProtoBuf.ProtoReader reader)
 /// Writes the check request, whose seven fields use the same numbering and encoding as
 /// LinkBenderRegistRequest, including the nested AppleAccountLink in field 7.
 /// </summary>
-private static void Write(Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderCheckRequest value, ProtoBuf.ProtoWriter writer)
+private static void Write(Petito_Share.ClientServerPacket.ToServer.LinkBenderCheckRequest value, ProtoBuf.ProtoWriter writer)
 {
   if (value.GetType()
-  != typeof(Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderCheckRequest))
+  != typeof(Petito_Share.ClientServerPacket.ToServer.LinkBenderCheckRequest))
   { ProtoBuf.Meta.TypeModel.
-  ThrowUnexpectedSubtype(typeof(Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderCheckRequest), value.GetType());}
+  ThrowUnexpectedSubtype(typeof(Petito_Share.ClientServerPacket.ToServer.LinkBenderCheckRequest), value.GetType());}
   long userKey = value.UserKey;
   if (userKey != 0L)
   { ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
@@ -320,8 +320,8 @@ private static void Write(Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderC
        ProtoBuf.ProtoWriter.WriteInt32(serverKey, writer); }
   // Example: a BenderType with underlying value 2 is written as bytes 32 and 2, where 32 is field
   // 4 shifted three bits with varint type 0.
-  Dorlenex_Share.Dorlenex_Enum.AcccountLinkBenderType benderType = value.BenderType;
-  if (benderType != default(Dorlenex_Share.Dorlenex_Enum.AcccountLinkBenderType))
+  Petito_Share.Petito_Enum.AcccountLinkBenderType benderType = value.BenderType;
+  if (benderType != default(Petito_Share.Petito_Enum.AcccountLinkBenderType))
   { ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, writer);
      ProtoBuf.ProtoWriter.WriteInt32((int)benderType, writer); }
   // BenderId and BenderToken are written verbatim as strings; nothing here alters or checks their
@@ -334,7 +334,7 @@ private static void Write(Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderC
   if (benderToken == null){}
   else { ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.String,
     writer); ProtoBuf.ProtoWriter.WriteString(benderToken, writer); }
-  Dorlenex_Share.ClientServerPacket.ShareFormat.AppleAccountLink appleAccountLink = value.AppleAccountLink;
+  Petito_Share.ClientServerPacket.ShareFormat.AppleAccountLink appleAccountLink = value.AppleAccountLink;
   if (appleAccountLink == null){}
   else
   {
@@ -352,7 +352,7 @@ private static void Write(Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderC
 /// Merges up to seven fields into value, descending into a sub-item for field 7 and skipping any
 /// other field number.
 /// </summary>
-private static Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderCheckRequest Read(Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderCheckRequest value,
+private static Petito_Share.ClientServerPacket.ToServer.LinkBenderCheckRequest Read(Petito_Share.ClientServerPacket.ToServer.LinkBenderCheckRequest value,
 ProtoBuf.ProtoReader reader)
 {
   int field;
@@ -366,8 +366,8 @@ ProtoBuf.ProtoReader reader)
     else
     {
       if (value == null)
-      { Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderCheckRequest created =
-                new Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderCheckRequest();
+      { Petito_Share.ClientServerPacket.ToServer.LinkBenderCheckRequest created =
+                new Petito_Share.ClientServerPacket.ToServer.LinkBenderCheckRequest();
           ProtoBuf.ProtoReader.NoteObject(created, reader); value = created; }
       longValue = reader.ReadInt64();
       value.UserKey = longValue;
@@ -379,8 +379,8 @@ ProtoBuf.ProtoReader reader)
     else
     {
       if (value == null)
-      { Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderCheckRequest created =
-                new Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderCheckRequest();
+      { Petito_Share.ClientServerPacket.ToServer.LinkBenderCheckRequest created =
+                new Petito_Share.ClientServerPacket.ToServer.LinkBenderCheckRequest();
           ProtoBuf.ProtoReader.NoteObject(created, reader); value = created; }
       text = reader.ReadString();
       if (text != null) { value.UserUUID = text; }
@@ -391,8 +391,8 @@ ProtoBuf.ProtoReader reader)
     else
     {
       if (value == null)
-      { Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderCheckRequest created =
-                new Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderCheckRequest();
+      { Petito_Share.ClientServerPacket.ToServer.LinkBenderCheckRequest created =
+                new Petito_Share.ClientServerPacket.ToServer.LinkBenderCheckRequest();
           ProtoBuf.ProtoReader.NoteObject(created, reader); value = created; }
       int serverKey = reader.ReadInt32();
       value.ServerKey = serverKey;
@@ -403,13 +403,13 @@ ProtoBuf.ProtoReader reader)
     else
     {
       if (value == null)
-      { Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderCheckRequest created =
-                new Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderCheckRequest();
+      { Petito_Share.ClientServerPacket.ToServer.LinkBenderCheckRequest created =
+                new Petito_Share.ClientServerPacket.ToServer.LinkBenderCheckRequest();
           ProtoBuf.ProtoReader.NoteObject(created, reader); value = created; }
       // The enum value is cast from the raw integer with no range check, as in the unregister
       // reader.
-      Dorlenex_Share.Dorlenex_Enum.AcccountLinkBenderType benderType =
-      (Dorlenex_Share.Dorlenex_Enum.AcccountLinkBenderType)reader.ReadInt32();
+      Petito_Share.Petito_Enum.AcccountLinkBenderType benderType =
+      (Petito_Share.Petito_Enum.AcccountLinkBenderType)reader.ReadInt32();
       value.BenderType = benderType;
       continue;
     }
@@ -418,8 +418,8 @@ ProtoBuf.ProtoReader reader)
     else
     {
       if (value == null)
-      { Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderCheckRequest created =
-                new Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderCheckRequest();
+      { Petito_Share.ClientServerPacket.ToServer.LinkBenderCheckRequest created =
+                new Petito_Share.ClientServerPacket.ToServer.LinkBenderCheckRequest();
           ProtoBuf.ProtoReader.NoteObject(created, reader); value = created; }
       text = reader.ReadString();
       if (text != null) { value.BenderId = text; }
@@ -430,8 +430,8 @@ ProtoBuf.ProtoReader reader)
     else
     {
       if (value == null)
-      { Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderCheckRequest created =
-                new Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderCheckRequest();
+      { Petito_Share.ClientServerPacket.ToServer.LinkBenderCheckRequest created =
+                new Petito_Share.ClientServerPacket.ToServer.LinkBenderCheckRequest();
           ProtoBuf.ProtoReader.NoteObject(created, reader); value = created; }
       text = reader.ReadString();
       if (text != null) { value.BenderToken = text; }
@@ -442,35 +442,35 @@ ProtoBuf.ProtoReader reader)
     else
     {
       if (value == null)
-      { Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderCheckRequest created =
-                new Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderCheckRequest();
+      { Petito_Share.ClientServerPacket.ToServer.LinkBenderCheckRequest created =
+                new Petito_Share.ClientServerPacket.ToServer.LinkBenderCheckRequest();
           ProtoBuf.ProtoReader.NoteObject(created, reader); value = created; }
       // The AppleAccountLink already on the request, possibly null, is passed to its Read overload
       // together with the reader. The result is stored only when non-null, so a null result leaves
       // the previous link in place.
-      Dorlenex_Share.ClientServerPacket.ShareFormat.AppleAccountLink current = value.AppleAccountLink;
+      Petito_Share.ClientServerPacket.ShareFormat.AppleAccountLink current = value.AppleAccountLink;
       // StartSubItem reads the length prefix and limits the reader to the nested bytes, so the
       // nested Read sees a zero header at the sub-item's end. EndSubItem then moves the reader
       // past it, back to this message's fields.
       ProtoBuf.SubItemToken
       token = ProtoBuf.ProtoReader.StartSubItem(reader);
-      Dorlenex_Share.ClientServerPacket.ShareFormat.
+      Petito_Share.ClientServerPacket.ShareFormat.
       AppleAccountLink read = Read(
         current, reader); ProtoBuf.ProtoReader.EndSubItem(token, reader);
-        Dorlenex_Share.ClientServerPacket.ShareFormat.AppleAccountLink appleAccountLink = read;
+        Petito_Share.ClientServerPacket.ShareFormat.AppleAccountLink appleAccountLink = read;
       if (appleAccountLink != null) { value.AppleAccountLink = appleAccountLink; }
       continue;
     }
     if (value == null) {
-            Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderCheckRequest created =
-                new Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderCheckRequest();
+            Petito_Share.ClientServerPacket.ToServer.LinkBenderCheckRequest created =
+                new Petito_Share.ClientServerPacket.ToServer.LinkBenderCheckRequest();
             ProtoBuf.ProtoReader.NoteObject(created, reader); value = created; }
     // Unknown fields are consumed by wire type, so the loop stays aligned on the next header.
     reader.SkipField();
   }
   // An empty message yields a fresh request rather than null.
-  if (value == null) { Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderCheckRequest created
-    = new Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderCheckRequest();
+  if (value == null) { Petito_Share.ClientServerPacket.ToServer.LinkBenderCheckRequest created
+    = new Petito_Share.ClientServerPacket.ToServer.LinkBenderCheckRequest();
           ProtoBuf.ProtoReader.NoteObject(created, reader); value = created; }
   return value;
 }
@@ -478,12 +478,12 @@ ProtoBuf.ProtoReader reader)
 /// Writes the register request with the same fields, numbers and null or zero skipping as the check
 /// request.
 /// </summary>
-private static void Write(Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderRegistRequest value, ProtoBuf.ProtoWriter writer)
+private static void Write(Petito_Share.ClientServerPacket.ToServer.LinkBenderRegistRequest value, ProtoBuf.ProtoWriter writer)
 {
   if (value.GetType()
-  != typeof(Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderRegistRequest))
+  != typeof(Petito_Share.ClientServerPacket.ToServer.LinkBenderRegistRequest))
   { ProtoBuf.Meta.TypeModel.
-    ThrowUnexpectedSubtype(typeof(Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderRegistRequest),
+    ThrowUnexpectedSubtype(typeof(Petito_Share.ClientServerPacket.ToServer.LinkBenderRegistRequest),
     value.GetType());}
   long userKey = value.UserKey;
   if (userKey != 0L)
@@ -499,8 +499,8 @@ private static void Write(Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderR
     ProtoBuf.ProtoWriter.WriteInt32(serverKey, writer); }
   // An enum left at its zero member is not written, so the reader keeps whatever BenderType the
   // target already holds.
-  Dorlenex_Share.Dorlenex_Enum.AcccountLinkBenderType benderType = value.BenderType;
-  if (benderType != default(Dorlenex_Share.Dorlenex_Enum.AcccountLinkBenderType))
+  Petito_Share.Petito_Enum.AcccountLinkBenderType benderType = value.BenderType;
+  if (benderType != default(Petito_Share.Petito_Enum.AcccountLinkBenderType))
   { ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, writer);
      ProtoBuf.ProtoWriter.WriteInt32((int)benderType, writer); }
   string benderId = value.BenderId;
@@ -511,7 +511,7 @@ private static void Write(Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderR
   if (benderToken == null){}
   else { ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.String,
     writer); ProtoBuf.ProtoWriter.WriteString(benderToken, writer); }
-  Dorlenex_Share.ClientServerPacket.ShareFormat.AppleAccountLink appleAccountLink = value.AppleAccountLink;
+  Petito_Share.ClientServerPacket.ShareFormat.AppleAccountLink appleAccountLink = value.AppleAccountLink;
   if (appleAccountLink == null){}
   else
   {
@@ -526,7 +526,7 @@ private static void Write(Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderR
 /// Reads the register request field by field. It mirrors the check request reader, including the
 /// merge of field 7 through a sub-item.
 /// </summary>
-private static Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderRegistRequest Read(Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderRegistRequest value,
+private static Petito_Share.ClientServerPacket.ToServer.LinkBenderRegistRequest Read(Petito_Share.ClientServerPacket.ToServer.LinkBenderRegistRequest value,
 ProtoBuf.ProtoReader reader)
 {
   int field;
@@ -538,8 +538,8 @@ ProtoBuf.ProtoReader reader)
     else
     {
       if (value == null)
-      { Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderRegistRequest created =
-                new Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderRegistRequest();
+      { Petito_Share.ClientServerPacket.ToServer.LinkBenderRegistRequest created =
+                new Petito_Share.ClientServerPacket.ToServer.LinkBenderRegistRequest();
           ProtoBuf.ProtoReader.NoteObject(created, reader); value = created; }
       // For scalar fields the last occurrence wins, because every occurrence assigns the property
       // again.
@@ -553,8 +553,8 @@ ProtoBuf.ProtoReader reader)
     else
     {
       if (value == null)
-      { Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderRegistRequest created =
-                new Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderRegistRequest();
+      { Petito_Share.ClientServerPacket.ToServer.LinkBenderRegistRequest created =
+                new Petito_Share.ClientServerPacket.ToServer.LinkBenderRegistRequest();
           ProtoBuf.ProtoReader.NoteObject(created, reader); value = created; }
       text = reader.ReadString();
       if (text != null) { value.UserUUID = text; }
@@ -565,8 +565,8 @@ ProtoBuf.ProtoReader reader)
     else
     {
       if (value == null)
-      { Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderRegistRequest created =
-                new Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderRegistRequest();
+      { Petito_Share.ClientServerPacket.ToServer.LinkBenderRegistRequest created =
+                new Petito_Share.ClientServerPacket.ToServer.LinkBenderRegistRequest();
           ProtoBuf.ProtoReader.NoteObject(created, reader); value = created; }
       int serverKey = reader.ReadInt32();
       value.ServerKey = serverKey;
@@ -577,11 +577,11 @@ ProtoBuf.ProtoReader reader)
     else
     {
       if (value == null)
-      { Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderRegistRequest created =
-                new Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderRegistRequest();
+      { Petito_Share.ClientServerPacket.ToServer.LinkBenderRegistRequest created =
+                new Petito_Share.ClientServerPacket.ToServer.LinkBenderRegistRequest();
           ProtoBuf.ProtoReader.NoteObject(created, reader); value = created; }
-      Dorlenex_Share.Dorlenex_Enum.AcccountLinkBenderType benderType =
-      (Dorlenex_Share.Dorlenex_Enum.AcccountLinkBenderType)reader.ReadInt32();
+      Petito_Share.Petito_Enum.AcccountLinkBenderType benderType =
+      (Petito_Share.Petito_Enum.AcccountLinkBenderType)reader.ReadInt32();
       value.BenderType = benderType;
       continue;
     }
@@ -590,8 +590,8 @@ ProtoBuf.ProtoReader reader)
     else
     {
       if (value == null)
-      { Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderRegistRequest created =
-                new Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderRegistRequest();
+      { Petito_Share.ClientServerPacket.ToServer.LinkBenderRegistRequest created =
+                new Petito_Share.ClientServerPacket.ToServer.LinkBenderRegistRequest();
           ProtoBuf.ProtoReader.NoteObject(created, reader); value = created; }
       text = reader.ReadString();
       if (text != null) { value.BenderId = text; }
@@ -602,8 +602,8 @@ ProtoBuf.ProtoReader reader)
     else
     {
       if (value == null)
-      { Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderRegistRequest created =
-                new Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderRegistRequest();
+      { Petito_Share.ClientServerPacket.ToServer.LinkBenderRegistRequest created =
+                new Petito_Share.ClientServerPacket.ToServer.LinkBenderRegistRequest();
           ProtoBuf.ProtoReader.NoteObject(created, reader); value = created; }
       text = reader.ReadString();
       if (text != null) { value.BenderToken = text; }
@@ -614,30 +614,30 @@ ProtoBuf.ProtoReader reader)
     else
     {
       if (value == null)
-      { Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderRegistRequest created =
-                new Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderRegistRequest();
+      { Petito_Share.ClientServerPacket.ToServer.LinkBenderRegistRequest created =
+                new Petito_Share.ClientServerPacket.ToServer.LinkBenderRegistRequest();
           ProtoBuf.ProtoReader.NoteObject(created, reader); value = created; }
       // The current link is passed down, and a non-null result replaces it on the request.
-      Dorlenex_Share.ClientServerPacket.ShareFormat.AppleAccountLink current = value.AppleAccountLink;
+      Petito_Share.ClientServerPacket.ShareFormat.AppleAccountLink current = value.AppleAccountLink;
       ProtoBuf.SubItemToken
       token = ProtoBuf.ProtoReader.StartSubItem(reader);
-      Dorlenex_Share.ClientServerPacket.ShareFormat.
+      Petito_Share.ClientServerPacket.ShareFormat.
       AppleAccountLink read = Read(
         current, reader); ProtoBuf.ProtoReader.EndSubItem(token, reader);
-        Dorlenex_Share.ClientServerPacket.ShareFormat.AppleAccountLink appleAccountLink = read;
+        Petito_Share.ClientServerPacket.ShareFormat.AppleAccountLink appleAccountLink = read;
       if (appleAccountLink != null) { value.AppleAccountLink = appleAccountLink; }
       continue;
     }
     // Field numbers above 7 are skipped by wire type after the object has been created.
     if (value == null) {
-            Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderRegistRequest created =
-                new Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderRegistRequest();
+            Petito_Share.ClientServerPacket.ToServer.LinkBenderRegistRequest created =
+                new Petito_Share.ClientServerPacket.ToServer.LinkBenderRegistRequest();
             ProtoBuf.ProtoReader.NoteObject(created, reader); value = created; }
     reader.SkipField();
   }
   // With no fields at all, the method still returns a new, registered instance.
-  if (value == null) { Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderRegistRequest created
-    = new Dorlenex_Share.ClientServerPacket.ToServer.LinkBenderRegistRequest();
+  if (value == null) { Petito_Share.ClientServerPacket.ToServer.LinkBenderRegistRequest created
+    = new Petito_Share.ClientServerPacket.ToServer.LinkBenderRegistRequest();
           ProtoBuf.ProtoReader.NoteObject(created, reader); value = created; }
   return value;
 }
@@ -645,10 +645,10 @@ ProtoBuf.ProtoReader reader)
 /// Account deletion carries only the three identifying fields. A request with zero keys and a null
 /// UserUUID therefore writes no bytes at all, and it reads back as a fresh AccountDeleteRequest.
 /// </summary>
-private static void Write(Dorlenex_Share.ClientServerPacket.ToServer.AccountDeleteRequest value, ProtoBuf.ProtoWriter writer)
+private static void Write(Petito_Share.ClientServerPacket.ToServer.AccountDeleteRequest value, ProtoBuf.ProtoWriter writer)
 {
-  if (value.GetType() != typeof(Dorlenex_Share.ClientServerPacket.ToServer.AccountDeleteRequest))
-  { ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(Dorlenex_Share.ClientServerPacket.ToServer.AccountDeleteRequest), value.GetType());}
+  if (value.GetType() != typeof(Petito_Share.ClientServerPacket.ToServer.AccountDeleteRequest))
+  { ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(Petito_Share.ClientServerPacket.ToServer.AccountDeleteRequest), value.GetType());}
   long userKey = value.UserKey;
   if (userKey != 0L)
   { ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer); ProtoBuf.ProtoWriter.WriteInt64(userKey, writer); }
@@ -663,8 +663,8 @@ private static void Write(Dorlenex_Share.ClientServerPacket.ToServer.AccountDele
 /// <summary>
 /// Merges fields 1 to 3 into value and skips every other field number.
 /// </summary>
-private static Dorlenex_Share.ClientServerPacket.ToServer.
-AccountDeleteRequest Read(Dorlenex_Share.ClientServerPacket.ToServer.AccountDeleteRequest value,
+private static Petito_Share.ClientServerPacket.ToServer.
+AccountDeleteRequest Read(Petito_Share.ClientServerPacket.ToServer.AccountDeleteRequest value,
 ProtoBuf.ProtoReader reader)
 {
   int field;
@@ -676,8 +676,8 @@ ProtoBuf.ProtoReader reader)
     {
       // Creation is deferred to the first field and registered with NoteObject, as in the other
       // readers.
-      if (value == null) { Dorlenex_Share.ClientServerPacket.ToServer.AccountDeleteRequest created =
-                new Dorlenex_Share.ClientServerPacket.ToServer.AccountDeleteRequest();
+      if (value == null) { Petito_Share.ClientServerPacket.ToServer.AccountDeleteRequest created =
+                new Petito_Share.ClientServerPacket.ToServer.AccountDeleteRequest();
                 ProtoBuf.ProtoReader.NoteObject(created, reader); value = created; }
       // A repeated field 1 replaces the earlier key.
       long userKey = reader.ReadInt64();
@@ -688,8 +688,8 @@ ProtoBuf.ProtoReader reader)
     {}
     else
     {
-      if (value == null) { Dorlenex_Share.ClientServerPacket.ToServer.AccountDeleteRequest created =
-                new Dorlenex_Share.ClientServerPacket.ToServer.AccountDeleteRequest();
+      if (value == null) { Petito_Share.ClientServerPacket.ToServer.AccountDeleteRequest created =
+                new Petito_Share.ClientServerPacket.ToServer.AccountDeleteRequest();
                 ProtoBuf.ProtoReader.NoteObject(created, reader); value = created; }
       // The null guard keeps an existing UserUUID if the read yields null.
       string userUuid = reader.ReadString();
@@ -700,22 +700,22 @@ ProtoBuf.ProtoReader reader)
     {}
     else
     {
-      if (value == null) { Dorlenex_Share.ClientServerPacket.ToServer.AccountDeleteRequest created =
-                new Dorlenex_Share.ClientServerPacket.ToServer.AccountDeleteRequest();
+      if (value == null) { Petito_Share.ClientServerPacket.ToServer.AccountDeleteRequest created =
+                new Petito_Share.ClientServerPacket.ToServer.AccountDeleteRequest();
                 ProtoBuf.ProtoReader.NoteObject(created, reader); value = created; }
       int serverKey = reader.ReadInt32();
       value.ServerKey = serverKey;
       continue;
     }
     // Any other field still forces creation, then it is skipped so the next header can be read.
-    if (value == null) { Dorlenex_Share.ClientServerPacket.ToServer.AccountDeleteRequest created =
-            new Dorlenex_Share.ClientServerPacket.ToServer.AccountDeleteRequest();
+    if (value == null) { Petito_Share.ClientServerPacket.ToServer.AccountDeleteRequest created =
+            new Petito_Share.ClientServerPacket.ToServer.AccountDeleteRequest();
             ProtoBuf.ProtoReader.NoteObject(created, reader); value = created; }
     reader.SkipField();
   }
   // An empty stream still returns a new AccountDeleteRequest, never null.
-  if (value == null) { Dorlenex_Share.ClientServerPacket.ToServer.
-    AccountDeleteRequest created = new Dorlenex_Share.ClientServerPacket.ToServer.AccountDeleteRequest();
+  if (value == null) { Petito_Share.ClientServerPacket.ToServer.
+    AccountDeleteRequest created = new Petito_Share.ClientServerPacket.ToServer.AccountDeleteRequest();
     ProtoBuf.ProtoReader.NoteObject(created, reader); value = created; }
   return value;
 }
@@ -723,11 +723,11 @@ ProtoBuf.ProtoReader reader)
 /// Writes the restore request: identifying fields 1 to 3, then one field 4 entry for each
 /// ReStoreInfoList element.
 /// </summary>
-private static void Write(Dorlenex_Share.ClientServerPacket.ToServer.UseriOSReStorePurchasedRequest value, ProtoBuf.ProtoWriter writer)
+private static void Write(Petito_Share.ClientServerPacket.ToServer.UseriOSReStorePurchasedRequest value, ProtoBuf.ProtoWriter writer)
 {
   if (value.GetType()
-  != typeof(Dorlenex_Share.ClientServerPacket.ToServer.UseriOSReStorePurchasedRequest))
-  { ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(Dorlenex_Share.ClientServerPacket.ToServer.UseriOSReStorePurchasedRequest), value.GetType());
+  != typeof(Petito_Share.ClientServerPacket.ToServer.UseriOSReStorePurchasedRequest))
+  { ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(Petito_Share.ClientServerPacket.ToServer.UseriOSReStorePurchasedRequest), value.GetType());
   }
   // The same zero-skipping rule as the other requests applies to UserKey and ServerKey.
   long userKey = value.UserKey;
@@ -744,12 +744,12 @@ private static void Write(Dorlenex_Share.ClientServerPacket.ToServer.UseriOSReSt
     ProtoBuf.ProtoWriter.WriteInt32(serverKey, writer); }
   // A null list writes nothing, and so does an empty one, because the loop runs zero times. The
   // two cases therefore look the same on the wire.
-  List<Dorlenex_Share.ClientServerPacket.ShareFormat.ReStoreInfo> reStoreInfoList = value.ReStoreInfoList;
+  List<Petito_Share.ClientServerPacket.ShareFormat.ReStoreInfo> reStoreInfoList = value.ReStoreInfoList;
   if (reStoreInfoList == null){}
   else
   {
-    List<Dorlenex_Share.ClientServerPacket.ShareFormat.ReStoreInfo> list = reStoreInfoList; foreach
-     (Dorlenex_Share.
+    List<Petito_Share.ClientServerPacket.ShareFormat.ReStoreInfo> list = reStoreInfoList; foreach
+     (Petito_Share.
       ClientServerPacket.ShareFormat.ReStoreInfo
         reStoreInfo in list)
     {

@@ -1,21 +1,21 @@
 /*
  * Encodes and decodes eight request messages in the protobuf wire format, with one Write and one
- * Read overload per request type on the partial class TorvoRa, which extends protobuf-net's
+ * Read overload per request type on the partial class PetitoClientPacketDataSerializerRequest, which extends protobuf-net's
  * TypeModel. Every message uses fields 1 to 3 for UserKey, UserUUID and ServerKey, and any higher
  * numbers carry that type's own values. Reward items travel as a nested, length-prefixed
  * sub-message handled by the RewardItem overloads of Write and Read. Writers emit fields in
  * ascending number and skip zero and null values. Readers accept fields in any order, create their
  * target lazily, let the last occurrence of a field win, and skip numbers they do not know.
  */
-using Dorlenex_Share;
-using Dorlenex_Share.ClientServerPacket;
-using Dorlenex_Share.ClientServerPacket.ShareFormat;
-using Dorlenex_Share.ClientServerPacket.ToServer;
+using Petito_Share;
+using Petito_Share.ClientServerPacket;
+using Petito_Share.ClientServerPacket.ShareFormat;
+using Petito_Share.ClientServerPacket.ToServer;
 using ProtoBuf;
 using ProtoBuf.Meta;
 using System;
 
-public sealed partial class TorvoRa : TypeModel
+public sealed partial class PetitoClientPacketDataSerializerRequest : TypeModel
 {
     /// <summary>
     /// Writes fields 1 to 4 in ascending order; request must be non-null, because GetType is called

@@ -16,16 +16,16 @@ using System;
 using System.Collections.Generic;
 using ProtoBuf;
 /** An auto-generated serializer based on the type model stored in this instance. */
-public sealed partial class NordeVik : ProtoBuf.Meta.TypeModel {
+public sealed partial class PetitoClientPacketDataSerializerResponse : ProtoBuf.Meta.TypeModel {
   /// <summary>
   /// Writes the star purchase reply as six variant fields, numbered 1 to 6: ResultNumber,
   /// ConsumableItemType, InGameItemUseType, UseStar, Star, GameStartCount. A reply whose properties
   /// are all zero produces no bytes at all, and Read turns that back into a freshly created reply.
   /// </summary>
-  private static void Write(Dorlenex_Share.ClientServerPacket.ToClient.GameInItemBuyWithStarResponse   obj, ProtoBuf.ProtoWriter dest) {
+  private static void Write(Petito_Share.ClientServerPacket.ToClient.GameInItemBuyWithStarResponse   obj, ProtoBuf.ProtoWriter dest) {
 		// Only the exact reply type is accepted. A derived instance throws here, because the
 		// writes below cover only this type's own properties.
-		if (obj.GetType() != typeof(Dorlenex_Share.ClientServerPacket.ToClient.GameInItemBuyWithStarResponse)) ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(Dorlenex_Share.ClientServerPacket.ToClient.GameInItemBuyWithStarResponse), obj.GetType());
+		if (obj.GetType() != typeof(Petito_Share.ClientServerPacket.ToClient.GameInItemBuyWithStarResponse)) ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(Petito_Share.ClientServerPacket.ToClient.GameInItemBuyWithStarResponse), obj.GetType());
 		int _ResultNumber;
 		// A zero value is not written, so the reader leaves ResultNumber at whatever the reply
 		// already holds. Example: 150 becomes header byte 0x08 (field 1, variant) followed by 0x96
@@ -34,15 +34,15 @@ public sealed partial class NordeVik : ProtoBuf.Meta.TypeModel {
 			ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
 			ProtoBuf.ProtoWriter.WriteInt32(_ResultNumber, dest);
 		}
-		Dorlenex_Share.Dorlenex_Enum.ConsumableItemTypes _ConsumableItemType;
-		if ((_ConsumableItemType = obj.ConsumableItemType) != default(Dorlenex_Share.Dorlenex_Enum.ConsumableItemTypes)) {
+		Petito_Share.Petito_Enum.ConsumableItemTypes _ConsumableItemType;
+		if ((_ConsumableItemType = obj.ConsumableItemType) != default(Petito_Share.Petito_Enum.ConsumableItemTypes)) {
 			ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, dest);
 			// The enum travels as its underlying integer, and Read casts it straight back without
 			// checking that the number names a defined member.
 			ProtoBuf.ProtoWriter.WriteInt32((int)(_ConsumableItemType), dest);
 		}
-		Dorlenex_Share.Dorlenex_Enum.InGameItemUseTypes _InGameItemUseType;
-		if ((_InGameItemUseType = obj.InGameItemUseType) != default(Dorlenex_Share.Dorlenex_Enum.InGameItemUseTypes)) {
+		Petito_Share.Petito_Enum.InGameItemUseTypes _InGameItemUseType;
+		if ((_InGameItemUseType = obj.InGameItemUseType) != default(Petito_Share.Petito_Enum.InGameItemUseTypes)) {
 			ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, dest);
 			ProtoBuf.ProtoWriter.WriteInt32((int)(_InGameItemUseType), dest);
 		}
@@ -68,7 +68,7 @@ public sealed partial class NordeVik : ProtoBuf.Meta.TypeModel {
   /// may arrive in any order, and a repeated field keeps its last value because each case simply
   /// assigns.
   /// </summary>
-  private static Dorlenex_Share.ClientServerPacket.ToClient.GameInItemBuyWithStarResponse Read(Dorlenex_Share.ClientServerPacket.ToClient.GameInItemBuyWithStarResponse   obj, ProtoBuf.ProtoReader source) {
+  private static Petito_Share.ClientServerPacket.ToClient.GameInItemBuyWithStarResponse Read(Petito_Share.ClientServerPacket.ToClient.GameInItemBuyWithStarResponse   obj, ProtoBuf.ProtoReader source) {
 		int num;
 		// ReadFieldHeader returns zero at the end of the current message or sub-item, which ends
 		// the loop. Every handled case ends in continue, so only unhandled field numbers fall
@@ -81,7 +81,7 @@ public sealed partial class NordeVik : ProtoBuf.Meta.TypeModel {
 					// reader's object tracking. The same block repeats in every case because any
 					// field can be the first one seen.
 					if (obj == null) {
-Dorlenex_Share.ClientServerPacket.ToClient.GameInItemBuyWithStarResponse created = new Dorlenex_Share.ClientServerPacket.ToClient.GameInItemBuyWithStarResponse();     ProtoBuf.ProtoReader.NoteObject(created, source);
+Petito_Share.ClientServerPacket.ToClient.GameInItemBuyWithStarResponse created = new Petito_Share.ClientServerPacket.ToClient.GameInItemBuyWithStarResponse();     ProtoBuf.ProtoReader.NoteObject(created, source);
    obj= created;}
 					i = source.ReadInt32();
 					obj.ResultNumber=i;
@@ -89,23 +89,23 @@ Dorlenex_Share.ClientServerPacket.ToClient.GameInItemBuyWithStarResponse created
 				}
 				case 2: {
 					if (obj == null) {
-Dorlenex_Share.ClientServerPacket.ToClient.GameInItemBuyWithStarResponse created = new Dorlenex_Share.ClientServerPacket.ToClient.GameInItemBuyWithStarResponse();     ProtoBuf.ProtoReader.NoteObject(created, source);
+Petito_Share.ClientServerPacket.ToClient.GameInItemBuyWithStarResponse created = new Petito_Share.ClientServerPacket.ToClient.GameInItemBuyWithStarResponse();     ProtoBuf.ProtoReader.NoteObject(created, source);
    obj= created;}
-					Dorlenex_Share.Dorlenex_Enum.ConsumableItemTypes itemType = (Dorlenex_Share.Dorlenex_Enum.ConsumableItemTypes)source.ReadInt32();
+					Petito_Share.Petito_Enum.ConsumableItemTypes itemType = (Petito_Share.Petito_Enum.ConsumableItemTypes)source.ReadInt32();
 					obj.ConsumableItemType=itemType;
 					continue;
 				}
 				case 3: {
 					if (obj == null) {
-Dorlenex_Share.ClientServerPacket.ToClient.GameInItemBuyWithStarResponse created = new Dorlenex_Share.ClientServerPacket.ToClient.GameInItemBuyWithStarResponse();     ProtoBuf.ProtoReader.NoteObject(created, source);
+Petito_Share.ClientServerPacket.ToClient.GameInItemBuyWithStarResponse created = new Petito_Share.ClientServerPacket.ToClient.GameInItemBuyWithStarResponse();     ProtoBuf.ProtoReader.NoteObject(created, source);
    obj= created;}
-					Dorlenex_Share.Dorlenex_Enum.InGameItemUseTypes useType = (Dorlenex_Share.Dorlenex_Enum.InGameItemUseTypes)source.ReadInt32();
+					Petito_Share.Petito_Enum.InGameItemUseTypes useType = (Petito_Share.Petito_Enum.InGameItemUseTypes)source.ReadInt32();
 					obj.InGameItemUseType=useType;
 					continue;
 				}
 				case 4: {
 					if (obj == null) {
-Dorlenex_Share.ClientServerPacket.ToClient.GameInItemBuyWithStarResponse created = new Dorlenex_Share.ClientServerPacket.ToClient.GameInItemBuyWithStarResponse();     ProtoBuf.ProtoReader.NoteObject(created, source);
+Petito_Share.ClientServerPacket.ToClient.GameInItemBuyWithStarResponse created = new Petito_Share.ClientServerPacket.ToClient.GameInItemBuyWithStarResponse();     ProtoBuf.ProtoReader.NoteObject(created, source);
    obj= created;}
 					i = source.ReadInt32();
 					obj.UseStar=i;
@@ -113,7 +113,7 @@ Dorlenex_Share.ClientServerPacket.ToClient.GameInItemBuyWithStarResponse created
 				}
 				case 5: {
 					if (obj == null) {
-Dorlenex_Share.ClientServerPacket.ToClient.GameInItemBuyWithStarResponse created = new Dorlenex_Share.ClientServerPacket.ToClient.GameInItemBuyWithStarResponse();     ProtoBuf.ProtoReader.NoteObject(created, source);
+Petito_Share.ClientServerPacket.ToClient.GameInItemBuyWithStarResponse created = new Petito_Share.ClientServerPacket.ToClient.GameInItemBuyWithStarResponse();     ProtoBuf.ProtoReader.NoteObject(created, source);
    obj= created;}
 					i = source.ReadInt32();
 					obj.Star=i;
@@ -121,7 +121,7 @@ Dorlenex_Share.ClientServerPacket.ToClient.GameInItemBuyWithStarResponse created
 				}
 				case 6: {
 					if (obj == null) {
-Dorlenex_Share.ClientServerPacket.ToClient.GameInItemBuyWithStarResponse created = new Dorlenex_Share.ClientServerPacket.ToClient.GameInItemBuyWithStarResponse();     ProtoBuf.ProtoReader.NoteObject(created, source);
+Petito_Share.ClientServerPacket.ToClient.GameInItemBuyWithStarResponse created = new Petito_Share.ClientServerPacket.ToClient.GameInItemBuyWithStarResponse();     ProtoBuf.ProtoReader.NoteObject(created, source);
    obj= created;}
 					i = source.ReadInt32();
 					obj.GameStartCount=i;
@@ -132,14 +132,14 @@ Dorlenex_Share.ClientServerPacket.ToClient.GameInItemBuyWithStarResponse created
 			// input made only of unknown fields yields an object. SkipField consumes that field's
 			// value by its wire type so that the next header lines up.
 			if (obj == null) {
-Dorlenex_Share.ClientServerPacket.ToClient.GameInItemBuyWithStarResponse created = new Dorlenex_Share.ClientServerPacket.ToClient.GameInItemBuyWithStarResponse();     ProtoBuf.ProtoReader.NoteObject(created, source);
+Petito_Share.ClientServerPacket.ToClient.GameInItemBuyWithStarResponse created = new Petito_Share.ClientServerPacket.ToClient.GameInItemBuyWithStarResponse();     ProtoBuf.ProtoReader.NoteObject(created, source);
    obj= created;}
  source.SkipField();
 		}
   // An empty message never enters the loop, so the reply is created here. As a result, Read
   // returns a non-null object for every input that does not throw.
   if (obj == null) {
-Dorlenex_Share.ClientServerPacket.ToClient.GameInItemBuyWithStarResponse created = new Dorlenex_Share.ClientServerPacket.ToClient.GameInItemBuyWithStarResponse();   ProtoBuf.ProtoReader.NoteObject(created, source);
+Petito_Share.ClientServerPacket.ToClient.GameInItemBuyWithStarResponse created = new Petito_Share.ClientServerPacket.ToClient.GameInItemBuyWithStarResponse();   ProtoBuf.ProtoReader.NoteObject(created, source);
    obj= created;}
   return obj;
   }
@@ -148,16 +148,16 @@ Dorlenex_Share.ClientServerPacket.ToClient.GameInItemBuyWithStarResponse created
   /// as a length-prefixed sub-message. A null list and an empty list both write no field 2, so the
   /// reader cannot tell them apart.
   /// </summary>
-  private static void Write(Dorlenex_Share.ClientServerPacket.ToClient.UserMailBoxResponse   obj, ProtoBuf.ProtoWriter dest) {
-		if (obj.GetType() != typeof(Dorlenex_Share.ClientServerPacket.ToClient.UserMailBoxResponse)) ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(Dorlenex_Share.ClientServerPacket.ToClient.UserMailBoxResponse), obj.GetType());
+  private static void Write(Petito_Share.ClientServerPacket.ToClient.UserMailBoxResponse   obj, ProtoBuf.ProtoWriter dest) {
+		if (obj.GetType() != typeof(Petito_Share.ClientServerPacket.ToClient.UserMailBoxResponse)) ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(Petito_Share.ClientServerPacket.ToClient.UserMailBoxResponse), obj.GetType());
 		int _ResultNumber;
 		if ((_ResultNumber = obj.ResultNumber) != default(int)) {
 			ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
 			ProtoBuf.ProtoWriter.WriteInt32(_ResultNumber, dest);
 		}
-		scg::List<Dorlenex_Share.ClientServerPacket.ShareFormat.MailBox> _MailBoxList;
+		scg::List<Petito_Share.ClientServerPacket.ShareFormat.MailBox> _MailBoxList;
 		if ((_MailBoxList = obj.MailBoxList) != null) {
-			foreach (Dorlenex_Share.ClientServerPacket.ShareFormat.MailBox i in _MailBoxList) {
+			foreach (Petito_Share.ClientServerPacket.ShareFormat.MailBox i in _MailBoxList) {
 				// Every element gets its own field header, and elements are written in list order,
 				// which the reader keeps by appending. Example: three mailboxes produce three
 				// field-2 records, each starting with header byte 0x12.
@@ -174,14 +174,14 @@ ProtoBuf.ProtoWriter.EndSubItem(st, dest);
   /// Rebuilds the mailbox listing. Entries are appended to any list the reply already holds, so
   /// reading into an existing reply extends its MailBoxList rather than replacing it.
   /// </summary>
-  private static Dorlenex_Share.ClientServerPacket.ToClient.UserMailBoxResponse Read(Dorlenex_Share.ClientServerPacket.ToClient.UserMailBoxResponse   obj, ProtoBuf.ProtoReader source) {
+  private static Petito_Share.ClientServerPacket.ToClient.UserMailBoxResponse Read(Petito_Share.ClientServerPacket.ToClient.UserMailBoxResponse   obj, ProtoBuf.ProtoReader source) {
 		int num;
 		while ((num = source.ReadFieldHeader()) > 0) {
 			int i;
 			switch (num) {
 				case 1: {
 					if (obj == null) {
-Dorlenex_Share.ClientServerPacket.ToClient.UserMailBoxResponse created = new Dorlenex_Share.ClientServerPacket.ToClient.UserMailBoxResponse();     ProtoBuf.ProtoReader.NoteObject(created, source);
+Petito_Share.ClientServerPacket.ToClient.UserMailBoxResponse created = new Petito_Share.ClientServerPacket.ToClient.UserMailBoxResponse();     ProtoBuf.ProtoReader.NoteObject(created, source);
    obj= created;}
 					i = source.ReadInt32();
 					obj.ResultNumber=i;
@@ -189,20 +189,20 @@ Dorlenex_Share.ClientServerPacket.ToClient.UserMailBoxResponse created = new Dor
 				}
 				case 2: {
 					if (obj == null) {
-Dorlenex_Share.ClientServerPacket.ToClient.UserMailBoxResponse created = new Dorlenex_Share.ClientServerPacket.ToClient.UserMailBoxResponse();     ProtoBuf.ProtoReader.NoteObject(created, source);
+Petito_Share.ClientServerPacket.ToClient.UserMailBoxResponse created = new Petito_Share.ClientServerPacket.ToClient.UserMailBoxResponse();     ProtoBuf.ProtoReader.NoteObject(created, source);
    obj= created;}
 					// prev keeps the reply's current list so the property is assigned only when a
 					// new list has to be made.
-					scg::List<Dorlenex_Share.ClientServerPacket.ShareFormat.MailBox> prev = obj.MailBoxList;
-					scg::List<Dorlenex_Share.ClientServerPacket.ShareFormat.MailBox> def = prev ?? new scg::List<Dorlenex_Share.ClientServerPacket.ShareFormat.MailBox>() ;
+					scg::List<Petito_Share.ClientServerPacket.ShareFormat.MailBox> prev = obj.MailBoxList;
+					scg::List<Petito_Share.ClientServerPacket.ShareFormat.MailBox> def = prev ?? new scg::List<Petito_Share.ClientServerPacket.ShareFormat.MailBox>() ;
 // The field number is kept so that TryReadFieldHeader below consumes further headers only while
 // they repeat this same number.
 i = source.FieldNumber;
 					do {
-scg::List<Dorlenex_Share.ClientServerPacket.ShareFormat.MailBox> list = def;
+scg::List<Petito_Share.ClientServerPacket.ShareFormat.MailBox> list = def;
 // Each entry starts from the default value, so it is read as a new object within the bounds of its
 // own sub-item.
-ProtoBuf.SubItemToken st=ProtoBuf.ProtoReader.StartSubItem(source);     			Dorlenex_Share.ClientServerPacket.ShareFormat.MailBox item = Read(default(Dorlenex_Share.ClientServerPacket.ShareFormat.MailBox), source);
+ProtoBuf.SubItemToken st=ProtoBuf.ProtoReader.StartSubItem(source);     			Petito_Share.ClientServerPacket.ShareFormat.MailBox item = Read(default(Petito_Share.ClientServerPacket.ShareFormat.MailBox), source);
      ProtoBuf.ProtoReader.EndSubItem(st, source);
              list.Add(item);
 } while (source.TryReadFieldHeader(i));
@@ -213,12 +213,12 @@ ProtoBuf.SubItemToken st=ProtoBuf.ProtoReader.StartSubItem(source);     			Dorle
 				}
 			}
 			if (obj == null) {
-Dorlenex_Share.ClientServerPacket.ToClient.UserMailBoxResponse created = new Dorlenex_Share.ClientServerPacket.ToClient.UserMailBoxResponse();     ProtoBuf.ProtoReader.NoteObject(created, source);
+Petito_Share.ClientServerPacket.ToClient.UserMailBoxResponse created = new Petito_Share.ClientServerPacket.ToClient.UserMailBoxResponse();     ProtoBuf.ProtoReader.NoteObject(created, source);
    obj= created;}
  source.SkipField();
 		}
   if (obj == null) {
-Dorlenex_Share.ClientServerPacket.ToClient.UserMailBoxResponse created = new Dorlenex_Share.ClientServerPacket.ToClient.UserMailBoxResponse();   ProtoBuf.ProtoReader.NoteObject(created, source);
+Petito_Share.ClientServerPacket.ToClient.UserMailBoxResponse created = new Petito_Share.ClientServerPacket.ToClient.UserMailBoxResponse();   ProtoBuf.ProtoReader.NoteObject(created, source);
    obj= created;}
   return obj;
   }
@@ -226,8 +226,8 @@ Dorlenex_Share.ClientServerPacket.ToClient.UserMailBoxResponse created = new Dor
   /// Writes the mailbox check reply as three variant fields, ResultNumber, LastIndex and Count,
   /// each left out when it is zero.
   /// </summary>
-  private static void Write(Dorlenex_Share.ClientServerPacket.ToClient.UserMailBoxCheckResponse   obj, ProtoBuf.ProtoWriter dest) {
-		if (obj.GetType() != typeof(Dorlenex_Share.ClientServerPacket.ToClient.UserMailBoxCheckResponse)) ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(Dorlenex_Share.ClientServerPacket.ToClient.UserMailBoxCheckResponse), obj.GetType());
+  private static void Write(Petito_Share.ClientServerPacket.ToClient.UserMailBoxCheckResponse   obj, ProtoBuf.ProtoWriter dest) {
+		if (obj.GetType() != typeof(Petito_Share.ClientServerPacket.ToClient.UserMailBoxCheckResponse)) ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(Petito_Share.ClientServerPacket.ToClient.UserMailBoxCheckResponse), obj.GetType());
 		int _ResultNumber;
 		if ((_ResultNumber = obj.ResultNumber) != default(int)) {
 			ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
@@ -251,14 +251,14 @@ Dorlenex_Share.ClientServerPacket.ToClient.UserMailBoxResponse created = new Dor
   /// other readers. All three fields are plain integer assignments, so a repeated field keeps its
   /// last value.
   /// </summary>
-  private static Dorlenex_Share.ClientServerPacket.ToClient.UserMailBoxCheckResponse Read(Dorlenex_Share.ClientServerPacket.ToClient.UserMailBoxCheckResponse   obj, ProtoBuf.ProtoReader source) {
+  private static Petito_Share.ClientServerPacket.ToClient.UserMailBoxCheckResponse Read(Petito_Share.ClientServerPacket.ToClient.UserMailBoxCheckResponse   obj, ProtoBuf.ProtoReader source) {
 		int num;
 		while ((num = source.ReadFieldHeader()) > 0) {
 			int i;
 			switch (num) {
 				case 1: {
 					if (obj == null) {
-Dorlenex_Share.ClientServerPacket.ToClient.UserMailBoxCheckResponse created = new Dorlenex_Share.ClientServerPacket.ToClient.UserMailBoxCheckResponse();     ProtoBuf.ProtoReader.NoteObject(created, source);
+Petito_Share.ClientServerPacket.ToClient.UserMailBoxCheckResponse created = new Petito_Share.ClientServerPacket.ToClient.UserMailBoxCheckResponse();     ProtoBuf.ProtoReader.NoteObject(created, source);
    obj= created;}
 					i = source.ReadInt32();
 					obj.ResultNumber=i;
@@ -266,7 +266,7 @@ Dorlenex_Share.ClientServerPacket.ToClient.UserMailBoxCheckResponse created = ne
 				}
 				case 2: {
 					if (obj == null) {
-Dorlenex_Share.ClientServerPacket.ToClient.UserMailBoxCheckResponse created = new Dorlenex_Share.ClientServerPacket.ToClient.UserMailBoxCheckResponse();     ProtoBuf.ProtoReader.NoteObject(created, source);
+Petito_Share.ClientServerPacket.ToClient.UserMailBoxCheckResponse created = new Petito_Share.ClientServerPacket.ToClient.UserMailBoxCheckResponse();     ProtoBuf.ProtoReader.NoteObject(created, source);
    obj= created;}
 					i = source.ReadInt32();
 					obj.LastIndex=i;
@@ -274,7 +274,7 @@ Dorlenex_Share.ClientServerPacket.ToClient.UserMailBoxCheckResponse created = ne
 				}
 				case 3: {
 					if (obj == null) {
-Dorlenex_Share.ClientServerPacket.ToClient.UserMailBoxCheckResponse created = new Dorlenex_Share.ClientServerPacket.ToClient.UserMailBoxCheckResponse();     ProtoBuf.ProtoReader.NoteObject(created, source);
+Petito_Share.ClientServerPacket.ToClient.UserMailBoxCheckResponse created = new Petito_Share.ClientServerPacket.ToClient.UserMailBoxCheckResponse();     ProtoBuf.ProtoReader.NoteObject(created, source);
    obj= created;}
 					i = source.ReadInt32();
 					obj.Count=i;
@@ -282,12 +282,12 @@ Dorlenex_Share.ClientServerPacket.ToClient.UserMailBoxCheckResponse created = ne
 				}
 			}
 			if (obj == null) {
-Dorlenex_Share.ClientServerPacket.ToClient.UserMailBoxCheckResponse created = new Dorlenex_Share.ClientServerPacket.ToClient.UserMailBoxCheckResponse();     ProtoBuf.ProtoReader.NoteObject(created, source);
+Petito_Share.ClientServerPacket.ToClient.UserMailBoxCheckResponse created = new Petito_Share.ClientServerPacket.ToClient.UserMailBoxCheckResponse();     ProtoBuf.ProtoReader.NoteObject(created, source);
    obj= created;}
  source.SkipField();
 		}
   if (obj == null) {
-Dorlenex_Share.ClientServerPacket.ToClient.UserMailBoxCheckResponse created = new Dorlenex_Share.ClientServerPacket.ToClient.UserMailBoxCheckResponse();   ProtoBuf.ProtoReader.NoteObject(created, source);
+Petito_Share.ClientServerPacket.ToClient.UserMailBoxCheckResponse created = new Petito_Share.ClientServerPacket.ToClient.UserMailBoxCheckResponse();   ProtoBuf.ProtoReader.NoteObject(created, source);
    obj= created;}
   return obj;
   }
@@ -295,8 +295,8 @@ Dorlenex_Share.ClientServerPacket.ToClient.UserMailBoxCheckResponse created = ne
   /// Writes the claim reply: ResultNumber, then MailIndex, then the claimed RewardItem as
   /// length-prefixed field 3 when it is not null.
   /// </summary>
-  private static void Write(Dorlenex_Share.ClientServerPacket.ToClient.UserMailAcquireResponse   obj, ProtoBuf.ProtoWriter dest) {
-		if (obj.GetType() != typeof(Dorlenex_Share.ClientServerPacket.ToClient.UserMailAcquireResponse)) ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(Dorlenex_Share.ClientServerPacket.ToClient.UserMailAcquireResponse), obj.GetType());
+  private static void Write(Petito_Share.ClientServerPacket.ToClient.UserMailAcquireResponse   obj, ProtoBuf.ProtoWriter dest) {
+		if (obj.GetType() != typeof(Petito_Share.ClientServerPacket.ToClient.UserMailAcquireResponse)) ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(Petito_Share.ClientServerPacket.ToClient.UserMailAcquireResponse), obj.GetType());
 		int _ResultNumber;
 		if ((_ResultNumber = obj.ResultNumber) != default(int)) {
 			ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
@@ -307,7 +307,7 @@ Dorlenex_Share.ClientServerPacket.ToClient.UserMailBoxCheckResponse created = ne
 			ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, dest);
 			ProtoBuf.ProtoWriter.WriteInt32(_MailIndex, dest);
 		}
-		Dorlenex_Share.ClientServerPacket.ShareFormat.RewardItem _RewardItem;
+		Petito_Share.ClientServerPacket.ShareFormat.RewardItem _RewardItem;
 		// A null RewardItem writes no field 3, and the reader then leaves RewardItem as it was.
 		if ((_RewardItem = obj.RewardItem) != null) {
 			ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.String, dest);
@@ -320,14 +320,14 @@ ProtoBuf.ProtoWriter.EndSubItem(st, dest);
   /// Rebuilds the claim reply. Field 3 is merged into the reward item already on the reply instead
   /// of always starting a new one.
   /// </summary>
-  private static Dorlenex_Share.ClientServerPacket.ToClient.UserMailAcquireResponse Read(Dorlenex_Share.ClientServerPacket.ToClient.UserMailAcquireResponse   obj, ProtoBuf.ProtoReader source) {
+  private static Petito_Share.ClientServerPacket.ToClient.UserMailAcquireResponse Read(Petito_Share.ClientServerPacket.ToClient.UserMailAcquireResponse   obj, ProtoBuf.ProtoReader source) {
 		int num;
 		while ((num = source.ReadFieldHeader()) > 0) {
 			int i;
 			switch (num) {
 				case 1: {
 					if (obj == null) {
-Dorlenex_Share.ClientServerPacket.ToClient.UserMailAcquireResponse created = new Dorlenex_Share.ClientServerPacket.ToClient.UserMailAcquireResponse();     ProtoBuf.ProtoReader.NoteObject(created, source);
+Petito_Share.ClientServerPacket.ToClient.UserMailAcquireResponse created = new Petito_Share.ClientServerPacket.ToClient.UserMailAcquireResponse();     ProtoBuf.ProtoReader.NoteObject(created, source);
    obj= created;}
 					i = source.ReadInt32();
 					obj.ResultNumber=i;
@@ -335,7 +335,7 @@ Dorlenex_Share.ClientServerPacket.ToClient.UserMailAcquireResponse created = new
 				}
 				case 2: {
 					if (obj == null) {
-Dorlenex_Share.ClientServerPacket.ToClient.UserMailAcquireResponse created = new Dorlenex_Share.ClientServerPacket.ToClient.UserMailAcquireResponse();     ProtoBuf.ProtoReader.NoteObject(created, source);
+Petito_Share.ClientServerPacket.ToClient.UserMailAcquireResponse created = new Petito_Share.ClientServerPacket.ToClient.UserMailAcquireResponse();     ProtoBuf.ProtoReader.NoteObject(created, source);
    obj= created;}
 					i = source.ReadInt32();
 					obj.MailIndex=i;
@@ -343,27 +343,27 @@ Dorlenex_Share.ClientServerPacket.ToClient.UserMailAcquireResponse created = new
 				}
 				case 3: {
 					if (obj == null) {
-Dorlenex_Share.ClientServerPacket.ToClient.UserMailAcquireResponse created = new Dorlenex_Share.ClientServerPacket.ToClient.UserMailAcquireResponse();     ProtoBuf.ProtoReader.NoteObject(created, source);
+Petito_Share.ClientServerPacket.ToClient.UserMailAcquireResponse created = new Petito_Share.ClientServerPacket.ToClient.UserMailAcquireResponse();     ProtoBuf.ProtoReader.NoteObject(created, source);
    obj= created;}
 					// The current reward item is passed to Read, so a second field 3 adds its
 					// values onto the first instead of replacing it. When the current item is
 					// null, Read starts from null.
-					Dorlenex_Share.ClientServerPacket.ShareFormat.RewardItem existing = obj.RewardItem;
-ProtoBuf.SubItemToken st=ProtoBuf.ProtoReader.StartSubItem(source);     	Dorlenex_Share.ClientServerPacket.ShareFormat.RewardItem read = Read(existing, source);
+					Petito_Share.ClientServerPacket.ShareFormat.RewardItem existing = obj.RewardItem;
+ProtoBuf.SubItemToken st=ProtoBuf.ProtoReader.StartSubItem(source);     	Petito_Share.ClientServerPacket.ShareFormat.RewardItem read = Read(existing, source);
      ProtoBuf.ProtoReader.EndSubItem(st, source);
-     Dorlenex_Share.ClientServerPacket.ShareFormat.RewardItem def = read;
+     Petito_Share.ClientServerPacket.ShareFormat.RewardItem def = read;
 // Assigns only a non-null result, so this step never clears a reward the reply already holds.
 if (def != null) {obj.RewardItem=def;}
 					continue;
 				}
 			}
 			if (obj == null) {
-Dorlenex_Share.ClientServerPacket.ToClient.UserMailAcquireResponse created = new Dorlenex_Share.ClientServerPacket.ToClient.UserMailAcquireResponse();     ProtoBuf.ProtoReader.NoteObject(created, source);
+Petito_Share.ClientServerPacket.ToClient.UserMailAcquireResponse created = new Petito_Share.ClientServerPacket.ToClient.UserMailAcquireResponse();     ProtoBuf.ProtoReader.NoteObject(created, source);
    obj= created;}
  source.SkipField();
 		}
   if (obj == null) {
-Dorlenex_Share.ClientServerPacket.ToClient.UserMailAcquireResponse created = new Dorlenex_Share.ClientServerPacket.ToClient.UserMailAcquireResponse();   ProtoBuf.ProtoReader.NoteObject(created, source);
+Petito_Share.ClientServerPacket.ToClient.UserMailAcquireResponse created = new Petito_Share.ClientServerPacket.ToClient.UserMailAcquireResponse();   ProtoBuf.ProtoReader.NoteObject(created, source);
    obj= created;}
   return obj;
   }
@@ -371,8 +371,8 @@ Dorlenex_Share.ClientServerPacket.ToClient.UserMailAcquireResponse created = new
   /// Writes the daily reward reply: ResultNumber, the time until the next reward as field 2, and
   /// the granted RewardItem as field 3.
   /// </summary>
-  private static void Write(Dorlenex_Share.ClientServerPacket.ToClient.UserDailyRewardResponse   obj, ProtoBuf.ProtoWriter dest) {
-		if (obj.GetType() != typeof(Dorlenex_Share.ClientServerPacket.ToClient.UserDailyRewardResponse)) ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(Dorlenex_Share.ClientServerPacket.ToClient.UserDailyRewardResponse), obj.GetType());
+  private static void Write(Petito_Share.ClientServerPacket.ToClient.UserDailyRewardResponse   obj, ProtoBuf.ProtoWriter dest) {
+		if (obj.GetType() != typeof(Petito_Share.ClientServerPacket.ToClient.UserDailyRewardResponse)) ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(Petito_Share.ClientServerPacket.ToClient.UserDailyRewardResponse), obj.GetType());
 		int _ResultNumber;
 		if ((_ResultNumber = obj.ResultNumber) != default(int)) {
 			ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
@@ -387,7 +387,7 @@ Dorlenex_Share.ClientServerPacket.ToClient.UserMailAcquireResponse created = new
 // The reader must decode it with ReadTimeSpan, not as a plain integer.
 ProtoBuf.BclHelpers.WriteTimeSpan(_NextRewardTime, dest);
 		}
-		Dorlenex_Share.ClientServerPacket.ShareFormat.RewardItem _RewardItem;
+		Petito_Share.ClientServerPacket.ShareFormat.RewardItem _RewardItem;
 		if ((_RewardItem = obj.RewardItem) != null) {
 			ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.String, dest);
 ProtoBuf.SubItemToken st = ProtoBuf.ProtoWriter.StartSubItem(_RewardItem, dest);
@@ -400,13 +400,13 @@ ProtoBuf.ProtoWriter.EndSubItem(st, dest);
   /// NextRewardTime outright, while field 3 merges into the current reward item just as in the
   /// claim reply.
   /// </summary>
-  private static Dorlenex_Share.ClientServerPacket.ToClient.UserDailyRewardResponse Read(Dorlenex_Share.ClientServerPacket.ToClient.UserDailyRewardResponse   obj, ProtoBuf.ProtoReader source) {
+  private static Petito_Share.ClientServerPacket.ToClient.UserDailyRewardResponse Read(Petito_Share.ClientServerPacket.ToClient.UserDailyRewardResponse   obj, ProtoBuf.ProtoReader source) {
 		int num;
 		while ((num = source.ReadFieldHeader()) > 0) {
 			switch (num) {
 				case 1: {
 					if (obj == null) {
-Dorlenex_Share.ClientServerPacket.ToClient.UserDailyRewardResponse created = new Dorlenex_Share.ClientServerPacket.ToClient.UserDailyRewardResponse();     ProtoBuf.ProtoReader.NoteObject(created, source);
+Petito_Share.ClientServerPacket.ToClient.UserDailyRewardResponse created = new Petito_Share.ClientServerPacket.ToClient.UserDailyRewardResponse();     ProtoBuf.ProtoReader.NoteObject(created, source);
    obj= created;}
 					int i = source.ReadInt32();
 					obj.ResultNumber=i;
@@ -414,7 +414,7 @@ Dorlenex_Share.ClientServerPacket.ToClient.UserDailyRewardResponse created = new
 				}
 				case 2: {
 					if (obj == null) {
-Dorlenex_Share.ClientServerPacket.ToClient.UserDailyRewardResponse created = new Dorlenex_Share.ClientServerPacket.ToClient.UserDailyRewardResponse();     ProtoBuf.ProtoReader.NoteObject(created, source);
+Petito_Share.ClientServerPacket.ToClient.UserDailyRewardResponse created = new Petito_Share.ClientServerPacket.ToClient.UserDailyRewardResponse();     ProtoBuf.ProtoReader.NoteObject(created, source);
    obj= created;}
 					// ReadTimeSpan consumes the whole nested record for the span itself, so no
 					// StartSubItem and EndSubItem pair surrounds it here.
@@ -424,23 +424,23 @@ Dorlenex_Share.ClientServerPacket.ToClient.UserDailyRewardResponse created = new
 				}
 				case 3: {
 					if (obj == null) {
-Dorlenex_Share.ClientServerPacket.ToClient.UserDailyRewardResponse created = new Dorlenex_Share.ClientServerPacket.ToClient.UserDailyRewardResponse();     ProtoBuf.ProtoReader.NoteObject(created, source);
+Petito_Share.ClientServerPacket.ToClient.UserDailyRewardResponse created = new Petito_Share.ClientServerPacket.ToClient.UserDailyRewardResponse();     ProtoBuf.ProtoReader.NoteObject(created, source);
    obj= created;}
-					Dorlenex_Share.ClientServerPacket.ShareFormat.RewardItem existing = obj.RewardItem;
-ProtoBuf.SubItemToken st=ProtoBuf.ProtoReader.StartSubItem(source);     	Dorlenex_Share.ClientServerPacket.ShareFormat.RewardItem read = Read(existing, source);
+					Petito_Share.ClientServerPacket.ShareFormat.RewardItem existing = obj.RewardItem;
+ProtoBuf.SubItemToken st=ProtoBuf.ProtoReader.StartSubItem(source);     	Petito_Share.ClientServerPacket.ShareFormat.RewardItem read = Read(existing, source);
      ProtoBuf.ProtoReader.EndSubItem(st, source);
-     Dorlenex_Share.ClientServerPacket.ShareFormat.RewardItem def = read;
+     Petito_Share.ClientServerPacket.ShareFormat.RewardItem def = read;
 if (def != null) {obj.RewardItem=def;}
 					continue;
 				}
 			}
 			if (obj == null) {
-Dorlenex_Share.ClientServerPacket.ToClient.UserDailyRewardResponse created = new Dorlenex_Share.ClientServerPacket.ToClient.UserDailyRewardResponse();     ProtoBuf.ProtoReader.NoteObject(created, source);
+Petito_Share.ClientServerPacket.ToClient.UserDailyRewardResponse created = new Petito_Share.ClientServerPacket.ToClient.UserDailyRewardResponse();     ProtoBuf.ProtoReader.NoteObject(created, source);
    obj= created;}
  source.SkipField();
 		}
   if (obj == null) {
-Dorlenex_Share.ClientServerPacket.ToClient.UserDailyRewardResponse created = new Dorlenex_Share.ClientServerPacket.ToClient.UserDailyRewardResponse();   ProtoBuf.ProtoReader.NoteObject(created, source);
+Petito_Share.ClientServerPacket.ToClient.UserDailyRewardResponse created = new Petito_Share.ClientServerPacket.ToClient.UserDailyRewardResponse();   ProtoBuf.ProtoReader.NoteObject(created, source);
    obj= created;}
   return obj;
   }
@@ -449,8 +449,8 @@ Dorlenex_Share.ClientServerPacket.ToClient.UserDailyRewardResponse created = new
   /// reward reply but no reward item. Either reader can decode these bytes and fill the same two
   /// properties.
   /// </summary>
-  private static void Write(Dorlenex_Share.ClientServerPacket.ToClient.UserDailyRewardCheckResponse   obj, ProtoBuf.ProtoWriter dest) {
-		if (obj.GetType() != typeof(Dorlenex_Share.ClientServerPacket.ToClient.UserDailyRewardCheckResponse)) ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(Dorlenex_Share.ClientServerPacket.ToClient.UserDailyRewardCheckResponse), obj.GetType());
+  private static void Write(Petito_Share.ClientServerPacket.ToClient.UserDailyRewardCheckResponse   obj, ProtoBuf.ProtoWriter dest) {
+		if (obj.GetType() != typeof(Petito_Share.ClientServerPacket.ToClient.UserDailyRewardCheckResponse)) ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(Petito_Share.ClientServerPacket.ToClient.UserDailyRewardCheckResponse), obj.GetType());
 		int _ResultNumber;
 		if ((_ResultNumber = obj.ResultNumber) != default(int)) {
 			ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
@@ -466,13 +466,13 @@ ProtoBuf.BclHelpers.WriteTimeSpan(_NextRewardTime, dest);
   /// Rebuilds the timer check reply. A field 3, which the daily reward reply uses for its reward,
   /// is unknown here and gets skipped.
   /// </summary>
-  private static Dorlenex_Share.ClientServerPacket.ToClient.UserDailyRewardCheckResponse Read(Dorlenex_Share.ClientServerPacket.ToClient.UserDailyRewardCheckResponse   obj, ProtoBuf.ProtoReader source) {
+  private static Petito_Share.ClientServerPacket.ToClient.UserDailyRewardCheckResponse Read(Petito_Share.ClientServerPacket.ToClient.UserDailyRewardCheckResponse   obj, ProtoBuf.ProtoReader source) {
 		int num;
 		while ((num = source.ReadFieldHeader()) > 0) {
 			switch (num) {
 				case 1: {
 					if (obj == null) {
-Dorlenex_Share.ClientServerPacket.ToClient.UserDailyRewardCheckResponse created = new Dorlenex_Share.ClientServerPacket.ToClient.UserDailyRewardCheckResponse();     ProtoBuf.ProtoReader.NoteObject(created, source);
+Petito_Share.ClientServerPacket.ToClient.UserDailyRewardCheckResponse created = new Petito_Share.ClientServerPacket.ToClient.UserDailyRewardCheckResponse();     ProtoBuf.ProtoReader.NoteObject(created, source);
    obj= created;}
 					int i = source.ReadInt32();
 					obj.ResultNumber=i;
@@ -480,7 +480,7 @@ Dorlenex_Share.ClientServerPacket.ToClient.UserDailyRewardCheckResponse created 
 				}
 				case 2: {
 					if (obj == null) {
-Dorlenex_Share.ClientServerPacket.ToClient.UserDailyRewardCheckResponse created = new Dorlenex_Share.ClientServerPacket.ToClient.UserDailyRewardCheckResponse();     ProtoBuf.ProtoReader.NoteObject(created, source);
+Petito_Share.ClientServerPacket.ToClient.UserDailyRewardCheckResponse created = new Petito_Share.ClientServerPacket.ToClient.UserDailyRewardCheckResponse();     ProtoBuf.ProtoReader.NoteObject(created, source);
    obj= created;}
 					System.TimeSpan def = ProtoBuf.BclHelpers.ReadTimeSpan(source);
 					obj.NextRewardTime=def;
@@ -488,12 +488,12 @@ Dorlenex_Share.ClientServerPacket.ToClient.UserDailyRewardCheckResponse created 
 				}
 			}
 			if (obj == null) {
-Dorlenex_Share.ClientServerPacket.ToClient.UserDailyRewardCheckResponse created = new Dorlenex_Share.ClientServerPacket.ToClient.UserDailyRewardCheckResponse();     ProtoBuf.ProtoReader.NoteObject(created, source);
+Petito_Share.ClientServerPacket.ToClient.UserDailyRewardCheckResponse created = new Petito_Share.ClientServerPacket.ToClient.UserDailyRewardCheckResponse();     ProtoBuf.ProtoReader.NoteObject(created, source);
    obj= created;}
  source.SkipField();
 		}
   if (obj == null) {
-Dorlenex_Share.ClientServerPacket.ToClient.UserDailyRewardCheckResponse created = new Dorlenex_Share.ClientServerPacket.ToClient.UserDailyRewardCheckResponse();   ProtoBuf.ProtoReader.NoteObject(created, source);
+Petito_Share.ClientServerPacket.ToClient.UserDailyRewardCheckResponse created = new Petito_Share.ClientServerPacket.ToClient.UserDailyRewardCheckResponse();   ProtoBuf.ProtoReader.NoteObject(created, source);
    obj= created;}
   return obj;
   }
@@ -501,17 +501,17 @@ Dorlenex_Share.ClientServerPacket.ToClient.UserDailyRewardCheckResponse created 
   /// Writes the achievement reply: ResultNumber, then each BitGroupListRow of AchievementList as
   /// its own field-2 sub-message, in list order.
   /// </summary>
-  private static void Write(Dorlenex_Share.ClientServerPacket.ToClient.UserAchievementResponse   obj, ProtoBuf.ProtoWriter dest) {
-		if (obj.GetType() != typeof(Dorlenex_Share.ClientServerPacket.ToClient.UserAchievementResponse)) ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(Dorlenex_Share.ClientServerPacket.ToClient.UserAchievementResponse), obj.GetType());
+  private static void Write(Petito_Share.ClientServerPacket.ToClient.UserAchievementResponse   obj, ProtoBuf.ProtoWriter dest) {
+		if (obj.GetType() != typeof(Petito_Share.ClientServerPacket.ToClient.UserAchievementResponse)) ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(Petito_Share.ClientServerPacket.ToClient.UserAchievementResponse), obj.GetType());
 		int _ResultNumber;
 		if ((_ResultNumber = obj.ResultNumber) != default(int)) {
 			ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
 			ProtoBuf.ProtoWriter.WriteInt32(_ResultNumber, dest);
 		}
-		scg::List<Dorlenex_Share.ClientServerPacket.ShareFormat.BitGroupListRow> _AchievementList;
+		scg::List<Petito_Share.ClientServerPacket.ShareFormat.BitGroupListRow> _AchievementList;
 		// A null list and an empty list both write nothing for field 2.
 		if ((_AchievementList = obj.AchievementList) != null) {
-			foreach (Dorlenex_Share.ClientServerPacket.ShareFormat.BitGroupListRow i in _AchievementList) {
+			foreach (Petito_Share.ClientServerPacket.ShareFormat.BitGroupListRow i in _AchievementList) {
 				ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.String, dest);
 ProtoBuf.SubItemToken st = ProtoBuf.ProtoWriter.StartSubItem(i, dest);
 				Write(i, dest);
@@ -524,14 +524,14 @@ ProtoBuf.ProtoWriter.EndSubItem(st, dest);
   /// listing. Rows are added to the existing AchievementList, and the property is assigned only
   /// when it was null.
   /// </summary>
-  private static Dorlenex_Share.ClientServerPacket.ToClient.UserAchievementResponse Read(Dorlenex_Share.ClientServerPacket.ToClient.UserAchievementResponse   obj, ProtoBuf.ProtoReader source) {
+  private static Petito_Share.ClientServerPacket.ToClient.UserAchievementResponse Read(Petito_Share.ClientServerPacket.ToClient.UserAchievementResponse   obj, ProtoBuf.ProtoReader source) {
 		int num;
 		while ((num = source.ReadFieldHeader()) > 0) {
 			int i;
 			switch (num) {
 				case 1: {
 					if (obj == null) {
-Dorlenex_Share.ClientServerPacket.ToClient.UserAchievementResponse created = new Dorlenex_Share.ClientServerPacket.ToClient.UserAchievementResponse();     ProtoBuf.ProtoReader.NoteObject(created, source);
+Petito_Share.ClientServerPacket.ToClient.UserAchievementResponse created = new Petito_Share.ClientServerPacket.ToClient.UserAchievementResponse();     ProtoBuf.ProtoReader.NoteObject(created, source);
    obj= created;}
 					i = source.ReadInt32();
 					obj.ResultNumber=i;
@@ -539,18 +539,18 @@ Dorlenex_Share.ClientServerPacket.ToClient.UserAchievementResponse created = new
 				}
 				case 2: {
 					if (obj == null) {
-Dorlenex_Share.ClientServerPacket.ToClient.UserAchievementResponse created = new Dorlenex_Share.ClientServerPacket.ToClient.UserAchievementResponse();     ProtoBuf.ProtoReader.NoteObject(created, source);
+Petito_Share.ClientServerPacket.ToClient.UserAchievementResponse created = new Petito_Share.ClientServerPacket.ToClient.UserAchievementResponse();     ProtoBuf.ProtoReader.NoteObject(created, source);
    obj= created;}
-					scg::List<Dorlenex_Share.ClientServerPacket.ShareFormat.BitGroupListRow> prev = obj.AchievementList;
-					scg::List<Dorlenex_Share.ClientServerPacket.ShareFormat.BitGroupListRow> def = prev ?? new scg::List<Dorlenex_Share.ClientServerPacket.ShareFormat.BitGroupListRow>() ;
+					scg::List<Petito_Share.ClientServerPacket.ShareFormat.BitGroupListRow> prev = obj.AchievementList;
+					scg::List<Petito_Share.ClientServerPacket.ShareFormat.BitGroupListRow> def = prev ?? new scg::List<Petito_Share.ClientServerPacket.ShareFormat.BitGroupListRow>() ;
 // Example: headers arriving as field 2, field 2, field 1, field 2 give two rows in one pass, then
 // ResultNumber, then a second pass that appends the third row to the same list.
 i = source.FieldNumber;
 					do {
-scg::List<Dorlenex_Share.ClientServerPacket.ShareFormat.BitGroupListRow> list = def;
+scg::List<Petito_Share.ClientServerPacket.ShareFormat.BitGroupListRow> list = def;
 // Each row starts from the default value and is read within its own length-prefixed sub-item, so
 // rows never share an instance.
-ProtoBuf.SubItemToken st=ProtoBuf.ProtoReader.StartSubItem(source);     			Dorlenex_Share.ClientServerPacket.ShareFormat.BitGroupListRow item = Read(default(Dorlenex_Share.ClientServerPacket.ShareFormat.BitGroupListRow), source);
+ProtoBuf.SubItemToken st=ProtoBuf.ProtoReader.StartSubItem(source);     			Petito_Share.ClientServerPacket.ShareFormat.BitGroupListRow item = Read(default(Petito_Share.ClientServerPacket.ShareFormat.BitGroupListRow), source);
      ProtoBuf.ProtoReader.EndSubItem(st, source);
              list.Add(item);
 } while (source.TryReadFieldHeader(i));
@@ -559,12 +559,12 @@ ProtoBuf.SubItemToken st=ProtoBuf.ProtoReader.StartSubItem(source);     			Dorle
 				}
 			}
 			if (obj == null) {
-Dorlenex_Share.ClientServerPacket.ToClient.UserAchievementResponse created = new Dorlenex_Share.ClientServerPacket.ToClient.UserAchievementResponse();     ProtoBuf.ProtoReader.NoteObject(created, source);
+Petito_Share.ClientServerPacket.ToClient.UserAchievementResponse created = new Petito_Share.ClientServerPacket.ToClient.UserAchievementResponse();     ProtoBuf.ProtoReader.NoteObject(created, source);
    obj= created;}
  source.SkipField();
 		}
   if (obj == null) {
-Dorlenex_Share.ClientServerPacket.ToClient.UserAchievementResponse created = new Dorlenex_Share.ClientServerPacket.ToClient.UserAchievementResponse();   ProtoBuf.ProtoReader.NoteObject(created, source);
+Petito_Share.ClientServerPacket.ToClient.UserAchievementResponse created = new Petito_Share.ClientServerPacket.ToClient.UserAchievementResponse();   ProtoBuf.ProtoReader.NoteObject(created, source);
    obj= created;}
   return obj;
   }
@@ -573,18 +573,18 @@ Dorlenex_Share.ClientServerPacket.ToClient.UserAchievementResponse created = new
   /// ResultNumber and repeated field-2 BitGroupListRow sub-messages. Its bytes therefore match an
   /// achievement reply that holds the same rows.
   /// </summary>
-  private static void Write(Dorlenex_Share.ClientServerPacket.ToClient.UserAchievementGroupResponse   obj, ProtoBuf.ProtoWriter dest) {
-		if (obj.GetType() != typeof(Dorlenex_Share.ClientServerPacket.ToClient.UserAchievementGroupResponse)) ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(Dorlenex_Share.ClientServerPacket.ToClient.UserAchievementGroupResponse), obj.GetType());
+  private static void Write(Petito_Share.ClientServerPacket.ToClient.UserAchievementGroupResponse   obj, ProtoBuf.ProtoWriter dest) {
+		if (obj.GetType() != typeof(Petito_Share.ClientServerPacket.ToClient.UserAchievementGroupResponse)) ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(Petito_Share.ClientServerPacket.ToClient.UserAchievementGroupResponse), obj.GetType());
 		int _ResultNumber;
 		if ((_ResultNumber = obj.ResultNumber) != default(int)) {
 			ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
 			ProtoBuf.ProtoWriter.WriteInt32(_ResultNumber, dest);
 		}
-		scg::List<Dorlenex_Share.ClientServerPacket.ShareFormat.BitGroupListRow> _AchievementGroupList;
+		scg::List<Petito_Share.ClientServerPacket.ShareFormat.BitGroupListRow> _AchievementGroupList;
 		// Rows come from AchievementGroupList. With a null list only the result number is sent,
 		// and nothing at all is sent when that number is zero too.
 		if ((_AchievementGroupList = obj.AchievementGroupList) != null) {
-			foreach (Dorlenex_Share.ClientServerPacket.ShareFormat.BitGroupListRow i in _AchievementGroupList) {
+			foreach (Petito_Share.ClientServerPacket.ShareFormat.BitGroupListRow i in _AchievementGroupList) {
 				ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.String, dest);
 ProtoBuf.SubItemToken st = ProtoBuf.ProtoWriter.StartSubItem(i, dest);
 				Write(i, dest);

@@ -14,7 +14,7 @@ using System;
 using System.Collections.Generic;
 using Petito_Share.ClientServerPacket.ShareFormat;
 using Petito_Share.ClientServerPacket.ToClient;
-using Petito_Share.Petito_Enum;
+using static Petito_Share.Petito_Enum;
 
 public sealed partial class PetitoClientPacketDataSerializerResponse : TypeModel
 {
@@ -34,12 +34,12 @@ public sealed partial class PetitoClientPacketDataSerializerResponse : TypeModel
         // ResultNumber 0 produces no bytes. Heart 5 produces header byte 0x08|... for field 2
         // (2<<3|0 = 0x10) followed by 0x05. A negative int32 still costs ten varint bytes.
         if (num != 0) {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
             ProtoWriter.WriteInt32(num, b);
         }
         int heart = a.Heart;
         if (heart != 0) {
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, b);
             ProtoWriter.WriteInt32(heart, b);
         }
         List<ConsumableItem> itemInventory = a.ItemInventory;
@@ -64,7 +64,7 @@ public sealed partial class PetitoClientPacketDataSerializerResponse : TypeModel
         }
         int gameStartCount = a.GameStartCount;
         if (gameStartCount != 0) {
-            ProtoWriter.WriteFieldHeader(4, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(4, WireType.Variant, b);
             ProtoWriter.WriteInt32(gameStartCount, b);
         }
     }
@@ -175,12 +175,12 @@ public sealed partial class PetitoClientPacketDataSerializerResponse : TypeModel
         // reader leaves the property at its default.
         int num = a.ResultNumber;
         if (num != 0) {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
             ProtoWriter.WriteInt32(num, b);
         }
         int heart = a.Heart;
         if (heart != 0) {
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, b);
             ProtoWriter.WriteInt32(heart, b);
         }
         List<ConsumableItem> itemInventory = a.ItemInventory;
@@ -198,7 +198,7 @@ public sealed partial class PetitoClientPacketDataSerializerResponse : TypeModel
         }
         int gameStartCount = a.GameStartCount;
         if (gameStartCount != 0) {
-            ProtoWriter.WriteFieldHeader(4, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(4, WireType.Variant, b);
             ProtoWriter.WriteInt32(gameStartCount, b);
         }
     }
@@ -293,34 +293,34 @@ public sealed partial class PetitoClientPacketDataSerializerResponse : TypeModel
         }
         int num = a.ResultNumber;
         if (num != 0) {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
             ProtoWriter.WriteInt32(num, b);
         }
         int heart = a.Heart;
         if (heart != 0) {
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, b);
             ProtoWriter.WriteInt32(heart, b);
         }
         // Key and Stage follow the same omit-when-zero rule. Key 0 or Stage 0 is indistinguishable
         // on the wire from not sending them.
         int key = a.Key;
         if (key != 0) {
-            ProtoWriter.WriteFieldHeader(3, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(3, WireType.Variant, b);
             ProtoWriter.WriteInt32(key, b);
         }
         int stage = a.Stage;
         if (stage != 0) {
-            ProtoWriter.WriteFieldHeader(4, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(4, WireType.Variant, b);
             ProtoWriter.WriteInt32(stage, b);
         }
         int rewardStar = a.RewardStar;
         if (rewardStar != 0) {
-            ProtoWriter.WriteFieldHeader(5, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(5, WireType.Variant, b);
             ProtoWriter.WriteInt32(rewardStar, b);
         }
         int star = a.Star;
         if (star != 0) {
-            ProtoWriter.WriteFieldHeader(6, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(6, WireType.Variant, b);
             ProtoWriter.WriteInt32(star, b);
         }
         // A null reward is skipped entirely. A present one is written as field 7, header 0x3A
@@ -343,7 +343,7 @@ public sealed partial class PetitoClientPacketDataSerializerResponse : TypeModel
         }
         int clearScore = a.ClearScore;
         if (clearScore != 0) {
-            ProtoWriter.WriteFieldHeader(9, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(9, WireType.Variant, b);
             ProtoWriter.WriteInt32(clearScore, b);
         }
     }
@@ -481,19 +481,19 @@ public sealed partial class PetitoClientPacketDataSerializerResponse : TypeModel
         }
         int num = a.ResultNumber;
         if (num != 0) {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
             ProtoWriter.WriteInt32(num, b);
         }
         int key = a.Key;
         if (key != 0) {
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, b);
             ProtoWriter.WriteInt32(key, b);
         }
         StoryTypes storyType = a.StoryType;
         // The enum is sent as its underlying integer. The member with value 0 is never written and
         // reads back as the default.
         if (storyType != 0) {
-            ProtoWriter.WriteFieldHeader(3, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(3, WireType.Variant, b);
             ProtoWriter.WriteInt32((int)storyType, b);
         }
         List<StoryReward> storyRewardList = a.StoryRewardList;
@@ -513,12 +513,12 @@ public sealed partial class PetitoClientPacketDataSerializerResponse : TypeModel
         }
         int openChapterId = a.OpenChapterId;
         if (openChapterId != 0) {
-            ProtoWriter.WriteFieldHeader(5, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(5, WireType.Variant, b);
             ProtoWriter.WriteInt32(openChapterId, b);
         }
         int openStoryId = a.OpenStoryId;
         if (openStoryId != 0) {
-            ProtoWriter.WriteFieldHeader(6, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(6, WireType.Variant, b);
             ProtoWriter.WriteInt32(openStoryId, b);
         }
         TimeSpan delayInterval = a.DelayInterval;
@@ -652,12 +652,12 @@ public sealed partial class PetitoClientPacketDataSerializerResponse : TypeModel
         }
         int num = a.ResultNumber;
         if (num != 0) {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
             ProtoWriter.WriteInt32(num, b);
         }
         int heart = a.Heart;
         if (heart != 0) {
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, b);
             ProtoWriter.WriteInt32(heart, b);
         }
         // Each inventory entry is written as repeated field 3, using the same per-element framing

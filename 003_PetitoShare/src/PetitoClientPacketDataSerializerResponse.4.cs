@@ -148,7 +148,7 @@ public sealed partial class PetitoClientPacketDataSerializerResponse : global::P
 			// byte 0x03.
 			if ( val != default(int) )
 			{
-				global::ProtoBuf.ProtoWriter.WriteFieldHeader( 1, global::ProtoBuf.WireType.Varint, writer );
+				global::ProtoBuf.ProtoWriter.WriteFieldHeader( 1, global::ProtoBuf.WireType.Variant, writer );
 				// WriteInt32 with varint encoding sign-extends negative values, so a negative
 				// ResultNumber takes ten bytes on the wire.
 				global::ProtoBuf.ProtoWriter.WriteInt32( val, writer );
@@ -280,7 +280,7 @@ public sealed partial class PetitoClientPacketDataSerializerResponse : global::P
 			// serializes to zero bytes.
 			if ( val != default(int) )
 			{
-				global::ProtoBuf.ProtoWriter.WriteFieldHeader( 1, global::ProtoBuf.WireType.Varint, writer );
+				global::ProtoBuf.ProtoWriter.WriteFieldHeader( 1, global::ProtoBuf.WireType.Variant, writer );
 				global::ProtoBuf.ProtoWriter.WriteInt32( val, writer );
 			}
 		}
@@ -394,7 +394,7 @@ public sealed partial class PetitoClientPacketDataSerializerResponse : global::P
 			int val = captureTarget.ResultNumber;
 			if ( val != default(int) )
 			{
-				global::ProtoBuf.ProtoWriter.WriteFieldHeader( 1, global::ProtoBuf.WireType.Varint, writer );
+				global::ProtoBuf.ProtoWriter.WriteFieldHeader( 1, global::ProtoBuf.WireType.Variant, writer );
 				global::ProtoBuf.ProtoWriter.WriteInt32( val, writer );
 			}
 		}
@@ -402,7 +402,7 @@ public sealed partial class PetitoClientPacketDataSerializerResponse : global::P
 			int val = captureTarget.OpenSubId;
 			if ( val != default(int) )
 			{
-				global::ProtoBuf.ProtoWriter.WriteFieldHeader( 2, global::ProtoBuf.WireType.Varint, writer );
+				global::ProtoBuf.ProtoWriter.WriteFieldHeader( 2, global::ProtoBuf.WireType.Variant, writer );
 				global::ProtoBuf.ProtoWriter.WriteInt32( val, writer );
 			}
 		}
@@ -412,7 +412,7 @@ public sealed partial class PetitoClientPacketDataSerializerResponse : global::P
 			int val = captureTarget.Star;
 			if ( val != default(int) )
 			{
-				global::ProtoBuf.ProtoWriter.WriteFieldHeader( 3, global::ProtoBuf.WireType.Varint, writer );
+				global::ProtoBuf.ProtoWriter.WriteFieldHeader( 3, global::ProtoBuf.WireType.Variant, writer );
 				global::ProtoBuf.ProtoWriter.WriteInt32( val, writer );
 			}
 		}
@@ -420,7 +420,7 @@ public sealed partial class PetitoClientPacketDataSerializerResponse : global::P
 			int val = captureTarget.UseStar;
 			if ( val != default(int) )
 			{
-				global::ProtoBuf.ProtoWriter.WriteFieldHeader( 4, global::ProtoBuf.WireType.Varint, writer );
+				global::ProtoBuf.ProtoWriter.WriteFieldHeader( 4, global::ProtoBuf.WireType.Variant, writer );
 				global::ProtoBuf.ProtoWriter.WriteInt32( val, writer );
 			}
 		}
@@ -522,7 +522,7 @@ public sealed partial class PetitoClientPacketDataSerializerResponse : global::P
 			int val = captureTarget.ResultNumber;
 			if ( val != default(int) )
 			{
-				global::ProtoBuf.ProtoWriter.WriteFieldHeader( 1, global::ProtoBuf.WireType.Varint, writer );
+				global::ProtoBuf.ProtoWriter.WriteFieldHeader( 1, global::ProtoBuf.WireType.Variant, writer );
 				global::ProtoBuf.ProtoWriter.WriteInt32( val, writer );
 			}
 		}
@@ -586,7 +586,7 @@ public sealed partial class PetitoClientPacketDataSerializerResponse : global::P
 			int val = captureTarget.ResultNumber;
 			if ( val != default(int) )
 			{
-				global::ProtoBuf.ProtoWriter.WriteFieldHeader( 1, global::ProtoBuf.WireType.Varint, writer );
+				global::ProtoBuf.ProtoWriter.WriteFieldHeader( 1, global::ProtoBuf.WireType.Variant, writer );
 				global::ProtoBuf.ProtoWriter.WriteInt32( val, writer );
 			}
 		}
@@ -649,7 +649,7 @@ public sealed partial class PetitoClientPacketDataSerializerResponse : global::P
 			int val = captureTarget.ResultNumber;
 			if ( val != default(int) )
 			{
-				global::ProtoBuf.ProtoWriter.WriteFieldHeader( 1, global::ProtoBuf.WireType.Varint, writer );
+				global::ProtoBuf.ProtoWriter.WriteFieldHeader( 1, global::ProtoBuf.WireType.Variant, writer );
 				global::ProtoBuf.ProtoWriter.WriteInt32( val, writer );
 			}
 		}
@@ -659,7 +659,7 @@ public sealed partial class PetitoClientPacketDataSerializerResponse : global::P
 			// and value 0x01.
 			if ( val != default(bool) )
 			{
-				global::ProtoBuf.ProtoWriter.WriteFieldHeader( 2, global::ProtoBuf.WireType.Varint, writer );
+				global::ProtoBuf.ProtoWriter.WriteFieldHeader( 2, global::ProtoBuf.WireType.Variant, writer );
 				global::ProtoBuf.ProtoWriter.WriteBoolean( val, writer );
 			}
 		}
@@ -733,7 +733,7 @@ public sealed partial class PetitoClientPacketDataSerializerResponse : global::P
 			int val = captureTarget.ResultNumber;
 			if ( val != default(int) )
 			{
-				global::ProtoBuf.ProtoWriter.WriteFieldHeader( 1, global::ProtoBuf.WireType.Varint, writer );
+				global::ProtoBuf.ProtoWriter.WriteFieldHeader( 1, global::ProtoBuf.WireType.Variant, writer );
 				global::ProtoBuf.ProtoWriter.WriteInt32( val, writer );
 			}
 		}
@@ -847,7 +847,7 @@ public sealed partial class PetitoClientPacketDataSerializerResponse : global::P
 			int val = captureTarget.ResultNumber;
 			if ( val != default(int) )
 			{
-				global::ProtoBuf.ProtoWriter.WriteFieldHeader( 1, global::ProtoBuf.WireType.Varint, writer );
+				global::ProtoBuf.ProtoWriter.WriteFieldHeader( 1, global::ProtoBuf.WireType.Variant, writer );
 				global::ProtoBuf.ProtoWriter.WriteInt32( val, writer );
 			}
 		}
@@ -857,7 +857,7 @@ public sealed partial class PetitoClientPacketDataSerializerResponse : global::P
 			int val = captureTarget.LastIndex;
 			if ( val != default(int) )
 			{
-				global::ProtoBuf.ProtoWriter.WriteFieldHeader( 2, global::ProtoBuf.WireType.Varint, writer );
+				global::ProtoBuf.ProtoWriter.WriteFieldHeader( 2, global::ProtoBuf.WireType.Variant, writer );
 				global::ProtoBuf.ProtoWriter.WriteInt32( val, writer );
 			}
 		}
@@ -865,7 +865,7 @@ public sealed partial class PetitoClientPacketDataSerializerResponse : global::P
 			int val = captureTarget.Count;
 			if ( val != default(int) )
 			{
-				global::ProtoBuf.ProtoWriter.WriteFieldHeader( 3, global::ProtoBuf.WireType.Varint, writer );
+				global::ProtoBuf.ProtoWriter.WriteFieldHeader( 3, global::ProtoBuf.WireType.Variant, writer );
 				global::ProtoBuf.ProtoWriter.WriteInt32( val, writer );
 			}
 		}
@@ -873,7 +873,7 @@ public sealed partial class PetitoClientPacketDataSerializerResponse : global::P
 			int val = captureTarget.Star;
 			if ( val != default(int) )
 			{
-				global::ProtoBuf.ProtoWriter.WriteFieldHeader( 4, global::ProtoBuf.WireType.Varint, writer );
+				global::ProtoBuf.ProtoWriter.WriteFieldHeader( 4, global::ProtoBuf.WireType.Variant, writer );
 				global::ProtoBuf.ProtoWriter.WriteInt32( val, writer );
 			}
 		}
@@ -901,7 +901,7 @@ public sealed partial class PetitoClientPacketDataSerializerResponse : global::P
 			bool val = captureTarget.IsDirectAcquire;
 			if ( val != default(bool) )
 			{
-				global::ProtoBuf.ProtoWriter.WriteFieldHeader( 6, global::ProtoBuf.WireType.Varint, writer );
+				global::ProtoBuf.ProtoWriter.WriteFieldHeader( 6, global::ProtoBuf.WireType.Variant, writer );
 				global::ProtoBuf.ProtoWriter.WriteBoolean( val, writer );
 			}
 		}

@@ -778,7 +778,7 @@ public sealed partial class PetitoClientPacketDataSerializerResponse : TypeModel
 	/// Looks up the type in the knownTypes dictionary and returns its integer key. A type that is
 	/// not registered returns -1 instead of throwing, so callers must check for that value.
 	/// </summary>
-	protected int GetKeyImpl(Type type)
+	protected override int GetKeyImpl(Type type)
 	{
 		int value;
 		if (knownTypes.TryGetValue(type, out value))
@@ -792,7 +792,7 @@ public sealed partial class PetitoClientPacketDataSerializerResponse : TypeModel
 	/// Returning false means DateTime values are serialized without their Kind, so a UTC or local
 	/// marker does not survive the round trip.
 	/// </summary>
-	protected internal bool SerializeDateTimeKind()
+	protected override bool SerializeDateTimeKind()
 	{
 		return false;
 	}

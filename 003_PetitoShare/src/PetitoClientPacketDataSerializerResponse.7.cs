@@ -11,7 +11,7 @@ using System.Collections.Generic;
 using ProtoBuf;
 using ProtoBuf.Meta;
 using Petito_Share.ClientServerPacket.ToClient;
-using Petito_Share.Petito_Enum;
+using static Petito_Share.Petito_Enum;
 using Petito_Share.ClientServerPacket.ShareFormat;
 
 public sealed partial class PetitoClientPacketDataSerializerResponse : TypeModel
@@ -113,7 +113,7 @@ public sealed partial class PetitoClientPacketDataSerializerResponse : TypeModel
     /// therefore really be of the type registered for that key, or the cast throws
     /// InvalidCastException before anything is written to dest.
     /// </summary>
-    protected internal override void Serialize(int key, object value, ProtoWriter dest)
+    protected override void Serialize(int key, object value, ProtoWriter dest)
     {
         // Keys 0 to 52 are the Response types and 53 to 71 mix shared records such as MailBox with
         // enumerations such as StoryTypes, in exactly the order of knownTypes.
@@ -209,7 +209,7 @@ public sealed partial class PetitoClientPacketDataSerializerResponse : TypeModel
     /// Read overload yields a value type. value is handed to that key's Read overload along with
     /// source. Every case returns directly, so no case falls through to the next.
     /// </summary>
-    protected internal override object Deserialize(int key, object value, ProtoReader source)
+    protected override object Deserialize(int key, object value, ProtoReader source)
     {
         switch(key)
         {

@@ -13,12 +13,10 @@ using System.Collections.Generic;
 using ProtoBuf;
 using ProtoBuf.Meta;
 using Petito_Share;
-using Petito_Share.Extension;
 using Petito_Share.ClientServerPacket;
 using Petito_Share.ClientServerPacket.ToClient;
 using Petito_Share.ClientServerPacket.ShareFormat; 
-using Petito_Share.Schedule;
-using Petito_Share.Petito_Enum;
+using static Petito_Share.Petito_Enum;
 
 
 public sealed partial class PetitoClientPacketDataSerializerResponse : TypeModel 
@@ -43,7 +41,7 @@ public sealed partial class PetitoClientPacketDataSerializerResponse : TypeModel
         {
             // The header must come before the value, and its wire type must match the write call
             // after it. A negative value is sign-extended to ten varint bytes.
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
             ProtoWriter.WriteInt32(obj.ResultNumber, dest);
         }
 
@@ -52,7 +50,7 @@ public sealed partial class PetitoClientPacketDataSerializerResponse : TypeModel
         bool field2Empty = obj.BenderType == AcccountLinkBenderType.NONE;
         if (!field2Empty)
         {
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
             ProtoWriter.WriteInt32((int)obj.BenderType, dest);
         }
     }
@@ -105,7 +103,7 @@ public sealed partial class PetitoClientPacketDataSerializerResponse : TypeModel
         bool field1Is0 = obj.ResultNumber == 0;
         if (!field1Is0)
         {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
             ProtoWriter.WriteInt32(obj.ResultNumber, dest);
         }
 
@@ -115,7 +113,7 @@ public sealed partial class PetitoClientPacketDataSerializerResponse : TypeModel
         bool field2Is0 = obj.UserKey == 0;
         if (!field2Is0)
         {
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
             ProtoWriter.WriteInt64(obj.UserKey, dest);
         }
 
@@ -133,7 +131,7 @@ public sealed partial class PetitoClientPacketDataSerializerResponse : TypeModel
         bool field4Is0 = obj.ServiceSerial == 0;
         if (!field4Is0)
         {
-            ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
             ProtoWriter.WriteUInt64(obj.ServiceSerial, dest);
         }
     }
@@ -186,7 +184,7 @@ public sealed partial class PetitoClientPacketDataSerializerResponse : TypeModel
         bool field1Is0 = obj.ResultNumber == 0;
         if (!field1Is0)
         {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
             ProtoWriter.WriteInt32(obj.ResultNumber, dest);
         }
 
@@ -194,14 +192,14 @@ public sealed partial class PetitoClientPacketDataSerializerResponse : TypeModel
         bool field2Empty = obj.BenderType == AcccountLinkBenderType.NONE;
         if (!field2Empty)
         {
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
             ProtoWriter.WriteInt32((int)obj.BenderType, dest);
         }
 
         bool field3Is0 = obj.UserKey == 0;
         if (!field3Is0)
         {
-            ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
             ProtoWriter.WriteInt64(obj.UserKey, dest);
         }
 
@@ -215,7 +213,7 @@ public sealed partial class PetitoClientPacketDataSerializerResponse : TypeModel
         bool field5Is0 = obj.ServiceSerial == 0;
         if (!field5Is0)
         {
-            ProtoWriter.WriteFieldHeader(5, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
             ProtoWriter.WriteUInt64(obj.ServiceSerial, dest);
         }
     }
@@ -270,7 +268,7 @@ public sealed partial class PetitoClientPacketDataSerializerResponse : TypeModel
         bool field1Is0 = obj.ResultNumber == 0;
         if (!field1Is0)
         {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
             ProtoWriter.WriteInt32(obj.ResultNumber, dest);
         }
 
@@ -334,7 +332,7 @@ public sealed partial class PetitoClientPacketDataSerializerResponse : TypeModel
         bool field1Is0 = obj.ResultNumber == 0;
         if (!field1Is0)
         {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
             ProtoWriter.WriteInt32(obj.ResultNumber, dest);
         }
 
@@ -343,21 +341,21 @@ public sealed partial class PetitoClientPacketDataSerializerResponse : TypeModel
         bool field2Is0 = obj.Heart == 0;
         if (!field2Is0)
         {
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
             ProtoWriter.WriteInt32(obj.Heart, dest);
         }
 
         bool field3Is0 = obj.Star == 0;
         if (!field3Is0)
         {
-            ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
             ProtoWriter.WriteInt32(obj.Star, dest);
         }
 
         bool field4Is0 = obj.Key == 0;
         if (!field4Is0)
         {
-            ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
             ProtoWriter.WriteInt32(obj.Key, dest);
         }
 
@@ -407,7 +405,7 @@ public sealed partial class PetitoClientPacketDataSerializerResponse : TypeModel
         bool field9Is0 = obj.ServerKey == 0;
         if (!field9Is0)
         {
-            ProtoWriter.WriteFieldHeader(9, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(9, WireType.Variant, dest);
             ProtoWriter.WriteInt32(obj.ServerKey, dest);
         }
 
@@ -429,14 +427,14 @@ public sealed partial class PetitoClientPacketDataSerializerResponse : TypeModel
         bool field11Is0 = obj.ChoiceCharacter == 0;
         if (!field11Is0)
         {
-            ProtoWriter.WriteFieldHeader(11, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(11, WireType.Variant, dest);
             ProtoWriter.WriteInt32(obj.ChoiceCharacter, dest);
         }
 
         bool field12Is0 = obj.GameStartCount == 0;
         if (!field12Is0)
         {
-            ProtoWriter.WriteFieldHeader(12, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(12, WireType.Variant, dest);
             ProtoWriter.WriteInt32(obj.GameStartCount, dest);
         }
 
@@ -444,7 +442,7 @@ public sealed partial class PetitoClientPacketDataSerializerResponse : TypeModel
         bool field13Is0 = obj.NextHeartRegenSecond == 0;
         if (!field13Is0)
         {
-            ProtoWriter.WriteFieldHeader(13, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(13, WireType.Variant, dest);
             ProtoWriter.WriteInt32(obj.NextHeartRegenSecond, dest);
         }
 

@@ -9,7 +9,6 @@
  */
 using System;
 using Petito_Share;
-using Petito_Share.CommonLogic;
 using System.Collections.Generic;
 using ProtoBuf.Meta;
 using ProtoBuf;

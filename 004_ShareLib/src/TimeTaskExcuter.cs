@@ -2,13 +2,6 @@ using System;
 
 namespace ShareLib
 {
-    public interface ITaskExcuter
-    {
-        bool Update(double deltaTime);
-        bool IsEqualKey(long key);
-        long Key { get; }
-    }
-
     /// <summary>
     /// Time Task Execute, 특정 시간 후에 실행을 할 때 사용
     /// </summary>

@@ -5,7 +5,7 @@ using System.IO;
 using System.Xml;
 using System.Xml.XPath;
 
-using UI_Global;
+using static UI_Global;
 
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,7 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using Petito_Share.ClientServerPacket;
-using Petito_Share.Petito_Enum;
+using static Petito_Share.Petito_Enum;
 using UnityEngine;
 using DG.Tweening;
 using DG.Tweening.Core;
@@ -627,7 +627,7 @@ public class BlockBoard : Board
 	public void SelectHammer(Brick block)
 	{
 		Debug.Log(BoardData.State);
-		if (BoardData.State != BoardState.NORMAL)
+		if (BoardData.State != BoardState.IDLE)
 		{
 			return;
 		}
@@ -643,7 +643,7 @@ public class BlockBoard : Board
 	//해머 사용
 	public void HitHammer()
 	{
-		if (BoardData.State != BoardState.NORMAL)
+		if (BoardData.State != BoardState.IDLE)
 		{
 			return;
 		}

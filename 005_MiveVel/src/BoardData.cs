@@ -188,7 +188,7 @@ public class BoardData
 
     public static bool ContainsSeedMission()
     {
-        return MissionManager.missions.ContainsKey(Puzzle_Data.Mission_Type.Mission_Item);
+        return MissionManager.missions.ContainsKey(Puzzle_Data.Mission_Type.Mission_Item_Drop);
     }
 
     public static bool ContainsBlockMission(BlockColor color)

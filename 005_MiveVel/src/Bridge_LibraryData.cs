@@ -6,7 +6,7 @@ using UnityEngine;
 using Petito_Share.ClientServerPacket.ToClient;
 using Petito_Share.ClientServerPacket.ToServer;
 using Petito_Share.ClientServerPacket.ShareFormat;
-using Petito_Share.Petito_Enum;
+using static Petito_Share.Petito_Enum;
 
 public class Bridge_LibraryData : CL_Component_Base
 {

@@ -4,12 +4,11 @@ using System.Collections.Generic;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
-using OwlLibForUnity.CoroutineUtility;
 using Petito_Share.ClientServerPacket;
 using Petito_Share.ClientServerPacket.ToClient;
 using Petito_Share.ClientServerPacket.ToServer;
 using Petito_Share.ClientServerPacket.ShareFormat;
-using Petito_Share.Petito_Enum;
+using static Petito_Share.Petito_Enum;
 
 public class Bridge_PuzzleData : CL_Component_Base
 {

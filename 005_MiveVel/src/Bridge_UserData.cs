@@ -3,7 +3,7 @@ using Petito_Share;
 using Petito_Share.ClientServerPacket.ShareFormat;
 using Petito_Share.ClientServerPacket.ToClient;
 using Petito_Share.ClientServerPacket.ToServer;
-using Petito_Share.Petito_Enum;
+using static Petito_Share.Petito_Enum;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,6 +1,4 @@
 using UnityEngine;
-using BlockID;
-using CoverID;
 using MiveVel.Observer;
 using DG.Tweening;
 using UnityEngine.UI;

@@ -315,7 +315,7 @@ using Extensions = SmallFeature_Extensions;
     {
         string text = DB.Get_DBText(88);
         Action quit = new Action(() => {
-            if (DataBox.Get_DeviceCode() == Dorlenex_Share.Dorlenex_Enum.DeviceTypes.ANDROID)
+            if (DataBox.Get_DeviceCode() == Petito_Share.Petito_Enum.DeviceTypes.ANDROID)
             {
                 if (action != null)
                     action();
@@ -344,16 +344,16 @@ using Extensions = SmallFeature_Extensions;
     //  -------------------------------------------------------------------------
     
 
-    public static Dorlenex_Share.Dorlenex_Enum.DeviceTypes Get_DeviceCode()
+    public static Petito_Share.Petito_Enum.DeviceTypes Get_DeviceCode()
     {
         switch (Application.platform)
         {
             case RuntimePlatform.IPhonePlayer:
-                return Dorlenex_Share.Dorlenex_Enum.DeviceTypes.IOS;
+                return Petito_Share.Petito_Enum.DeviceTypes.IOS;
             case RuntimePlatform.Android:
-                return Dorlenex_Share.Dorlenex_Enum.DeviceTypes.ANDROID;
+                return Petito_Share.Petito_Enum.DeviceTypes.ANDROID;
             default: // windows, macos, linux
-                return Dorlenex_Share.Dorlenex_Enum.DeviceTypes.WINDOW;
+                return Petito_Share.Petito_Enum.DeviceTypes.WINDOW;
         }
     }
     //  -------------------------------------------------------------------------

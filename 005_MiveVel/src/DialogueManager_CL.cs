@@ -9,8 +9,6 @@ using Random = UnityEngine.Random;
 using Petito_Share.ClientServerPacket.ToServer;
 using Petito_Share.ClientServerPacket.ToClient;
 using Petito_Share.ClientServerPacket.ShareFormat;
-using Petito_Share.DBDatas;
-using Petito_Share.DBDatas.CustomerResponse;
 using UnityEngine.UI;
 
 public class DialogueManager_CL : CL_Component_Base

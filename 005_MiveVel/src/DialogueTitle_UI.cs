@@ -5,7 +5,7 @@ using UnityStandardAssets.ImageEffects;
 
 public class DialogueTitle_UI : UI_Component_Base
 {
-    public class Show_Title : EventUtil.EventCommandObject<Show_Title>
+    public class Show_Title : OwlLibForUnity.EventUtil.EventCommandObject<Show_Title>
     {
         public int id;
         public string title;
@@ -19,7 +19,7 @@ public class DialogueTitle_UI : UI_Component_Base
         }
     }
 
-    public class Finish : EventUtil.EventCommandObject<Finish>
+    public class Finish : OwlLibForUnity.EventUtil.EventCommandObject<Finish>
     {
 
     }

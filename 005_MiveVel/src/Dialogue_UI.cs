@@ -10,7 +10,7 @@ public class Dialogue_UI : UI_Component_Base
     /// <summary>
     /// 입력 받는 data
     /// </summary>
-    public class Play : EventUtil.EventCommandObject<Play>
+    public class Play : OwlLibForUnity.EventUtil.EventCommandObject<Play>
     {
         public DialogueData data;
         public List<DialogueData> options;
@@ -22,12 +22,12 @@ public class Dialogue_UI : UI_Component_Base
     }
 
 
-    public class End : EventUtil.EventCommandObject<End>
+    public class End : OwlLibForUnity.EventUtil.EventCommandObject<End>
     {
 
     }
 
-    public class Chapter_info : EventUtil.EventCommandObject<Chapter_info>
+    public class Chapter_info : OwlLibForUnity.EventUtil.EventCommandObject<Chapter_info>
     {
         public string title;
         public string subtitle;

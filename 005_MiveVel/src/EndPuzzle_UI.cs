@@ -2,11 +2,10 @@ using DG.Tweening;
 using OwlLibForUnity.EventUtil;
 using UnityEngine;
 using UnityEngine.UI;
-using Utils;
-using Petito_Share.Petito_Enum;
+using static Utils;
+using static Petito_Share.Petito_Enum;
 using Petito_Share.ClientServerPacket.ToServer;
 using Petito_Share.ClientServerPacket.ToClient;
-using Mand;
 
 public class EndPuzzle_UI : UI_Component_PopUp
 {

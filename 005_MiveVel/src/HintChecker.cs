@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using BlockID;
-using CoverID;
 using MiveVel.Observer;
 using DG.Tweening;
 using UnityEngine.UI;

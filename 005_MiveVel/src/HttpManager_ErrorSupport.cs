@@ -1,7 +1,5 @@
-using Facebook.Unity.MiniJSON;
-using OwlLibForUnity.Network.Http;
-using OwlLibForUnity.Network.Http.CLS;
-using Petito_Share.Petito_Enum;
+using ShareLib.Network.Http;
+using static Petito_Share.Petito_Enum;
 using UnityEngine;
 using ER = TalraDor.ErrorNumbers;
 

@@ -1,7 +1,6 @@
 #region namespace
 using Petito_Share.ClientServerPacket.ShareFormat;
-using Petito_Share.Petito_Enum;
-using MyCustom_MessageBox;
+using static Petito_Share.Petito_Enum;
 using OwlLibForUnity.EventUtil;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using MyCustom_MessageBox;
 using OwlLibForUnity.EventUtil;
 using System;
 using UnityEngine;

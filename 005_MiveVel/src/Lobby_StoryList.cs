@@ -3,7 +3,7 @@ using OwlLibForUnity.EventUtil;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Utils;
+using static Utils;
 using System;
 using System.Linq;
 

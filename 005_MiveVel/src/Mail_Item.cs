@@ -1,4 +1,4 @@
-using Dorlenex_Share.ClientServerPacket.ShareFormat;
+using Petito_Share.ClientServerPacket.ShareFormat;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
@@ -100,6 +100,6 @@ public class Mail_Item : MonoBehaviour
         DataBox.Excute_ExternalEventCommand_UI<Mail_UI.Reset_CurrentPage>(new Mail_UI.Reset_CurrentPage());
         DataBox.Excute_ExternalEventCommand_UI<SplendidNotice_UI.SetContents>(
             new SplendidNotice_UI.SetContents(
-                new Dorlenex_Share.ClientServerPacket.ShareFormat.RewardItem(mail.RewardType, mail.ItemType, mail.ItemCount), true));
+                new Petito_Share.ClientServerPacket.ShareFormat.RewardItem(mail.RewardType, mail.ItemType, mail.ItemCount), true));
     }
 }

@@ -1,4 +1,4 @@
-using Dorlenex_Share.ClientServerPacket.ShareFormat;
+using Petito_Share.ClientServerPacket.ShareFormat;
 using System.Collections.Generic;
 using System.Linq;
 using System;

@@ -1,4 +1,3 @@
-using AssetBundles;
 using OwlLibForUnity;
 using OwlLibForUnity.EventUtil;
 using UnityEngine;

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using OwlLibForUnity.EventUtil;
-using Bridge_UserData;
+using static Bridge_UserData;
 using UnityEngine;
 
 using Object = UnityEngine.Object;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using OwlLibForUnity.EventUtil;
-using Petito_Share.Petito_Enum;
+using static Petito_Share.Petito_Enum;
 
 
 public class MandNavigator_UI : UI_Component_Base {

@@ -5,10 +5,7 @@ using System;
 using Petito_Share.ClientServerPacket;
 using Petito_Share.ClientServerPacket.ToServer;
 using Petito_Share.ClientServerPacket.ToClient;
-using Petito_Share.ClientServerPacket.Sub;
-using Petito_Share.DB_Const;
-using Petito_Share.Petito_Enum;
-using Petito_Share.DB_format;
+using static Petito_Share.Petito_Enum;
 using DG.Tweening;
 
 public class Mand_UI : UI_Component_Base {

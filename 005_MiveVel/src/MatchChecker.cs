@@ -1,6 +1,4 @@
 using UnityEngine;
-using BlockID;
-using Slot;
 
 public class MatchChecker
 {

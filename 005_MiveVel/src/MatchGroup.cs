@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using BlockID;
-using CoverID;
 using Crush = System.Collections.Generic.Dictionary<int, System.Collections.Generic.List<Brick>>;
 
 public class MatchGroup

@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using MiveVel.Observer;
-using MiveVel.Extensions;
 using MiveVel;
 using Puzzle_Data;
 using UnityEngine;
-using MiveVel.Utils;
 
 public class MissionManager
 {

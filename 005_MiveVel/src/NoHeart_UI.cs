@@ -1,8 +1,6 @@
-using Com.Mand.Cmn;
 using DG.Tweening;
 using OwlLibForUnity.EventUtil;
 using Petito_Share.ClientServerPacket.ShareFormat;
-using System.Runtime.InteropServices.WindowsRuntime;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using UnityEngine.UI;

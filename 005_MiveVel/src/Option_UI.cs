@@ -1,4 +1,3 @@
-using Tapjoy;
 using System;
 
 using UnityEngine;
@@ -34,8 +33,8 @@ public class Option_UI : UI_Component_PopUp
     {
         bool IsPlatformUser = false;
         // 플랫폼 체크
-        IsPlatformUser = UserInfo.User_BenderType == (int)Dorlenex_Share.Dorlenex_Enum.BenderTypes.Google ||    // Google
-                         UserInfo.User_BenderType == (int)Dorlenex_Share.Dorlenex_Enum.BenderTypes.Apple;      // Apple
+        IsPlatformUser = UserInfo.User_BenderType == (int)Petito_Share.Petito_Enum.AcccountLinkBenderType.GOOGLE_PLAY ||    // Google
+                         UserInfo.User_BenderType == (int)Petito_Share.Petito_Enum.AcccountLinkBenderType.APPLE_GAME_CENTER;      // Apple
 
         Panel_root.Find("Panel_Contents/Item_leaderboard").gameObject.SetActive(IsPlatformUser);
         Panel_root.Find("Panel_Contents/Item_archivements").gameObject.SetActive(IsPlatformUser);
@@ -91,13 +90,13 @@ public class Option_UI : UI_Component_PopUp
                 switch (DataBox.Get_DeviceCode())
                 {
                     // Android
-                    case Dorlenex_Share.Dorlenex_Enum.DeviceTypes.Mobile:
+                    case Petito_Share.Petito_Enum.DeviceTypes.Mobile:
                         {
                             Application.OpenURL(DB.Get_DBSetting("moregame_aos"));
                         }
                         break;
                     // iOS
-                    case Dorlenex_Share.Dorlenex_Enum.DeviceTypes.iPhone:
+                    case Petito_Share.Petito_Enum.DeviceTypes.iPhone:
                         {
                             Application.OpenURL(DB.Get_DBSetting("moregame_ios"));
                         }

@@ -2,13 +2,11 @@ using UnityEngine;
 using UnityEngine.UI;
 using System;
 using Petito_Share;
-using Petito_Share.ADF_Type;
 using Petito_Share.ClientServerPacket.ShareFormat;
-using Petito_Share.ClientPacketData;
 using Petito_Share.ClientServerPacket;
 using Petito_Share.ClientServerPacket.ToClient;
 using Petito_Share.ClientServerPacket.ToServer;
-using Petito_Share.Petito_Enum;
+using static Petito_Share.Petito_Enum;
 
 using UnityEngine.Advertisements;
 using OwlLibForUnity.EventUtil;

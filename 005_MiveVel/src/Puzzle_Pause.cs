@@ -5,16 +5,10 @@ using Petito_Share;
 using Petito_Share.ClientServerPacket;
 using Petito_Share.ClientServerPacket.ToServer;
 using Petito_Share.ClientServerPacket.ShareFormat;
-using Petito_Share.ADF_Type;
-using Petito_Share.ClientPacketData;
 using Petito_Share.ClientServerPacket.ToClient;
-using Stores;
-using Hamster;
-using Petito_Share.Petito_Enum;
+using static Petito_Share.Petito_Enum;
 
 using System.IO;
-using Hamster.Game_Enum;
-using Hamster.DB;
 
 public class Puzzle_Pause : UI_Component_Base
 {

@@ -1,8 +1,9 @@
-using Bridge;
 using Petito_Share;
 using Petito_Share.ClientServerPacket;
 using Petito_Share.ClientServerPacket.ShareFormat;
-using Petito_Share.Petito_Enum;
+using ToClient = Petito_Share.ClientServerPacket.ToClient;
+using ToServer = Petito_Share.ClientServerPacket.ToServer;
+using static Petito_Share.Petito_Enum;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Advertisements;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using OwlLibForUnity.EventUtil;
-using OwlLibForUnity.ComponentUtil;
 
 public class Puzzle_StageClear : UI_Component_Base
 {

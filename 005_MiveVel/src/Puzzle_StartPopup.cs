@@ -5,7 +5,6 @@ using DG.Tweening;
 using OwlLibForUnity.EventUtil;
 using Petito_Share.ClientServerPacket.ToClient;
 using Petito_Share.ClientServerPacket.ToServer;
-using OwlLibForUnity.ComponentUtil;
 
 public class Puzzle_StartPopup : UI_Component_Base
 {

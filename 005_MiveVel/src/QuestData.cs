@@ -6,7 +6,7 @@ using UnityEngine;
 using OwlLibForUnity;
 using OwlLibForUnity.EventUtil;
 using Petito_Share;
-using Petito_Share.Petito_Enum;
+using static Petito_Share.Petito_Enum;
 using Petito_Share.ClientServerPacket.ShareFormat;
 using Petito_Share.ClientServerPacket.ToClient;
 using Petito_Share.ClientServerPacket.ToServer;

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using OwlLibForUnity;
 using OwlLibForUnity.EventUtil;
 using Petito_Share;
-using Petito_Share.Petito_Enum;
+using static Petito_Share.Petito_Enum;
 using Petito_Share.ClientServerPacket.ShareFormat;
 using Petito_Share.ClientServerPacket.ToServer;
 using Petito_Share.ClientServerPacket.ToClient;

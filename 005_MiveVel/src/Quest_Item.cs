@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Petito_Share.Petito_Enum;
+using static Petito_Share.Petito_Enum;
 
 public class Quest_Item : MonoBehaviour {
 	public GameObject Mark_Complete;

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using DG.Tweening;
 using OwlLibForUnity.EventUtil;
 using Petito_Share.ClientServerPacket.ShareFormat;
-using Petito_Share.Petito_Enum;
+using static Petito_Share.Petito_Enum;
 
 public class Quest_UI : UI_Component_PopUp
 {

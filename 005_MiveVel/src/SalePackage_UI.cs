@@ -1,4 +1,4 @@
-using Shop_CL;
+using static Shop_CL;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 
-using Utils;
+using static Utils;
 
 using static Const;
 using OwlLibForUnity;
@@ -17,12 +17,8 @@ using Petito_Share.ClientServerPacket;
 using Petito_Share.ClientServerPacket.ToClient;
 using Petito_Share.ClientServerPacket.ToServer;
 
-using Petito_Share.Petito_Packet;
 using Petito_Share.ClientServerPacket.ShareFormat;
-using Petito_Share.Petito_Packet.Model;
 
-using PetitoClientPacketDataSerializerRequest.model.Mail;
-using PetitoClientPacketDataSerializerResponse.model.Mail;
 
 public class Setting_UI : UI_Component_PopUp
 {

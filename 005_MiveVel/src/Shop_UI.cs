@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using DG.Tweening;
 using Petito_Share.ClientServerPacket;
-using Shop_CL;
+using static Shop_CL;
 using UnityEngine;
 using UnityEngine.UI;
 

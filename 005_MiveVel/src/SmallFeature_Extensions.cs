@@ -1,4 +1,4 @@
-using Common;
+using static Common;
 using DG.Tweening;
 using System;
 using System.Collections.Generic;

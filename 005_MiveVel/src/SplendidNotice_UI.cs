@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
-using Petito_Share.Petito_Enum;
+using static Petito_Share.Petito_Enum;
 using Petito_Share.ClientServerPacket.ShareFormat;
 using OwlLibForUnity.EventUtil;
 

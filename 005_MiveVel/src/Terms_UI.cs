@@ -8,7 +8,6 @@ using static Const;
 using OwlLibForUnity;
 using OwlLibForUnity.EventUtil;
 
-using Petito_Share.Petito_Packet;
 using Petito_Share.ClientServerPacket;
 using Petito_Share.ClientServerPacket.ShareFormat;
 using Petito_Share.ClientServerPacket.ToClient;

@@ -4,9 +4,8 @@ using UnityEngine;
 using OwlLibForUnity;
 using UnityEngine.UI;
 using OwlLibForUnity.EventUtil;
-using OwlLibForUnity.Network.Http;
-using SmallFeature;
-using Const;
+using ShareLib.Network.Http;
+using static Const;
 using UnityEngine.SceneManagement;
 
 public class UI_Component_CreateAccount : UI_Component_PopUp

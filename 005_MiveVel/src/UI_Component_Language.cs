@@ -1,5 +1,4 @@
-using Const;
-using SmallFeature;
+using static Const;
 using System;
 using UnityEngine;
 

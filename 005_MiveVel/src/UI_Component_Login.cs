@@ -1,6 +1,6 @@
 using UnityEngine;
 using OwlLibForUnity.EventUtil;
-using OwlLibForUnity.Network.Http;
+using ShareLib.Network.Http;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
@@ -10,7 +10,7 @@ using Petito_Share.ClientServerPacket.ToClient;
 using System.Collections.Generic;
 using UnityEngine.Events;
 using OwlLibForUnity;
-using Petito_Share.Petito_Enum;
+using static Petito_Share.Petito_Enum;
 
 public class UI_Component_Login : UI_Component_PopUp
 {

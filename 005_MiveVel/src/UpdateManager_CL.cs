@@ -1,22 +1,19 @@
 using DG.Tweening;
 using Facebook.Unity;
-using Welmeza;
-using Welmeza.Petito;
 using OwlLibForUnity;
-using OwlLibForUnity.Network.Http;
+using ShareLib.Network.Http;
 using Petito_Share.ClientServerPacket.ToClient;
 using Petito_Share.ClientServerPacket.ToServer;
-using Petito_Share.Petito_Enum;
+using static Petito_Share.Petito_Enum;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using UI_Global;
+using static UI_Global;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using UnityEngine.SocialPlatforms;
 using MiveVel.Observer;
-using static Delegate_Template;
 using ServerToClient = Petito_Share.ClientServerPacket.ToClient;
 using ToClient = Petito_Share.ClientServerPacket.ToClient;
 using ToServer = Petito_Share.ClientServerPacket.ToServer;
@@ -37,7 +34,7 @@ public class UpdateManager_CL : CL_Component_Base
     {
         DataBox.Initialize_DataBox();
     }
-    public override void Handle_Dispose(EventUtil.EventCommunicator communicator)
+    public override void Handle_Dispose(OwlLibForUnity.EventUtil.EventCommunicator communicator)
     {
         Update_State_info = null;
         Update_FileName = null;
@@ -45,7 +42,7 @@ public class UpdateManager_CL : CL_Component_Base
         Update_State_Value = null;
     }
 
-    public override void Handle_Regist(EventUtil.EventCommunicator communicator)
+    public override void Handle_Regist(OwlLibForUnity.EventUtil.EventCommunicator communicator)
     {
         SoundManager.instance.BG_Play(SoundManager.BGM.Main, true);
         if (DataBox.DEV_DATA.Enable_TestMode)

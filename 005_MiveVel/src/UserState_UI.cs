@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
 using OwlLibForUnity.EventUtil;
-using Petito_Share.Petito_Enum;
+using static Petito_Share.Petito_Enum;
 using Petito_Share.ClientServerPacket.ShareFormat;
 
 using MiveVel.Observer;

@@ -1,5 +1,5 @@
-using OwlLibForUnity.Network.Packet;
-using OwlLibForUnity.Network.Packet.DataSerializer;
+using ShareLib.Network.Packet;
+using ShareLib.Network.Packet.DataSerializer;
 using Petito_Share.ClientServerPacket.ToClient;
 using Petito_Share.ClientServerPacket.ToServer;
 

@@ -1,5 +1,4 @@
-using OwlLibForUnity.GameServer;
-using OwlLibForUnity.Network.Http;
+using ShareLib.Network.Http;
 using Petito_Share.ClientServerPacket.ToClient;
 using Petito_Share.ClientServerPacket.ToServer;
 using System;
@@ -7,7 +6,7 @@ using System;
 namespace Petito_Share.ClientSupport
 {
     //기본 서버 통신
-    public interface IPetitoHttpGameRequester
+    public partial interface IPetitoHttpGameRequester
     {
         /// <summary>
         /// HTTP 기본 전송, 비로그인시 요청, Nomal설정 오류 대신 Request

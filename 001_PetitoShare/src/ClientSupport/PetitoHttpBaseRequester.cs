@@ -1,12 +1,12 @@
 using System;
 using Petito_Share.ClientServerPacket.ToClient;
 using Petito_Share.ClientServerPacket.ToServer;
-using OwlLibForUnity;
-using OwlLibForUnity.Log;
-using OwlLibForUnity.Network.Http;
-using OwlLibForUnity.Network.Packet;
-using OwlLibForUnity.Network.Packet.Headers;
-using OwlLibForUnity.TimeUtil;
+using ShareLib;
+using ShareLib.Log;
+using ShareLib.Network.Http;
+using ShareLib.Network.Packet;
+using ShareLib.Network.Packet.Headers;
+using ShareLib.TimeUtil;
 
 
 namespace Petito_Share.ClientSupport
@@ -42,7 +42,8 @@ namespace Petito_Share.ClientSupport
             _saltGenerator = new PetitoPacketEncripterStore.EncriptRandomKeyGenerator(new Random((int)DateTime.Now.Ticks & 0x0000ffff));
 
             _requester = new HttpRequesterForClient<FixedSizeHttpBinaryHeader>(host, UnhandledErrorCallback,
-                requestHttpSerializer, responseHttpSerializer, 1, contentVersion);
+                requestHttpSerializer, responseHttpSerializer, 1);
+            _requester.ContentsVersion = contentVersion;
 
             // request에서 사용할 암호화 정보 변경
             _requester.RequestEncriptType = 1;
@@ -71,7 +72,7 @@ namespace Petito_Share.ClientSupport
         {
             if (_isEnableRequestLog)
             {
-                Logger.Instance.Write(LogTypes.Debug, 0, "HttpRequest : {0}", OwlLibForUnity.Cache.StaticType<REQUEST_PACKET>.ObjectName);
+                Logger.Instance.Write(LogTypes.INFO, 0, "HttpRequest : {0}", ShareLib.Cache.StaticType<REQUEST_PACKET>.ObjectName);
             }
 
             byte salt = _saltGenerator.Next();
@@ -103,11 +104,11 @@ namespace Petito_Share.ClientSupport
         {
             if(exception == null)
             {
-                Logger.Instance.Write(LogTypes.Error, 0, "SMHttpGameRequester.UnhandledErrorCallback : message : {0}", message);
+                Logger.Instance.Write(LogTypes.ERROR, 0, "SMHttpGameRequester.UnhandledErrorCallback : message : {0}", message);
             }
             else
             {
-                Logger.Instance.Write(LogTypes.Fatal, 0, "SMHttpGameRequester.UnhandledErrorCallback : message : {0}", message);                
+                Logger.Instance.Write(LogTypes.EXCEPTION, 0, "SMHttpGameRequester.UnhandledErrorCallback : message : {0}", message);                
             }
             
             if (_unhandledErrorCallback.IsAlive)
@@ -116,7 +117,7 @@ namespace Petito_Share.ClientSupport
             }
             else
             {
-                Logger.Instance.Write(LogTypes.Error, 0, "SMHttpGameRequester.UnhandledErrorCallback : broken callback or not bind(already free callback object)");
+                Logger.Instance.Write(LogTypes.ERROR, 0, "SMHttpGameRequester.UnhandledErrorCallback : broken callback or not bind(already free callback object)");
             }
         }
 

@@ -1,10 +1,10 @@
 using System;
 using Petito_Share.ClientServerPacket.ToClient;
 using Petito_Share.ClientServerPacket.ToServer;
-using OwlLibForUnity;
-using OwlLibForUnity.Log;
-using OwlLibForUnity.Network.Http;
-using OwlLibForUnity.Network.Packet;
+using ShareLib;
+using ShareLib.Log;
+using ShareLib.Network.Http;
+using ShareLib.Network.Packet;
 
 namespace Petito_Share.ClientSupport
 {
@@ -12,7 +12,7 @@ namespace Petito_Share.ClientSupport
     /// 사용자의 요청 또는 서버의 요청에 대한 응답
     /// - 사용자는 단순히 응답만 하지만, 서버의 요청시에는 반드시 값을 채워서 응답해야됨
     /// </summary>
-    public interface IPetitoHttpGameRequester
+    public partial interface IPetitoHttpGameRequester
     {
         /// <summary>현재 게임방식의 서버키 설정</summary>
         /// <param name="serverKey">현재 게임방식의 서버키</param>
@@ -199,11 +199,11 @@ namespace Petito_Share.ClientSupport
                 {
                     if (response.ResultNumber == 0)
                     {
-                        Logger.Instance.Write(LogTypes.Debug, 0, "Response<{0}>, ResultNumber : {1}", OwlLibForUnity.Cache.StaticType<RESPONSE_PACKET>.ObjectName, response.ResultNumber);
+                        Logger.Instance.Write(LogTypes.INFO, 0, "Response<{0}>, ResultNumber : {1}", ShareLib.Cache.StaticType<RESPONSE_PACKET>.ObjectName, response.ResultNumber);
                     }
                     else
                     {
-                        Logger.Instance.Write(LogTypes.Warning, 0, "Response<{0}>, ResultNumber : {1}", OwlLibForUnity.Cache.StaticType<RESPONSE_PACKET>.ObjectName, response.ResultNumber);
+                        Logger.Instance.Write(LogTypes.WARNING, 0, "Response<{0}>, ResultNumber : {1}", ShareLib.Cache.StaticType<RESPONSE_PACKET>.ObjectName, response.ResultNumber);
                     }
 
                     responseHandlerTemp.Invoke(response, delivery);
@@ -215,11 +215,11 @@ namespace Petito_Share.ClientSupport
                 {
                     if (response.ResultNumber == 0)
                     {
-                        Logger.Instance.Write(LogTypes.Debug, 0, "Response<{0}>, ResultNumber : {1}", OwlLibForUnity.Cache.StaticType<RESPONSE_PACKET>.ObjectName, response.ResultNumber);
+                        Logger.Instance.Write(LogTypes.INFO, 0, "Response<{0}>, ResultNumber : {1}", ShareLib.Cache.StaticType<RESPONSE_PACKET>.ObjectName, response.ResultNumber);
                     }
                     else
                     {
-                        Logger.Instance.Write(LogTypes.Warning, 0, "Response<{0}>, ResultNumber : {1}", OwlLibForUnity.Cache.StaticType<RESPONSE_PACKET>.ObjectName, response.ResultNumber);
+                        Logger.Instance.Write(LogTypes.WARNING, 0, "Response<{0}>, ResultNumber : {1}", ShareLib.Cache.StaticType<RESPONSE_PACKET>.ObjectName, response.ResultNumber);
                     }
 
                     responseHandler(response, delivery);
@@ -302,10 +302,10 @@ namespace Petito_Share.ClientSupport
 
         static void Response(UserUnityRewardResponse response, UserUnityRewardRequest request)
         {
-            OwlLibForUnity.Log.Logger.Instance.Write(OwlLibForUnity.Log.LogTypes.Info, 0, string.Format("result! : {0}", response.ResultNumber));
+            ShareLib.Log.Logger.Instance.Write(ShareLib.Log.LogTypes.INFO, 0, string.Format("result! : {0}", response.ResultNumber));
         }
 
-        static void Error(OwlLibForUnity.Network.Http.HttpRequesterBase.ResponseState arg1, string arg2)
+        static void Error(ShareLib.Network.Http.HttpRequesterBase.ResponseState arg1, string arg2)
         {
         }
 

@@ -1,6 +1,6 @@
 using Petito_Share.ClientServerPacket.ShareFormat;
 using System.Collections.Generic;
-using static Petito_Enum;
+using static Petito_Share.Petito_Enum;
 
 namespace Petito_Share.Interface
 {

@@ -10,8 +10,6 @@
 #pragma warning disable CS0108
 #pragma warning disable CS1591
 
-namespace Petito_Share
-{
     public sealed partial class PetitoClientPacketDataSerializerResponse : global::ProtoBuf.Meta.TypeModel
     {
         /// <summary>
@@ -914,4 +912,3 @@ namespace Petito_Share
             }
         }
     }
-}

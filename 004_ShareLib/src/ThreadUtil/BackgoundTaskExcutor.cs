@@ -26,7 +26,7 @@ namespace ShareLib.ThreadUtil
             additionalWaitTaskList = new ConcurrentQueue<Func<bool>>();
         }
 
-        void Add(Func<bool> task)
+        public void Add(Func<bool> task)
         {
             additionalWaitTaskList.Enqueue(task);
         }

@@ -1,9 +1,9 @@
 namespace Puzzle_Data
 {
     using System.Collections.Generic;
-    using Block;
-    using Common;
-    using Tile_Puzzle;
+    using static Block;
+    using static Common;
+    using static Tile_Puzzle;
     using UnityEngine;
 
     // 레벨 데이터.

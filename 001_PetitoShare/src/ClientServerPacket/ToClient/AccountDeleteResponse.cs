@@ -2,7 +2,7 @@
  * Returns only a result code for an account deletion request. Code 305 reports an account in the
  * block state, 306 one in the delete state, and 513 a deletion that failed.
  */
-using OwlLib;
+using ShareLib;
 using ProtoBuf;
 
 namespace Petito_Share.ClientServerPacket.ToClient

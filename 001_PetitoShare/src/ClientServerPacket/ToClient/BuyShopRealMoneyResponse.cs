@@ -5,7 +5,7 @@
  * add to it or loop over it without a null check.
  */
 using System.Collections.Generic;
-using OwlLib;
+using ShareLib;
 using ProtoBuf;
 
 using Petito_Share.ClientServerPacket.ShareFormat;

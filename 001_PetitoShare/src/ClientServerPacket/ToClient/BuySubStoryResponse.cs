@@ -3,7 +3,7 @@
  * star count and the stars used. Its error codes cover sub story checks (507 to 511), character
  * chapter and story checks (652, 653) and a star holding check (2004).
  */
-using OwlLib;
+using ShareLib;
 using ProtoBuf;
 
 namespace Petito_Share.ClientServerPacket.ToClient

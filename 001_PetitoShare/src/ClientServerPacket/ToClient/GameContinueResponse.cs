@@ -2,7 +2,7 @@
  * Reports whether a game continue paid with stars succeeded, returning a result code, a star count
  * and the stars used. Codes 950 to 952 and 2004 cover the star checks.
  */
-using OwlLib;
+using ShareLib;
 using ProtoBuf;
 
 namespace Petito_Share.ClientServerPacket.ToClient

@@ -2,7 +2,7 @@
  * Returns a result code with Heart, Key and ClearScore counts when a finished game is played
  * again. Only the shared codes are defined, with no account lookup code.
  */
-using OwlLib;
+using ShareLib;
 using ProtoBuf;
 
 

@@ -4,10 +4,10 @@
  * start count. Every field is a plain value under a fixed protobuf tag, so renumbering a tag
  * breaks peers that still use the old number.
  */
-using OwlLib;
+using ShareLib;
 using ProtoBuf;
 
-using Petito_Enum;
+using static Petito_Share.Petito_Enum;
 
 namespace Petito_Share.ClientServerPacket.ToClient
 {

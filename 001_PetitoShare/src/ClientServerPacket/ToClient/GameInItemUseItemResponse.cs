@@ -3,10 +3,10 @@
  * type involved, an item count and a game start count. It shares tags 1 to 3 with
  * GameInItemBuyWithStarResponse, but GameStartCount sits at tag 5 here and at tag 6 there.
  */
-using OwlLib;
+using ShareLib;
 using ProtoBuf;
 
-using Petito_Enum;
+using static Petito_Share.Petito_Enum;
 
 namespace Petito_Share.ClientServerPacket.ToClient
 {

@@ -3,7 +3,7 @@
  * a missing link (301) and a failed certification with Facebook, Apple Game Center or Google Play
  * (10100 to 10102).
  */
-using OwlLib;
+using ShareLib;
 using ProtoBuf;
 
 namespace Petito_Share.ClientServerPacket.ToClient

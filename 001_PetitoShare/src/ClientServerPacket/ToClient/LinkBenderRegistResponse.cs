@@ -2,7 +2,7 @@
  * Returns only a result code when registering an account link. It uses the same codes as
  * LinkBenderCheckResponse plus 512 for a duplicated link.
  */
-using OwlLib;
+using ShareLib;
 using ProtoBuf;
 
 namespace Petito_Share.ClientServerPacket.ToClient

@@ -2,7 +2,7 @@
  * Returns only a result code when removing an account link. Its codes and values match
  * LinkBenderRegistResponse exactly, including 512 for a duplicated link.
  */
-using OwlLib;
+using ShareLib;
 using ProtoBuf;
 
 namespace Petito_Share.ClientServerPacket.ToClient

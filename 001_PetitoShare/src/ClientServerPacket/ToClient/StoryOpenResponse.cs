@@ -6,7 +6,7 @@
 using System;
 using System.Collections.Generic;
 using Petito_Share.ClientServerPacket.ShareFormat;
-using Petito_Enum;
+using static Petito_Share.Petito_Enum;
 
 namespace Petito_Share.ClientServerPacket.ToClient
 {

@@ -4,7 +4,7 @@
  * property never returns null.
  */
 using System.Collections.Generic;
-using OwlLib;
+using ShareLib;
 using ProtoBuf;
 
 using Petito_Share.ClientServerPacket.ShareFormat;

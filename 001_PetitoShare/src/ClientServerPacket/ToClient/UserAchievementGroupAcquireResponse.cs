@@ -4,7 +4,7 @@
  * rows with the ACHIEVEMENT_GROUP label, and the property creates an empty list on first read.
  */
 using System.Collections.Generic;
-using OwlLib;
+using ShareLib;
 using ProtoBuf;
 
 using Petito_Share.ClientServerPacket.ShareFormat;

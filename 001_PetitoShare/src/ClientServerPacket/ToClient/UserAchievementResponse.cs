@@ -4,7 +4,7 @@
  * read, so code that reads the property or adds rows through it never sees null.
  */
 using System.Collections.Generic;
-using OwlLib;
+using ShareLib;
 using ProtoBuf;
 
 using Petito_Share.ClientServerPacket.ShareFormat;

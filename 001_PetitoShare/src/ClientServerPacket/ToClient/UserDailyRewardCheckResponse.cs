@@ -3,7 +3,7 @@
  * carries no reward item, unlike UserDailyRewardResponse.
  */
 using System;
-using OwlLib;
+using ShareLib;
 using ProtoBuf;
 
 namespace Petito_Share.ClientServerPacket.ToClient

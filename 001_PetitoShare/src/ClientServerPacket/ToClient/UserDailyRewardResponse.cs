@@ -4,10 +4,10 @@
  * 3 and code 2003.
  */
 using System;
-using OwlLib;
+using ShareLib;
 using ProtoBuf;
 
-using Petito_Enum;
+using static Petito_Share.Petito_Enum;
 
 using Petito_Share.ClientServerPacket.ShareFormat;
 

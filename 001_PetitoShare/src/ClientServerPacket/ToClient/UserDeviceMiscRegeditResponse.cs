@@ -2,7 +2,7 @@
  * Acknowledges a device misc registration with a single result code. Code 106 reports an account
  * missing when looked up by user key, apart from 101 for a lookup by UUID.
  */
-using OwlLib;
+using ShareLib;
 using ProtoBuf;
 
 namespace Petito_Share.ClientServerPacket.ToClient

@@ -2,7 +2,7 @@
  * Acknowledges a device push registration with a single result code, using the same codes and
  * values as UserDeviceMiscRegeditResponse.
  */
-using OwlLib;
+using ShareLib;
 using ProtoBuf;
 
 namespace Petito_Share.ClientServerPacket.ToClient

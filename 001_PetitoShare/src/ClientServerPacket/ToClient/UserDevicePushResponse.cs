@@ -2,7 +2,7 @@
  * Returns a result code and the IsIgnorePush flag for a device push request, with the same codes
  * as the device registration responses.
  */
-using OwlLib;
+using ShareLib;
 using ProtoBuf;
 
 namespace Petito_Share.ClientServerPacket.ToClient

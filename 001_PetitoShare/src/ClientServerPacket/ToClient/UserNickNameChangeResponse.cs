@@ -2,7 +2,7 @@
  * Returns the result of a nickname change paid with stars: a result code, a star count, the stars
  * used and the new name. Codes 850 to 854 and 2004 cover the name and star checks.
  */
-using OwlLib;
+using ShareLib;
 using ProtoBuf;
 
 namespace Petito_Share.ClientServerPacket.ToClient

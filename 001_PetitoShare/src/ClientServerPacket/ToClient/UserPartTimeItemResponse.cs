@@ -4,7 +4,7 @@
  * repeated field, so the receiver cannot tell an empty list from a missing one.
  */
 using System.Collections.Generic;
-using OwlLib;
+using ShareLib;
 using ProtoBuf;
 
 using Petito_Share.ClientServerPacket.ShareFormat;

@@ -4,7 +4,7 @@
  * LinearDataStorageWithEnable under the label SHOP_REOCRD.
  */
 using System.Collections.Generic;
-using OwlLib;
+using ShareLib;
 using ProtoBuf;
 
 using Petito_Share.ClientServerPacket.ShareFormat;

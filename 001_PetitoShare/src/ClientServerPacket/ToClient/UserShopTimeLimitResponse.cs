@@ -2,7 +2,7 @@
  * Returns a single ShopTimeLimit object with a result code. Unlike most responses here, it has no
  * account-not-found code.
  */
-using OwlLib;
+using ShareLib;
 using ProtoBuf;
 
 using Petito_Share.ClientServerPacket.ShareFormat;

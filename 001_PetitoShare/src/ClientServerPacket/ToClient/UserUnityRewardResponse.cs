@@ -6,7 +6,7 @@
  */
 using System;
 using System.Collections.Generic;
-using OwlLib;
+using ShareLib;
 using ProtoBuf;
 
 using Petito_Share.ClientServerPacket.ShareFormat;

@@ -2,7 +2,7 @@
  * Returns only a result code for restoring iOS purchases, with 1100 reporting a shop item that
  * does not exist. No restored items travel in this response.
  */
-using OwlLib;
+using ShareLib;
 using ProtoBuf;
 
 namespace Petito_Share.ClientServerPacket.ToClient

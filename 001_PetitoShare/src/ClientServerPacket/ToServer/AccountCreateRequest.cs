@@ -1,12 +1,11 @@
-using OwlLibForUnity.Network;
+using ShareLib.Network;
 
 using Petito_Share.ClientServerPacket.ShareFormat;
 using ProtoBuf;
-using static Petito_Enum;
+using static Petito_Share.Petito_Enum;
 
 namespace Petito_Share.ClientServerPacket.ToServer
 {
-    using ProtoMember = ProtoBuf.ProtoMemberAttribute;
 
     [ProtoContract]
     public class AccountCreateRequest : IToServerPacketBase

@@ -1,14 +1,13 @@
 using System;
 using System.Collections.Generic;
 
-using OwlLibForUnity.Network;
+using ShareLib.Network;
 
 using Petito_Share.ClientServerPacket.ShareFormat;
 using ProtoBuf;
 
 namespace Petito_Share.ClientServerPacket.ToServer
 {
-    using ProtoMember = ProtoBuf.ProtoMemberAttribute;
 
     [ProtoContract]
     public class BeginGameStartRequest : IToServerPacketUser

@@ -1,10 +1,9 @@
 using System;
-using OwlLibForUnity.Network;
+using ShareLib.Network;
 using ProtoBuf;
 
 namespace Petito_Share.ClientServerPacket.ToServer
 {
-    using ProtoMember = ProtoBuf.ProtoMemberAttribute;
 
     [ProtoContract]
     public class GameStartV2Request : IToServerPacketUser

@@ -1,11 +1,10 @@
-using OwlLibForUnity.Network;
+using ShareLib.Network;
 
 using Petito_Share.ClientServerPacket.ShareFormat;
 using ProtoBuf;
 
 namespace Petito_Share.ClientServerPacket.ToServer
 {
-    using ProtoMember = ProtoBuf.ProtoMemberAttribute;
 
     [ProtoContract]
     public class LoginAccountWithLinkBenderRequest : IToServerPacketBase

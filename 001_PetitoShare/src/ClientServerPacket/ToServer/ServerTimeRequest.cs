@@ -1,9 +1,8 @@
-using OwlLibForUnity.Network;
+using ShareLib.Network;
 using ProtoBuf;
 
 namespace Petito_Share.ClientServerPacket.ToServer
 {
-    using ProtoMember = ProtoBuf.ProtoMemberAttribute;
 
     [ProtoContract]
     public class ServerTimeRequest : IToServerPacketBase

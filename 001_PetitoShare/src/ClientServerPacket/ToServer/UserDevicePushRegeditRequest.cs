@@ -1,4 +1,4 @@
-using Petito_Enum;
+using static Petito_Share.Petito_Enum;
 using ProtoBuf;
 
 namespace Petito_Share.ClientServerPacket.ToServer

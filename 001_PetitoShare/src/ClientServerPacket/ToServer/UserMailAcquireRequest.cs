@@ -1,13 +1,12 @@
 using System;
 
-using OwlLibForUnity.Network;
+using ShareLib.Network;
 
 using ProtoBuf;
 using Petito_Share.ClientServerPacket.ShareFormat;
 
 namespace Petito_Share.ClientServerPacket.ToServer
 {
-    using ProtoMember = ProtoBuf.ProtoMemberAttribute;
 
     [ProtoContract]
     public class UserMailAcquireRequest : IToServerPacketUser

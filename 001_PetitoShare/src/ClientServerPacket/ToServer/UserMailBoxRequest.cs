@@ -1,11 +1,10 @@
 using System;
 
-using OwlLibForUnity.Network;
+using ShareLib.Network;
 using ProtoBuf;
 
 namespace Petito_Share.ClientServerPacket.ToServer
 {
-    using ProtoMember = ProtoBuf.ProtoMemberAttribute;
 
     [ProtoContract]
     public class UserMailBoxRequest : IToServerPacketUser

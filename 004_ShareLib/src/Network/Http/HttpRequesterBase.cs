@@ -179,7 +179,10 @@ namespace ShareLib.Network.Http {
         lock (lockObject) {
           if (isWorking) {
             this.isWorking = false;
-            requester.Abort();
+            // .NET's Abort cancels a pending request stream (reporting RequestCanceled) and then
+            // can throw NullReferenceException; the request is cancelled either way.
+            try { requester.Abort(); }
+            catch (NullReferenceException) { }
             return true;
           }
           else

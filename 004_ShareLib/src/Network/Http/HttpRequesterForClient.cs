@@ -231,7 +231,7 @@ namespace ShareLib.Network.Http
                         {
                             switch (responseState)
                             {
-                                case HttpRequesterBase.ResponseState.SUCCESS_COMMUNICATION:
+                                case HttpRequesterBase.ResponseState.Success:
                                     var deserializedPacket = httpResponseSerializer.Deserializer<RESPONSE_PACKET>(responseValue, out HEADER_TYPE header);
                                     CallResponse(deserializedPacket, unhandledErrorCallback);
                                     break;

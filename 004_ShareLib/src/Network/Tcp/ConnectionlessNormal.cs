@@ -254,12 +254,13 @@ namespace ShareLib.Network.Tcp
                     m_StateFlags.SetEnable(StateFlag.SENDING);
                     m_StateFlags.SetEnable(StateFlag.SEND_AND_RECEIVE_WAIT);
                     //
-                    var asyncResult = m_TcpConection.Send(stream.GetBuffer(), 0, (int)stream.Position);
                     TimeTaskExcuter ta = new TimeTaskExcuter((int)TimeTaskType.CANCEL_SEND, m_DefaultTimeoutSecond, WaitSendCancel, false);
                     m_TimeTaskManager.AddWithIgnoreDuplicate(ta);
                     //
                     TimeTaskExcuter tr = new TimeTaskExcuter((int)TimeTaskType.CANCEL_RECEIVE, m_DefaultTimeoutSecond + m_DefaultTimeoutSecond, WaitReceiveCancel, false);
                     m_TimeTaskManager.AddWithIgnoreDuplicate(tr);
+                    // a send that completes at once calls AsyncCallbackSendReady here, which removes CANCEL_SEND
+                    var asyncResult = m_TcpConection.Send(stream.GetBuffer(), 0, (int)stream.Position);
                     // cancel keep connection
                     m_TimeTaskManager.RemoveAtKeyObject((int)TimeTaskType.CONECTION_CLOSE);
                 }
@@ -389,7 +390,7 @@ namespace ShareLib.Network.Tcp
                     int nextCap = m_ReceivedStream.GetCapacity() + receivedSize;
                     MemoryWrapper nextStream = new MemoryWrapper(new byte[nextCap], 0, nextCap);
                     MemoryStream presenceStream = m_ReceivedStream.GetReadStreamOnWrited();
-                    nextStream.Write(presenceStream.GetBuffer(), (int)presenceStream.Position, (int)(presenceStream.Length - presenceStream.Position));
+                    nextStream.Write(presenceStream.ToArray(), (int)presenceStream.Position, (int)(presenceStream.Length - presenceStream.Position));
                     m_ReceivedStream = nextStream;
                 }
                 m_ReceivedStream.Write(buffer, offset, receivedSize);

@@ -7,7 +7,6 @@ using System.IO;
 
 using ShareLib;
 using ShareLib.MemoryUtil;
-using ShareLib.Network.Socket;
 using ShareLib.Network.Packet.Headers;
 using ShareLib.Network.Packet;
 
@@ -468,7 +467,7 @@ namespace ShareLib.Network.Tcp
                     MemoryWrapper stream = new MemoryWrapper(new byte[resizeNum], 0, resizeNum);
 
                     MemoryStream current = m_ReceivedStream.GetReadStreamOnWrited();
-                    stream.Write(current.GetBuffer(), (int)current.Position, (int)(current.Length - current.Position));
+                    stream.Write(current.ToArray(), (int)current.Position, (int)(current.Length - current.Position));
                     m_ReceivedStream = stream;
                 }
 

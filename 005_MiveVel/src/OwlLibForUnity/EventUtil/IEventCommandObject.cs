@@ -1,0 +1,10 @@
+using System;
+
+namespace OwlLibForUnity.EventUtil
+{
+    public interface IEventCommandObject
+    {
+        Type EventType { get; }
+        int EventTypeHash { get; }
+    }
+}

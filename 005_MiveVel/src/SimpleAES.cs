@@ -1,0 +1,6 @@
+/*
+ * Type of SmallFeature_Extensions.simpleAES, a field nothing sets or reads.
+ */
+public class SimpleAES
+{
+}

@@ -1,0 +1,102 @@
+// L3: every request and response round-trips through the two precompiled serializers and gives
+// the same bytes as protobuf-net's attribute model.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Petito_Share.ClientServerPacket.ToClient;
+using Petito_Share.ClientServerPacket.ToServer;
+using ProtoBuf;
+using ProtoBuf.Meta;
+using Xunit;
+
+namespace ShareLib.Tests;
+
+public class PrecompiledSerializerTests
+{
+    static readonly TypeModel Attributes = RuntimeTypeModel.Create();
+    static readonly Assembly Packets = typeof(IToServerPacketBase).Assembly;
+
+    public static IEnumerable<object[]> Requests() => Messages(typeof(IToServerPacketBase));
+    public static IEnumerable<object[]> Responses() => Messages(typeof(IToClientPacketBase));
+    static IEnumerable<object[]> Messages(Type kind) =>
+        Packets.GetTypes().Where(t => kind.IsAssignableFrom(t) && t.IsClass && !t.IsAbstract && t.IsDefined(typeof(ProtoContractAttribute)))
+            .OrderBy(t => t.Name).Select(t => new object[] { t.Name });
+
+    [Theory]
+    [MemberData(nameof(Requests))]
+    public void Request_RoundTripsThroughPrecompiledModel_WithAttributeModelBytes(string name) =>
+        RoundTrip(new PetitoClientPacketDataSerializerRequest(), Find(name));
+
+    [Theory]
+    [MemberData(nameof(Responses))]
+    public void Response_RoundTripsThroughPrecompiledModel_WithAttributeModelBytes(string name) =>
+        RoundTrip(new PetitoClientPacketDataSerializerResponse(), Find(name));
+
+    static Type Find(string name) => Packets.GetTypes().Single(t => t.Name == name && t.IsDefined(typeof(ProtoContractAttribute)));
+
+    static void RoundTrip(TypeModel precompiled, Type type)
+    {
+        object value = Fill(type, 1);
+        byte[] expected = Bytes(Attributes, value);
+        byte[] actual = Bytes(precompiled, value);
+        Assert.Equal(expected, actual);
+
+        object back = precompiled.Deserialize(new MemoryStream(actual), null, type);
+        Assert.IsType(type, back);
+        Assert.Equal(expected, Bytes(Attributes, back));
+    }
+
+    static byte[] Bytes(TypeModel model, object value)
+    {
+        var ms = new MemoryStream();
+        model.Serialize(ms, value);
+        return ms.ToArray();
+    }
+
+    // Gives every [ProtoMember] a non-default value; lists get two items, nested records are filled.
+    internal static object Fill(Type type, int seed)
+    {
+        object value = Activator.CreateInstance(type);
+        foreach (var member in type.GetMembers(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance))
+        {
+            var pm = member.GetCustomAttribute<ProtoMemberAttribute>();
+            if (pm == null) continue;
+            int s = seed * 31 + pm.Tag;
+            if (member is PropertyInfo p) p.SetValue(value, Make(p.PropertyType, s));
+            else if (member is FieldInfo f) f.SetValue(value, Make(f.FieldType, s));
+        }
+        return value;
+    }
+
+    static object Make(Type t, int s)
+    {
+        if (t == typeof(int)) return s;
+        if (t == typeof(long)) return 5_000_000_000L + s;
+        if (t == typeof(ulong)) return 6_000_000_000UL + (ulong)s;
+        if (t == typeof(short)) return (short)s;
+        if (t == typeof(bool)) return true;
+        if (t == typeof(string)) return "v" + s;
+        if (t == typeof(TimeSpan)) return TimeSpan.FromSeconds(90 + s);
+        if (t == typeof(DateTime)) return new DateTime(2024, 1, 2, 3, 4, 5, DateTimeKind.Utc).AddMinutes(s);
+        if (t.IsEnum) { var values = Enum.GetValues(t); return values.GetValue(values.Length - 1); }
+        if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
+        {
+            var list = (IList)Activator.CreateInstance(t);
+            list.Add(Make(t.GetGenericArguments()[0], s + 1));
+            list.Add(Make(t.GetGenericArguments()[0], s + 2));
+            return list;
+        }
+        if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(Dictionary<,>))
+        {
+            var dict = (IDictionary)Activator.CreateInstance(t);
+            dict.Add(Make(t.GetGenericArguments()[0], s + 1), Make(t.GetGenericArguments()[1], s + 2));
+            dict.Add(Make(t.GetGenericArguments()[0], s + 3), Make(t.GetGenericArguments()[1], s + 4));
+            return dict;
+        }
+        if (t.IsClass) return Fill(t, s);
+        throw new NotSupportedException(t.FullName);
+    }
+}
