@@ -45,7 +45,7 @@ namespace ShareLib
 
         public static int Extract(BitFieldInt32Info info, int source)
         {
-            return (source & info.Mask) >> info.Offset;
+            return (int)((uint)(source & info.Mask) >> info.Offset);
         }
 
         public static int Apply(BitFieldInt32Info info, int source, int value)
@@ -59,7 +59,7 @@ namespace ShareLib
 
         public static long Extract(BitFieldInt64Info info, long source)
         {
-            return (source & info.Mask) >> info.Offset;
+            return (long)((ulong)(source & info.Mask) >> info.Offset);
         }
 
         public static long Apply(BitFieldInt64Info info, long source, long value)

@@ -148,9 +148,9 @@ CREATE TABLE SD_Character (
  unlock_stage INTEGER NOT NULL, unlock_chapter_id INTEGER NOT NULL, unlock_story_id INTEGER NOT NULL, free INTEGER NOT NULL);
 INSERT INTO SD_Character VALUES
  (1, 1, 'sd_mina', 'sd_character.unity3d', 'Librarian', 'Mina in her reading glasses.', 'Nice one!', 'mina_cheer', 0, 0, 0, 1),
- (2, 1, 'sd_mina_2', 'sd_character.unity3d', 'Night owl', 'Mina awake at night.', 'Still awake?', '-', 0, 1, 2, 0),
+ (2, 1, 'sd_mina_2', 'sd_character.unity3d', 'Night owl', 'Mina awake at night.', 'Still awake?', 'mina_hello', 0, 1, 2, 0),
  (3, 2, 'sd_toto', 'sd_character.unity3d', 'Shopkeeper', 'Toto behind the counter.', 'Great combo!', 'toto_laugh', 3, 0, 0, 0),
- (4, 3, 'sd_rue', 'sd_character.unity3d', 'Painter', 'Rue with her brush.', 'Pretty...', '-', 0, 2, 1, 0);
+ (4, 3, 'sd_rue', 'sd_character.unity3d', 'Painter', 'Rue with her brush.', 'Pretty...', 'rue_hi', 0, 2, 1, 0);
 
 -- Chapters: main <= 1000, sub 1001..2000, character stories > 2000. unlock_price = stars.
 CREATE TABLE StorySet (

@@ -179,14 +179,14 @@ public class BlockBoard : Board
 				case ConsumableItemTypes.NONE:
 					break;
 				//무작위 체인지 블럭 1개 넣기
-				case ConsumableItemTypes.BLOCK_CHANGE:
+				case ConsumableItemTypes.STRAIGHT_LINE:
 					changeList[r].Data.Type = (Random.Range(0, 2) != 0 ? BlockType.LINE_VERTICAL : BlockType.LINE_HORIZONTAL);
 					changeList[r].RefreshSprite();
 					FXPlayer.Instance.Show(FXType.CHANGE_BLOCK, changeList[r].transform.position);
 					SoundManager.instance.Effect_Play(SoundManager.SE_Puzzle.Add_Item);	
 					changeList.RemoveAt(r);
 				break;
-				case ConsumableItemTypes.BLOCK_BOMB:
+				case ConsumableItemTypes.RANGE:
 					changeList[r].Data.Type = BlockType.BOMB;
 					changeList[r].RefreshSprite();
 					FXPlayer.Instance.Show(FXType.CHANGE_BLOCK, changeList[r].transform.position);
@@ -195,7 +195,7 @@ public class BlockBoard : Board
 				break;
 
                 //레인보우 블록 1개 넣기
-				case ConsumableItemTypes.BLOCK_RAINBOW:
+				case ConsumableItemTypes.CHOICE:
                 	changeList[r].Data.Type = BlockType.RAINBOW;
                     changeList[r].Data.Color = BlockColor.NONE;
                     changeList[r].RefreshSprite();

@@ -88,9 +88,8 @@ public class Bridge_Achievements : CL_Component_Base
         UnityEngine.Debug.Log(TAG + response.ResultNumber);
         switch (response.ResultNumber)
         {
-            case (int)UserAchievementGroupResponse.Results.BAD_TOKEN_ERROR:
-            case (int)UserAchievementGroupResponse.Results.ALREADY_LOGGEDIN_ERROR:
-            case (int)UserAchievementGroupResponse.Results.SAME_CODE:
+            case (int)UserAchievementGroupResponse.Results.NOT_EXIST_ACCOUNT_FROM_UUID:
+            case (int)TalraDor.ErrorNumbers.OTHER_DEVICE_LOGGED_IN:
                 break;
             case (int)UserAchievementGroupResponse.Results.SUCCESS:
                 {
@@ -124,9 +123,8 @@ public class Bridge_Achievements : CL_Component_Base
         UnityEngine.Debug.Log(TAG + response.ResultNumber);
         switch (response.ResultNumber)
         {
-            case (int)UserAchievementResponse.Results.BAD_TOKEN_ERROR:
-            case (int)UserAchievementResponse.Results.ALREADY_LOGGEDIN_ERROR:
-            case (int)UserAchievementResponse.Results.SAME_CODE:
+            case (int)UserAchievementResponse.Results.NOT_EXIST_ACCOUNT_FROM_UUID:
+            case (int)TalraDor.ErrorNumbers.OTHER_DEVICE_LOGGED_IN:
                 break;
             case (int)UserAchievementResponse.Results.SUCCESS:
                 {
@@ -164,9 +162,8 @@ public class Bridge_Achievements : CL_Component_Base
         UnityEngine.Debug.Log(TAG + response.ResultNumber);
         switch (response.ResultNumber)
         {
-            case (int)UserAchievementAcquireResponse.Results.BAD_TOKEN_ERROR:
-            case (int)UserAchievementAcquireResponse.Results.ALREADY_LOGGEDIN_ERROR:
-            case (int)UserAchievementAcquireResponse.Results.SAME_CODE:
+            case (int)UserAchievementAcquireResponse.Results.NOT_EXIST_ACCOUNT_FROM_UUID:
+            case (int)TalraDor.ErrorNumbers.OTHER_DEVICE_LOGGED_IN:
                 break;
             case (int)UserAchievementAcquireResponse.Results.SUCCESS:
                 {
@@ -203,9 +200,8 @@ public class Bridge_Achievements : CL_Component_Base
         UnityEngine.Debug.Log(TAG + response.ResultNumber);
         switch (response.ResultNumber)
         {
-            case (int)UserAchievementGroupAcquireResponse.Results.BAD_TOKEN_ERROR:
-            case (int)UserAchievementGroupAcquireResponse.Results.ALREADY_LOGGEDIN_ERROR:
-            case (int)UserAchievementGroupAcquireResponse.Results.SAME_CODE:
+            case (int)UserAchievementGroupAcquireResponse.Results.NOT_EXIST_ACCOUNT_FROM_UUID:
+            case (int)TalraDor.ErrorNumbers.OTHER_DEVICE_LOGGED_IN:
                 break;
             case (int)UserAchievementGroupAcquireResponse.Results.SUCCESS:
                 {
@@ -242,9 +238,8 @@ public class Bridge_Achievements : CL_Component_Base
         UnityEngine.Debug.Log(TAG + response.ResultNumber);
         switch (response.ResultNumber)
         {
-            case (int)UserAchievementAccumulateResponse.Results.BAD_TOKEN_ERROR:
-            case (int)UserAchievementAccumulateResponse.Results.ALREADY_LOGGEDIN_ERROR:
-            case (int)UserAchievementAccumulateResponse.Results.SAME_CODE:
+            case (int)UserAchievementAccumulateResponse.Results.NOT_EXIST_ACCOUNT_FROM_UUID:
+            case (int)TalraDor.ErrorNumbers.OTHER_DEVICE_LOGGED_IN:
                 break;
             case (int)UserAchievementAccumulateResponse.Results.SUCCESS:
                 {

@@ -31,7 +31,7 @@ public class Bridge_LibraryData : CL_Component_Base
         StoryOpenRequest request = new StoryOpenRequest();
         request.ChapterId = command.storyInfo.chapter_id;
         request.StoryId = command.storyInfo.story_id;
-        request.StoryType = command.storyInfo.story_type == DB.Story_Info.Story_Type.main ? StoryTypes.Story : StoryTypes.Sub;
+        request.StoryType = command.storyInfo.story_type == DB.Story_Info.Story_Type.main ? StoryTypes.MAIN_STORY : StoryTypes.SUB_STORY;
         request.StoryRewardList = DB.Get_StoryRewards(command.storyInfo.chapter_id,command.storyInfo.story_id);
         request.Key = UserInfo.Consumer_Key;
         request.UseKey = command.storyInfo.cost;
@@ -70,14 +70,14 @@ public class Bridge_LibraryData : CL_Component_Base
 
         switch (response.ResultNumber)
         {
-            case (int)StoryOpenResponse.Results.BAD_TOKEN_ERROR:
+            case (int)TalraDor.ErrorNumbers.NOT_EXIST_ACCOUNT_FROM_UUID:
                 {
                     DataBox.Message_Error_Goto_UpdateScene(43);
                     action_return(false, response.ResultNumber);
                 }
                 break;
 
-            case (int)StoryOpenResponse.Results.ALREADY_LOGGEDIN_ERROR:
+            case (int)TalraDor.ErrorNumbers.OTHER_DEVICE_LOGGED_IN:
                 {
                     // 이 경우는 다른 기기 로그인에 의해서 차단되었다는 의미
                     DataBox.Message_Error_Server_NotFoundAccount();
@@ -103,11 +103,11 @@ public class Bridge_LibraryData : CL_Component_Base
                     {
                         switch (rewardItem.StoryRewardType)
                         {
-                            case StoryRewardTypes.Illust:
+                            case StoryRewardTypes.ILLUST:
                                 Debug.Log("ILLUST : " + rewardItem.OpenId);
                                 UserInfo.User_Illusts.SetEnable(rewardItem.OpenId);
                                 break;
-                            case StoryRewardTypes.Character:
+                            case StoryRewardTypes.SD_CHARACTER:
                                 Debug.Log("SD_CHARACTER : " + rewardItem.OpenId);
                                 UserInfo.User_SDs.SetEnable(rewardItem.OpenId);
                                 UserInfo.Save_New_Sd(rewardItem.OpenId);
@@ -115,10 +115,10 @@ public class Bridge_LibraryData : CL_Component_Base
                         }
                     }
 
-                    if(response.StoryType == StoryTypes.Story)
+                    if(response.StoryType == StoryTypes.MAIN_STORY)
                     {
-                        UserInfo.User_StoryBook.Find(x => x.StoryType == StoryTypes.Story).Chapter = response.OpenChapterId;
-                        UserInfo.User_StoryBook.Find(x => x.StoryType == StoryTypes.Story).OpenStoryId = response.OpenStoryId;
+                        UserInfo.User_StoryBook.Find(x => x.StoryType == StoryTypes.MAIN_STORY).Chapter = response.OpenChapterId;
+                        UserInfo.User_StoryBook.Find(x => x.StoryType == StoryTypes.MAIN_STORY).OpenStoryId = response.OpenStoryId;
                     }
                     else
                     {
@@ -148,7 +148,7 @@ public class Bridge_LibraryData : CL_Component_Base
 
         switch (response.ResultNumber)
         {
-            case (int)BuySubStoryResponse.Results.BAD_TOKEN_ERROR:
+            case (int)TalraDor.ErrorNumbers.NOT_EXIST_ACCOUNT_FROM_UUID:
                 {
                     DataBox.Message_Error_Goto_UpdateScene(43);
                     action_return(false, response.ResultNumber);
@@ -162,7 +162,7 @@ public class Bridge_LibraryData : CL_Component_Base
 
                     UserInfo.User_StoryBook.Add(new StoryBookWrap 
                     {
-                        StoryType = StoryTypes.Sub,
+                        StoryType = StoryTypes.SUB_STORY,
                         Chapter = response.OpenSubId,
                         OpenStoryId = 0,
                     });

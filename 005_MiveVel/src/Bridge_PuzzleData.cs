@@ -98,9 +98,9 @@ public class Bridge_PuzzleData : CL_Component_Base
         communicator.Regist<PuzzleEnd>(Handle);
         communicator.Regist<InGameItem_Use>(Handle);
 
-        ConsumeList[0].ConsumableItemType = ConsumableItemTypes.PowerItem;
-        ConsumeList[1].ConsumableItemType = ConsumableItemTypes.HeartItem;
-        ConsumeList[2].ConsumableItemType = ConsumableItemTypes.StarItem;
+        ConsumeList[0].ConsumableItemType = ConsumableItemTypes.STRAIGHT_LINE;
+        ConsumeList[1].ConsumableItemType = ConsumableItemTypes.RANGE;
+        ConsumeList[2].ConsumableItemType = ConsumableItemTypes.CHOICE;
 
     }
     
@@ -126,7 +126,7 @@ public class Bridge_PuzzleData : CL_Component_Base
         request.GameStartCount = UserInfo.GameStart_Count + 1;
         request.Heart = UserInfo.Consumer_Heart;
         Debug.Log("@@@@@ BeginGameStartRequest GameStartCount : " + request.GameStartCount);
-        HttpManager.Instance.RunRequest_User(request, HandleAction_PuzzleBegin);
+        HttpManager.Instance.RunRequest_User<BeginGameStartRequest, BeginGameStartResponse>(request, HandleAction_PuzzleBegin);
     }
 
     private void HandleAction_PuzzleBegin(BeginGameStartResponse response, BeginGameStartRequest request)
@@ -198,7 +198,7 @@ public class Bridge_PuzzleData : CL_Component_Base
         request.GameStartCount = UserInfo.GameStart_Count;
         Debug.Log($"@@@@@ GameStartV2Request : {request.GameStartCount} / {request.Stage}");
 
-        HttpManager.Instance.RunRequest_User(request, HandleAction_PuzzleStart);
+        HttpManager.Instance.RunRequest_User<GameStartV2Request, GameStartV2Response>(request, HandleAction_PuzzleStart);
     }
 
     private void HandleAction_PuzzleStart(GameStartV2Response response, GameStartV2Request request)
@@ -279,7 +279,7 @@ public class Bridge_PuzzleData : CL_Component_Base
             Debug.Log(" request.Stage : " + request.Stage);
             Debug.Log($" request.RewardItem : {request.RewardItem.ItemType} / {request.RewardItem.ItemCount}");
 
-            HttpManager.Instance.RunRequest_User(request, HandleAction_PuzzleEnd);
+            HttpManager.Instance.RunRequest_User<GameEndRequest, GameEndResponse>(request, HandleAction_PuzzleEnd);
         }
         else               // ReGame
         {
@@ -291,7 +291,7 @@ public class Bridge_PuzzleData : CL_Component_Base
             Debug.Log("request.Stage : " + request.Stage);
             Debug.Log("request.ClearScore : " + request.ClearScore);
 
-            HttpManager.Instance.RunRequest_User(request, HandleAction_GameEndReGame);
+            HttpManager.Instance.RunRequest_User<GameEndReGameRequest, GameEndReGameResponse>(request, HandleAction_GameEndReGame);
         }
            
     }
@@ -386,7 +386,7 @@ public class Bridge_PuzzleData : CL_Component_Base
         request.InGameItemUseType = command.ingameItem_type;
         request.ItemCount = UserInfo.PuzzleItem_Count(command.consumable_type);
 
-        HttpManager.Instance.RunRequest_User(request, HandleAction_InGameItem_Use);
+        HttpManager.Instance.RunRequest_User<GameInItemUseItemRequest, GameInItemUseItemResponse>(request, HandleAction_InGameItem_Use);
     }
 
     private void HandleAction_InGameItem_Use(GameInItemUseItemResponse response, GameInItemUseItemRequest request)
@@ -477,13 +477,13 @@ public class Bridge_PuzzleData : CL_Component_Base
         Debug.Log("@@ UserInfo.Consume_Items : " + type);
         switch (type)
         {
-            case ConsumableItemTypes.PowerItem:
+            case ConsumableItemTypes.STRAIGHT_LINE:
                 ConsumeList[0].Count = count;
                 break;
-            case ConsumableItemTypes.HeartItem:
+            case ConsumableItemTypes.RANGE:
                 ConsumeList[1].Count = count;
                 break;
-            case ConsumableItemTypes.StarItem:
+            case ConsumableItemTypes.CHOICE:
                 ConsumeList[2].Count = count;
                 break;
         }
@@ -508,9 +508,9 @@ public class Bridge_PuzzleData : CL_Component_Base
         Debug.Log("GetPuzzleClear_RewardItem : stageNumber="+ stageNumber + ", item id="+ item_id);
         if(item_id <= 0)
         {
-            return new RewardItem(RewardTypes.Nothing, 0, 0);
+            return new RewardItem(RewardTypes.NONE, 0, 0);
         }
-        return new RewardItem(RewardTypes.Item, item_id, 1);
+        return new RewardItem(RewardTypes.CONSUMABLE_ITEM, item_id, 1);
     }
 
     public static void GetStageData(int level, System.Action<Data_Level, bool> action)

@@ -408,14 +408,14 @@ public class Bridge_UserData : CL_Component_Base
 
         while (query.Step())
         {
-            StoryBookWrap checker = UserInfo.User_StoryBook.Find(x => x.StoryType == StoryTypes.MAIN);
+            StoryBookWrap checker = UserInfo.User_StoryBook.Find(x => x.StoryType == StoryTypes.MAIN_STORY);
             if (query.GetInteger("unlock_chapter_id") < checker.Chapter || (query.GetInteger("unlock_chapter_id") == checker.Chapter && query.GetInteger("unlock_story_id") <= checker.OpenStoryId))
             {
                 Debug.Log("VOICE : " + query.GetInteger("uid"));
                 UserInfo.User_Voices.Add(query.GetInteger("uid"));
             }
 
-            List<StoryBookWrap> checkers = UserInfo.User_StoryBook.FindAll(x => x.StoryType == StoryTypes.EVENT);
+            List<StoryBookWrap> checkers = UserInfo.User_StoryBook.FindAll(x => x.StoryType == StoryTypes.SUB_STORY);
 
             foreach (var check in checkers)
             {
@@ -561,7 +561,7 @@ public class Bridge_UserData : CL_Component_Base
     {
         action_return = command.action;
 
-        if (command.mail.RewardType == RewardTypes.SPECIAL_RESOURCE)
+        if (command.mail.RewardType == RewardTypes.NO_LIMIT_HEART)
         {
             if (TimeItemInfo.Limitless_Heart_Expire_Timer > DateTime.Now)
             {
@@ -575,7 +575,7 @@ public class Bridge_UserData : CL_Component_Base
                 return;
             }
         }
-        else if (command.mail.RewardType == RewardTypes.NORMAL_RESOURCE)
+        else if (command.mail.RewardType == RewardTypes.HEART)
         {
             if (TimeItemInfo.Limitless_Heart_Expire_Timer > DateTime.Now)
             {
@@ -614,7 +614,7 @@ public class Bridge_UserData : CL_Component_Base
             case 0:
                 switch (response.RewardItem.RewardType)
                 {
-                    case RewardTypes.SPECIAL_RESOURCE:
+                    case RewardTypes.NO_LIMIT_HEART:
                         System.Action<bool, int> checkAction = (_success, _result) =>
                         {
                             if (_success)
@@ -635,7 +635,7 @@ public class Bridge_UserData : CL_Component_Base
                 UserInfo.MailCount--;
                 action_return(true, 0);
                 break;
-            case (int)UserMailAcquireResponse.Results.TimeResourceAmountOver:
+            case (int)TalraDor.ErrorNumbers.HEART_LIMIT_OVER_INVALID:
                 DataBox.Message_NoneTitle(DB.Get_DBText(162), null);
                 action_return(false, response.ResultNumber);
                 break;
@@ -901,7 +901,7 @@ public class Bridge_UserData : CL_Component_Base
                 {
                     switch (item.PartTimeItemType)
                     {
-                        case PartTimeItemTypes.UnlimitedHeart:
+                        case PartTimeItemTypes.NO_LIMIT_HEART:
                             // 무제한 하트시간 
                             // 무제한 하트 상태에서 아이템 찾기 누르면, 하트숫자 모자라다고 게임에 못들어감. 이거 방어용.
 

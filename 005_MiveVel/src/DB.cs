@@ -209,13 +209,16 @@ public static class DB
         return value;
     }
 
-    // 캐릭터의 첫 SD (퍼즐 대사와 음성)
-    public static Dictionary<string, string> Get_Character_sd_data(string id)
+    // 캐릭터 SD 들의 대사와 음성 ("text", "asset_voice_name"), 같은 순서
+    public static Dictionary<string, List<string>> Get_Character_sd_data(string id)
     {
-        var list = Get_SD_List(id);
-        if (list.Count > 0)
-            return list[0];
-        return new Dictionary<string, string> { { "text", string.Empty }, { "asset_voice_name", "-" } };
+        var data = new Dictionary<string, List<string>> { { "text", new List<string>() }, { "asset_voice_name", new List<string>() } };
+        foreach (var sd in Get_SD_List(id))
+        {
+            data["text"].Add(sd["text"]);
+            data["asset_voice_name"].Add(sd["asset_voice_name"]);
+        }
+        return data;
     }
 
     // 캐릭터 대사 (uid 순), OnlyUnlocked 이면 유저가 가진 음성만

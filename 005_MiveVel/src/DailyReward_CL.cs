@@ -36,15 +36,15 @@ public class DailyReward_CL : CL_Component_Base {
     private void HandleResponse_GetDailyReward(UserDailyRewardResponse response, UserDailyRewardRequest request) {
         Debug.Log(string.Format("dev / HandleResponse_GetDailyReward : result({0:D})", (UserDailyRewardResponse.Results)response.ResultNumber));
         switch (response.ResultNumber) {
-            case (int)UserDailyRewardResponse.Results.Success:
+            case (int)UserDailyRewardResponse.Results.SUCCESS:
                 action_reward(true, response.RewardItem);
                 TimeItemInfo.DailyReward_Available_Timer = DateTime.Now.Add(response.NextRewardTime);
                 break;
-            case (int)UserDailyRewardResponse.Results.Error_Require_Update:
+            case (int)UserDailyRewardResponse.Results.NOT_SUPPORT_SHARE_LOGIC_VERSION:
                 DataBox.Message_Error_Goto_UpdateScene((int)ErrorCodeBook.Note.T000002_YourVersionIsOutOfdate_UpdateGame);
                 action_reward(false, null);
                 break;
-            case (int)UserDailyRewardResponse.Results.Error_Not_Found_Account:
+            case (int)UserDailyRewardResponse.Results.NOT_EXIST_ACCOUNT_FROM_UUID:
                 DataBox.Message_Error_Server_NotFoundAccount();
                 action_reward(false, null);
                 break;

@@ -58,6 +58,7 @@ using Extensions = SmallFeature_Extensions;
     public static void Reset_instance()
     {        
         instance = new DataBox();
+        IsInitialize = false;
     }
     public static void Initialize_DataBox()
     {
@@ -353,7 +354,7 @@ using Extensions = SmallFeature_Extensions;
             case RuntimePlatform.Android:
                 return Petito_Share.Petito_Enum.DeviceTypes.ANDROID;
             default: // windows, macos, linux
-                return Petito_Share.Petito_Enum.DeviceTypes.WINDOW;
+                return Petito_Share.Petito_Enum.DeviceTypes.NONE;
         }
     }
     //  -------------------------------------------------------------------------

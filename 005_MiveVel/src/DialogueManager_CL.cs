@@ -167,7 +167,7 @@ public class DialogueManager_CL : CL_Component_Base
 	private void SetTexture_Background(Sprite sprite, ImageDownloader.RESULT result)
 	{
             
-        if (result == ImageDownloader.RESULT.SUCCESS)
+        if (result == ImageDownloader.RESULT.SUCESS)
 		{
             float rate = UnityEngine.Screen.width / sprite.rect.width;
             Debug.Log(UnityEngine.Screen.width);

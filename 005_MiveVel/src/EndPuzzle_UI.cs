@@ -2,7 +2,6 @@ using DG.Tweening;
 using OwlLibForUnity.EventUtil;
 using UnityEngine;
 using UnityEngine.UI;
-using static Utils;
 using static Petito_Share.Petito_Enum;
 using Petito_Share.ClientServerPacket.ToServer;
 using Petito_Share.ClientServerPacket.ToClient;

@@ -207,7 +207,7 @@ public class HttpManager : MonoBehaviour
 
         Debug.Log(string.Format("HandleAction_Error : result({0:D}), message({1})", result, message));
 
-        if (result == HttpRequesterBase.ResponseState.TIMEOUT || result == HttpRequesterBase.ResponseState.REQUEST_ERROR)
+        if (result == HttpRequesterBase.ResponseState.RequestCanceled || result == HttpRequesterBase.ResponseState.UnknownError)
         {
             DataBox.Message_NoneTitle(DB.Get_DBText(275), () =>
             {

@@ -10,14 +10,14 @@ public class HttpManager_ErrorSupport : MonoBehaviour
     {
         switch ((ER)errorNo)
         {
-            case ER.NOT_SUPPORT_THIS_VERSION_STILL_PROCEED:
+            case ER.NOT_SUPPORT_CONTENT_VERSION:
                 DataBox.Message_Error_Goto_UpdateScene(27);
                 break;
-            case ER.NOT_SUPPORT_THIS_VERSION:
+            case ER.NOT_SUPPORT_SHARE_LOGIC_VERSION:
                 DataBox.Message_NoneTitle(DB.Get_DBText(18), () =>
                 {
                     DeviceTypes type = DataBox.Get_DeviceCode();
-                    if (type == DeviceTypes.AOS)
+                    if (type == DeviceTypes.ANDROID)
                     {
                         Application.OpenURL(DB.Get_DBSetting(Const.GameSetting_Key.Store_aos_product_page.GetDescription()));
                     }
@@ -30,9 +30,9 @@ public class HttpManager_ErrorSupport : MonoBehaviour
             case ER.OTHER_DEVICE_LOGGED_IN:
                 DataBox.Message_Error_Goto_UpdateScene(91);
                 break;
-            case ER.UNKNOWN_ERROR:
-            case ER.EXCEPTION:
-            case ER.NO_RESULT:
+            case ER.UNKOWN_FAILED:
+            case ER.UNKOWN_EXCEPTION:
+            case ER.SQL_UNKNOWN_FAILED:
                 DataBox.Message_ReTry(errorNo);
                 break;
             default:

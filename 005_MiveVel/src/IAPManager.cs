@@ -189,10 +189,10 @@ public class IapManager : MonoBehaviour, IStoreListener
         request.ShopRealMoney = new ShopRealMoney
         {
             Uid = uid,
-            MarketType = MarketTypes.GooglePlayStore,
+            MarketType = MarketTypes.GOOGLE,
             OrderId = orderId,
             ReceiptToken = token,
-            ShopPriceType = ShopPriceTypes.Dollar,
+            ShopPriceType = ShopPriceTypes.REAL_MONEY,
             ShopProductType = (ShopProductTypes)Enum.Parse(typeof(ShopProductTypes), shop_itemtype),
             AcquireRewardList = GetRewardList(shopUid), //보상목록 (스토어이름 통해서 가져오기)
             Star = UserInfo.Consumer_Star
@@ -252,22 +252,22 @@ public class IapManager : MonoBehaviour, IStoreListener
                 {
                     case "heart":
                         item.ItemCount = Int32.Parse(reward.Split('(')[1].Split(')')[0]);
-                        item.RewardType = RewardTypes.Heart;
+                        item.RewardType = RewardTypes.HEART;
                         break;
                     case "consumableitem":
                         item.ItemType  = Int32.Parse(reward.Split('(')[1].Split(',')[0]);
                         item.ItemCount = Int32.Parse(reward.Split('(')[1].Split(',')[1].Split(')')[0]);
-                        item.RewardType = RewardTypes.ConsumableItem;
+                        item.RewardType = RewardTypes.CONSUMABLE_ITEM;
 
                         Debug.Log(str + " / " + reward.Split('(')[1].Split(',')[0]);
                         Debug.Log(str + " / " + reward.Split('(')[1].Split(',')[1].Split(')')[0]);
                         break;
                     case "star":
                         item.ItemCount  = Int32.Parse(reward.Split('(')[1].Split(')')[0]);
-                        item.RewardType = RewardTypes.Star;
+                        item.RewardType = RewardTypes.CASH;
                         break;
                     case "main_character":
-                        item.RewardType = RewardTypes.DressupItem;
+                        item.RewardType = RewardTypes.MAIN_CHARACTER;
                         item.ItemType   = Int32.Parse(reward.Split('(')[1].Split(')')[0]);
                         break;
                     default:

@@ -72,8 +72,8 @@ public class LobbyManager_CL : CL_Component_Base
         var list = new List<Lobby_StoryList.StoryLink>();
 
         // 메인스토리 챕터 처리
-        var MainStory = UserInfo.User_StoryBook.Find(x => x.StoryType == Petito_Share.Petito_Enum.StoryTypes.main_story);
-        var LastStory_Ch = UserInfo.User_StoryBook.Find(x => x.StoryType == Petito_Share.Petito_Enum.StoryTypes.main_story).Chapter;
+        var MainStory = UserInfo.User_StoryBook.Find(x => x.StoryType == Petito_Share.Petito_Enum.StoryTypes.MAIN_STORY);
+        var LastStory_Ch = UserInfo.User_StoryBook.Find(x => x.StoryType == Petito_Share.Petito_Enum.StoryTypes.MAIN_STORY).Chapter;
         var MaxStory_Ch = int.Parse(DB.Get_DBSetting(Const.GameSetting_Key.Max_MainStory_Chapter.GetDescription()));
 
         if (LastStory_Ch < MaxStory_Ch || LastStory_Ch == MaxStory_Ch && MainStory.OpenStoryId != DB.Get_StoryMaxId(LastStory_Ch, true)) {
@@ -104,7 +104,7 @@ public class LobbyManager_CL : CL_Component_Base
         }
 
         // 서브스토리 챕터 처리
-        var SubList = UserInfo.User_StoryBook.FindAll(x => x.StoryType == Petito_Share.Petito_Enum.StoryTypes.sub_story);
+        var SubList = UserInfo.User_StoryBook.FindAll(x => x.StoryType == Petito_Share.Petito_Enum.StoryTypes.SUB_STORY);
         foreach (var sub in SubList) {
             if (sub.story_opentime < DateTime.Now || sub.Chapter > 2000) {
                 var ChapterName = DBManager.Instance.GET_value("storyset", "chapter_id", sub.Chapter.ToString(), "title");
@@ -121,7 +121,7 @@ public class LobbyManager_CL : CL_Component_Base
                                 Id = sub.Chapter,
                                 Name = string.Format(DB.Get_DBText(47), ChapterName, SubTitle),
                                 T = sub.Chapter <= 2000 ?
-                                    Lobby_StoryList.StoryLink.Type.STORY_SUB : Lobby_StoryList.StoryLink.Type.EVENT_STORY
+                                    Lobby_StoryList.StoryLink.Type.STORY_SUB : Lobby_StoryList.StoryLink.Type.STORY_CHAR
                             });
                         }
                     }

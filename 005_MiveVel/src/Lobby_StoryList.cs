@@ -3,7 +3,6 @@ using OwlLibForUnity.EventUtil;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using static Utils;
 using System;
 using System.Linq;
 

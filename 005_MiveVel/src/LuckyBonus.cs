@@ -51,7 +51,7 @@ public class LuckyBonus : MonoBehaviour
 
     public void OnClick_LuckyBonus()
     {
-        if (BoardData.State == Board_State.Default)
+        if (BoardData.State == BoardState.IDLE)
         {
             //퍼즐 연출 (말풍선)
             FXPlayer.Instance.Show(UIFxType.LUCKY);
@@ -65,8 +65,8 @@ public class LuckyBonus : MonoBehaviour
     {
         yield return new WaitForSeconds(1);
 
-        Petito_Enum.ConsumableItemTypes type = itemType == 1 ? Petito_Enum.ConsumableItemTypes.TYPE_1 :
-                                                  itemType == 2 ? Petito_Enum.ConsumableItemTypes.TYPE_2 : Petito_Enum.ConsumableItemTypes.TYPE_3;
+        Petito_Enum.ConsumableItemTypes type = itemType == 1 ? Petito_Enum.ConsumableItemTypes.STRAIGHT_LINE :
+                                                  itemType == 2 ? Petito_Enum.ConsumableItemTypes.RANGE : Petito_Enum.ConsumableItemTypes.CHOICE;
 
         Bridge_PuzzleData.SetPuzzleItem_ConsumeList(type, 1);
 

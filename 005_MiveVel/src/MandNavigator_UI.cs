@@ -22,7 +22,7 @@ public class MandNavigator_UI : UI_Component_Base {
 	public override void Handle_Dispose(EventCommunicator communicator){ }
 
 	public void Initialize_MandNavigator(List<int> characters){
-		int currentChapter = UserInfo.User_StoryBook.Find (x => x.StoryType == StoryTypes.MainStory).Chapter;
+		int currentChapter = UserInfo.User_StoryBook.Find (x => x.StoryType == StoryTypes.MAIN_STORY).Chapter;
 		for (int i = 0; i < characters.Count; i++) {
 			Transform child;
 			if (i < Item_Parent.childCount) {

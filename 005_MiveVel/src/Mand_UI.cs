@@ -97,7 +97,7 @@ public class Mand_UI : UI_Component_Base {
 		var send_data = new UserChoiceMainCharacterUpdateRequest ();
 		send_data.CharacterId = int.Parse(current_mand_id);
 
-		HttpManager.Instance.RunRequest_User(send_data, HandleAction_SelectCharacter);
+		HttpManager.Instance.RunRequest_User<UserChoiceMainCharacterUpdateRequest, UserChoiceMainCharacterUpdateResponse>(send_data, HandleAction_SelectCharacter);
 		LoadSceneManager.Instance.Loading_On();
 	}
 	void HandleAction_SelectCharacter(UserChoiceMainCharacterUpdateResponse response, UserChoiceMainCharacterUpdateRequest request){
@@ -316,7 +316,7 @@ public class Mand_UI : UI_Component_Base {
 				request.UnlockStory = query.GetInteger ("unlock_story_id");
 				request.UnlockStar = query.GetInteger ("price");
 				request.OpenSubCahpter = new Petito_Share.ClientServerPacket.ShareFormat.RewardItem {
-					RewardType = RewardTypes.GetSubChapterEnable,
+					RewardType = RewardTypes.SUB_CHAPTER,
 					ItemCount = 1,
 					ItemType = query.GetInteger ("reward_sub_chapter_id")
 				};
@@ -331,7 +331,7 @@ public class Mand_UI : UI_Component_Base {
 					}
 					Debug.Log ("SEND");
 					LoadSceneManager.Instance.Loading_On ();
-					HttpManager.Instance.RunRequest_User (request, HandleAction_BuyCharacter);
+					HttpManager.Instance.RunRequest_User<BuyCharacterRequest, BuyCharacterResponse> (request, HandleAction_BuyCharacter);
 				});
 				break;
 			default:
@@ -362,7 +362,7 @@ public class Mand_UI : UI_Component_Base {
 			DataBox.Message_NoneTitle (DB.Get_DBText (158));
 		} else {
 			StoryBookWrap story = new StoryBookWrap ();
-			story.StoryType = StoryTypes.Character;
+			story.StoryType = StoryTypes.SUB_STORY;
 			var query_1 = DBManager.Instance.GET_data(string.Format("select * from character_list where uid='{0}'", int.Parse (current_mand_id)));
 			query_1.Step ();
 			story.Chapter = query_1.GetInteger("reward_sub_chapter_id");

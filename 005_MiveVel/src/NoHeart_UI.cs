@@ -78,7 +78,7 @@ public class NoHeart_UI : UI_Component_PopUp
             var request = new Petito_Share.ClientServerPacket.ToServer.UserUnityRewardItemUpdateRequest() ;
             var unityreward = new UnityReward();
             request.ItemType = 0;
-            unityreward.UnityRewardType = Petito_Share.Petito_Enum.UnityRewardTypes.Heart;
+            unityreward.UnityRewardType = Petito_Share.Petito_Enum.UnityRewardTypes.HEART;
             unityreward.Count = 1;
             request.UnityReward = unityreward;
 

@@ -70,10 +70,10 @@ public class Notice_CL : CL_Component_Base
 			string list_name = "_list";
 			switch(DataBox.Get_DeviceCode())
 			{
-				case Petito_Enum.DeviceTypes.aos:
+				case Petito_Enum.DeviceTypes.ANDROID:
 					list_name = "aos" + list_name;
 					break;
-				case Petito_Enum.DeviceTypes.ios:
+				case Petito_Enum.DeviceTypes.IOS:
 					list_name = "ios" + list_name;
 					break;
 			}

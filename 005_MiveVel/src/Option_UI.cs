@@ -90,13 +90,13 @@ public class Option_UI : UI_Component_PopUp
                 switch (DataBox.Get_DeviceCode())
                 {
                     // Android
-                    case Petito_Share.Petito_Enum.DeviceTypes.Mobile:
+                    case Petito_Share.Petito_Enum.DeviceTypes.ANDROID:
                         {
                             Application.OpenURL(DB.Get_DBSetting("moregame_aos"));
                         }
                         break;
                     // iOS
-                    case Petito_Share.Petito_Enum.DeviceTypes.iPhone:
+                    case Petito_Share.Petito_Enum.DeviceTypes.IOS:
                         {
                             Application.OpenURL(DB.Get_DBSetting("moregame_ios"));
                         }

@@ -41,7 +41,7 @@ public class PathFinder
                 Vector2 position = path[i];
                 Brick next = BoardData.GetBlock((int)position.x, (int) position.y);
 
-                if(next.Data.Type == BlockID.BlockType.PASS)
+                if(next.Data.Type == BlockType.PASS)
                     continue;
 
                 if (next.IsEmpty())

@@ -98,7 +98,7 @@ public class PuzzleBoard_UI : UI_Component_Base
 
     void SetTexture_Background(Sprite sprite, ImageDownloader.RESULT result)
     {
-        if (result == ImageDownloader.RESULT.SUCCESS)
+        if (result == ImageDownloader.RESULT.SUCESS)
         {
             Puzzle_Background.sprite = sprite;
             Puzzle_Background.SetNativeSize();
@@ -324,18 +324,18 @@ public class PuzzleBoard_UI : UI_Component_Base
 
         Current_EnableItem = item;
 
-        var ItemType = Petito_Enum.ConsumableItemTypes.None;
+        var ItemType = Petito_Enum.ConsumableItemTypes.NONE;
 
         if(item == UserInfo.Item_Kind.InGame_BreakBlock)
         {
-            ItemType = Petito_Enum.ConsumableItemTypes.BreakBlock;
+            ItemType = Petito_Enum.ConsumableItemTypes.ONE_BLOCK;
         }
         else if(item == UserInfo.Item_Kind.InGame_ShuffleBoard)
         {
-            ItemType = Petito_Enum.ConsumableItemTypes.ShuffleBoard;
+            ItemType = Petito_Enum.ConsumableItemTypes.SHUFFLE;
         }
 
-        ExecuteCommand_CL(new Bridge_PuzzleData.InGameItem_Use(ItemType, Petito_Enum.InGameItemUseTypes.Puzzle, HandleAction_ItemUse));
+        ExecuteCommand_CL(new Bridge_PuzzleData.InGameItem_Use(ItemType, Petito_Enum.InGameItemUseTypes.ITEM, HandleAction_ItemUse));
     }
 
     void HandleAction_ItemUse(bool IsSuccess, int result)

@@ -63,7 +63,7 @@ public class Puzzle_AddChance : UI_Component_Base
         {
             for (int i = 0; i < UserInfo.UnityAD.Count; i++)
             {
-                if (UserInfo.UnityAD[i].UnityRewardType == UnityRewardTypes.Last_Boom)
+                if (UserInfo.UnityAD[i].UnityRewardType == UnityRewardTypes.LAST_BOOM)
                 {
                     LastBoom_Count = UserInfo.UnityAD[i].Count;
                     break;
@@ -165,7 +165,7 @@ public class Puzzle_AddChance : UI_Component_Base
         UnityReward unityReward = new UnityReward();
 
         // State ad type
-        unityReward.UnityRewardType = UnityRewardTypes.Last_Boom;
+        unityReward.UnityRewardType = UnityRewardTypes.LAST_BOOM;
         
         unityReward.Count = 1;
         request.UnityReward = unityReward;
@@ -183,11 +183,11 @@ public class Puzzle_AddChance : UI_Component_Base
         switch (response.ResultNumber)
         {
             //중복 보상 에러
-            case (int)UserUnityRewardItemUpdateResponse.Results.Fail_Exist_Reward_Count:
+            case (int)TalraDor.ErrorNumbers.INVALID_AD_REWARD_ACUIRE_FAILED:
                 DataBox.Message_Error_Goto_UpdateScene(43);
                 break;
 
-            case (int)UserUnityRewardItemUpdateResponse.Results.Success:
+            case (int)UserUnityRewardItemUpdateResponse.Results.SUCCESS:
 				UserInfo.UnityAD = response.UnityRewardLimitList;
 
 				SoundManager.instance.Effect_Play(SoundManager.SE_.Click.GetDescription());
@@ -197,7 +197,7 @@ public class Puzzle_AddChance : UI_Component_Base
 				BlockBoard.Instance.ScanBonus();
                 break;
 
-            case (int)UserUnityRewardItemUpdateResponse.Results.Fail_Exit_Max :
+            case (int)UserUnityRewardItemUpdateResponse.Results.INVALID_AD_REWARD :
                 DataBox.Message_NoneTitle(DB.Get_DBText(196));
                 break;
             default:
@@ -211,12 +211,11 @@ public class Puzzle_AddChance : UI_Component_Base
 		Debug.Log(string.Format("HandleResponse_GameContinueResponse : result({0:D})", (GameContinueResponse.Results)response.ResultNumber));
 		switch ((GameContinueResponse.Results)response.ResultNumber)
 		{
-			case GameContinueResponse.Results.ServerError:
-			case GameContinueResponse.Results.MovedDistrict:
+			case GameContinueResponse.Results.UNKOWN_FAILED:
 				DataBox.Message_Error_Server(response.ResultNumber);
 				break;
 				
-			case GameContinueResponse.Results.Success:
+			case GameContinueResponse.Results.SUCCESS:
 				transform.parent.GetComponent<Animator>().SetBool("AddChance", false);
 				GetComponent<Image>().enabled = false;
 
@@ -232,15 +231,15 @@ public class Puzzle_AddChance : UI_Component_Base
 
 				break;
 
-			case GameContinueResponse.Results.Fail_GoHome:
+			case GameContinueResponse.Results.NOT_SUPPORT_SHARE_LOGIC_VERSION:
 				DataBox.Message_Error_Goto_UpdateScene(43);
 				break;
 
-			case GameContinueResponse.Results.Fail_Chance_Exit:
+			case GameContinueResponse.Results.INVALID_GAME_CONTINUE_STAR:
 				DataBox.Message_NoneTitle( DB.Get_DBText(46) );
 				break;
 
-			case GameContinueResponse.Results.Fail_Star_Exit:
+			case GameContinueResponse.Results.INVALID_HAVE_STAR:
 				DataBox.Message_Error_Server(response.ResultNumber);
 				break;
 				

@@ -33,7 +33,7 @@ public class Puzzle_Background : MonoBehaviour {
     /// </summary>
     void SetTexture_Background(Sprite sprite, ImageDownloader.RESULT result)
     {
-        if (result == ImageDownloader.RESULT.SUCCESS)
+        if (result == ImageDownloader.RESULT.SUCESS)
         {
             PuzzleBack.sprite = sprite;
         }

@@ -87,7 +87,7 @@ public class Puzzle_ReadyStage : UI_Component_PopUp
 
         for (int i = 0; i < UserInfo.UnityAD.Count; i++)
         {
-            if (UserInfo.UnityAD[i].UnityRewardType == UnityRewardTypes.Item)
+            if (UserInfo.UnityAD[i].UnityRewardType == UnityRewardTypes.CONSUMABLE_ITEM)
             {
                 Consumable_Item_count = UserInfo.UnityAD[i].Count;
                 break;
@@ -364,10 +364,10 @@ public class Puzzle_ReadyStage : UI_Component_PopUp
 
                 if (!sel.isOn)
                 {
-                    Bridge_PuzzleData.SetPuzzleItem_ConsumeList(ConsumableItemTypes.LineBomb, 0);
+                    Bridge_PuzzleData.SetPuzzleItem_ConsumeList(ConsumableItemTypes.STRAIGHT_LINE, 0);
                     return;
                 }
-                Bridge_PuzzleData.SetPuzzleItem_ConsumeList(ConsumableItemTypes.LineBomb, 1);
+                Bridge_PuzzleData.SetPuzzleItem_ConsumeList(ConsumableItemTypes.STRAIGHT_LINE, 1);
                 Item_Desc.text = DB.Get_DBText(168);
                 break;
             case "Item_AreaBomb":
@@ -380,10 +380,10 @@ public class Puzzle_ReadyStage : UI_Component_PopUp
 
                 if (!sel.isOn)
                 {
-                    Bridge_PuzzleData.SetPuzzleItem_ConsumeList(ConsumableItemTypes.AreaBomb, 0);
+                    Bridge_PuzzleData.SetPuzzleItem_ConsumeList(ConsumableItemTypes.RANGE, 0);
                     return;
                 }
-                Bridge_PuzzleData.SetPuzzleItem_ConsumeList(ConsumableItemTypes.AreaBomb, 1);
+                Bridge_PuzzleData.SetPuzzleItem_ConsumeList(ConsumableItemTypes.RANGE, 1);
                 Item_Desc.text = DB.Get_DBText(169);
                 break;
             case "Item_Rainbow":
@@ -396,10 +396,10 @@ public class Puzzle_ReadyStage : UI_Component_PopUp
 
                 if (!sel.isOn)
                 {
-                    Bridge_PuzzleData.SetPuzzleItem_ConsumeList(ConsumableItemTypes.Rainbow, 0);
+                    Bridge_PuzzleData.SetPuzzleItem_ConsumeList(ConsumableItemTypes.CHOICE, 0);
                     return;
                 }
-                Bridge_PuzzleData.SetPuzzleItem_ConsumeList(ConsumableItemTypes.Rainbow, 1);
+                Bridge_PuzzleData.SetPuzzleItem_ConsumeList(ConsumableItemTypes.CHOICE, 1);
                 Item_Desc.text = DB.Get_DBText(170);
                 break;
         }
@@ -534,7 +534,7 @@ public class Puzzle_ReadyStage : UI_Component_PopUp
         Consumable_type = Choose_by_rainbow(10);
         request.ItemType = Consumable_type;
 
-        request.UnityReward = new UnityReward {UnityRewardType = UnityRewardTypes.Item, Count = 1};
+        request.UnityReward = new UnityReward {UnityRewardType = UnityRewardTypes.CONSUMABLE_ITEM, Count = 1};
         Debug.Log("Consumable_type : " + (UserInfo.Item_Kind) Consumable_type);
         HttpManager.Instance.RunRequest_User<ToServer.UserUnityRewardItemUpdateRequest, ToClient.UserUnityRewardItemUpdateResponse>(request, HandleAction_UnityAD, null);
     }
@@ -545,13 +545,13 @@ public class Puzzle_ReadyStage : UI_Component_PopUp
         Debug.Log($"HandleResponse_UserUnityRewardItemUpdateResponse2 : result({(int)response.ResultNumber:D})");
         switch ((ToClient.UserUnityRewardItemUpdateResponse.Results)response.ResultNumber)
         {
-            case ToClient.UserUnityRewardItemUpdateResponse.Results.Fail_ErrorVersion:
+            case ToClient.UserUnityRewardItemUpdateResponse.Results.NOT_SUPPORT_SHARE_LOGIC_VERSION:
                 DataBox.Message_Error_Goto_UpdateScene (43);
                 break;
-            case ToClient.UserUnityRewardItemUpdateResponse.Results.Fail_LimitOver:
+            case ToClient.UserUnityRewardItemUpdateResponse.Results.INVALID_AD_REWARD:
                 DataBox.Message_Error_Server(response.ResultNumber);
                 break;
-            case ToClient.UserUnityRewardItemUpdateResponse.Results.Success:
+            case ToClient.UserUnityRewardItemUpdateResponse.Results.SUCCESS:
                 UserInfo.UnityAD = response.UnityRewardLimitList;
                 SoundManager.instance.Effect_Play(SoundManager.SE_.Click.GetDescription());
                 string consume_str = string.Empty;
@@ -573,7 +573,7 @@ public class Puzzle_ReadyStage : UI_Component_PopUp
                 DataBox.Message_Toast(string.Format(DB.Get_DBText(237), consume_str));
 
                 RewardItem reward = new RewardItem();
-                reward.RewardType = RewardTypes.Puzzle_Item;
+                reward.RewardType = RewardTypes.CONSUMABLE_ITEM;
                 reward.ItemCount = 1;
                 reward.ItemType = Consumable_type;
 
@@ -581,10 +581,10 @@ public class Puzzle_ReadyStage : UI_Component_PopUp
                 Reset_Item_Count();
                 Btn_AD.SetActive(false);
                 break;
-            case ToClient.UserUnityRewardItemUpdateResponse.Results.NotExistUser:
+            case ToClient.UserUnityRewardItemUpdateResponse.Results.NOT_EXIST_ACCOUNT_FROM_UUID:
                 DataBox.Message_NoneTitle(DB.Get_DBText(196));
                 break;
-            case ToClient.UserUnityRewardItemUpdateResponse.Results.Fail_InvalidValue:
+            case ToClient.UserUnityRewardItemUpdateResponse.Results.INVALID_INPUT_PARAMMETER:
             default:
                 DataBox.Message_Error_Server(response.ResultNumber);
                 break;

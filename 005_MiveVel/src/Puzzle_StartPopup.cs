@@ -64,7 +64,7 @@ public class Puzzle_StartPopup : UI_Component_Base
 			EndGameStartRequest request = new EndGameStartRequest();
 			request.GameStartCount = UserInfo.GameStart_Count;
 			Debug.Log("@@@@@ EndGameStartRequest UserInfo.GameStart_Count : " + UserInfo.GameStart_Count);
-			HttpManager.Instance.RunRequest_User(request, HandleAction_PuzzleStartComplete);
+			HttpManager.Instance.RunRequest_User<EndGameStartRequest, EndGameStartResponse>(request, HandleAction_PuzzleStartComplete);
 		}
 		else
 		{
@@ -78,7 +78,7 @@ public class Puzzle_StartPopup : UI_Component_Base
 
 		switch (response.ResultNumber)
 		{
-			case (int)Const.ResultCode.S_Success:
+			case (int)EndGameStartResponse.Results.SUCCESS:
 
 				if(UserInfo.Puzzle_Select_Stage == UserInfo.Puzzle_Max_Stage)
 				{

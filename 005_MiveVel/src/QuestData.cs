@@ -22,7 +22,7 @@ public class QuestData
 
     public static void Increase_GameOverCount()
     {
-        AchievementAccumulates.Find(x => x.AchievementAccumulateType == AchievementAccumulateTypes.TotalDeathCount).Count += 1;
+        AchievementAccumulates.Find(x => x.AchievementAccumulateType == AchievementAccumulateTypes.STAGE_GAME_OVER).Count += 1;
     }
     
     public static int Get_CurrentCountByQuestType(Const.QuestType type)
@@ -43,9 +43,9 @@ public class QuestData
 
                 return _count;
             case Const.QuestType.GameFail:
-                return AchievementAccumulates.Find(x => x.AchievementAccumulateType == AchievementAccumulateTypes.TotalDeathCount).Count;
+                return AchievementAccumulates.Find(x => x.AchievementAccumulateType == AchievementAccumulateTypes.STAGE_GAME_OVER).Count;
             case Const.QuestType.ItemUse:
-                return AchievementAccumulates.Find(x => x.AchievementAccumulateType == AchievementAccumulateTypes.SkillCount).Count;
+                return AchievementAccumulates.Find(x => x.AchievementAccumulateType == AchievementAccumulateTypes.CONSUMABLE_ITEM_USE_TOTAL_CNT).Count;
             default:
                 return 0;
         }
@@ -80,9 +80,9 @@ public class QuestData
                 return _count / float.Parse(complete_value);
 
             case Const.QuestType.ItemUse:
-                return AchievementAccumulates.Find(x => x.AchievementAccumulateType == AchievementAccumulateTypes.SkillCount).Count / float.Parse(complete_value);
+                return AchievementAccumulates.Find(x => x.AchievementAccumulateType == AchievementAccumulateTypes.CONSUMABLE_ITEM_USE_TOTAL_CNT).Count / float.Parse(complete_value);
             case Const.QuestType.GameFail:
-                return AchievementAccumulates.Find(x => x.AchievementAccumulateType == AchievementAccumulateTypes.TotalDeathCount).Count / float.Parse(complete_value);
+                return AchievementAccumulates.Find(x => x.AchievementAccumulateType == AchievementAccumulateTypes.STAGE_GAME_OVER).Count / float.Parse(complete_value);
             default:
                 return 0;
         }

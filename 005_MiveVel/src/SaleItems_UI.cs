@@ -89,7 +89,7 @@ public class SaleItems_UI : UI_Component_PopUp
             Uid = _data.uid,
             Star = UserInfo.Consumer_Star,
             ShopPriceType = ConvertType(_data.Price_type),
-            ShopProductType = Petito_Share.Petito_Enum.ShopProductTypes.Item,
+            ShopProductType = Petito_Share.Petito_Enum.ShopProductTypes.NORMAL_PRODUCT,
             UseStar = _data.price,
             AcquireRewardList = IapManager.Instance.GetRewardList(_data.uid),
         };
@@ -99,13 +99,13 @@ public class SaleItems_UI : UI_Component_PopUp
             Debug.Log(string.Format("dev / HandleResponse_BuyShopStar : result({0:D})", response.ResultNumber));
             switch ((BuyShopStarResponse.Results)response.ResultNumber)
             {
-                case BuyShopStarResponse.Results.Items_State_Error_Store_Close:
+                case (BuyShopStarResponse.Results)TalraDor.ErrorNumbers.SHOP_NOT_ENABLE_PRODUCT:
                     DataBox.Message_Error_Goto_UpdateScene(43);
                     break;
-                case BuyShopStarResponse.Results.Fail_NotFoundAccount:
+                case BuyShopStarResponse.Results.NOT_EXIST_ACCOUNT_FROM_UUID:
                     DataBox.Message_Error_Server_NotFoundAccount();
                     break;
-                case BuyShopStarResponse.Results.Success:
+                case BuyShopStarResponse.Results.SUCCESS:
                     UserInfo.Consumer_Star = response.Star;
                     UserInfo.Add_User_Item(response.RewardItemList[0]);
                     Items.Find(_data.uid.ToString()).GetComponent<SaleItemUnit>().SetAlreadyPurchased(true);
@@ -153,11 +153,11 @@ public class SaleItems_UI : UI_Component_PopUp
         switch (type)
         {
             case Const.PriceType.IAP:
-                return Petito_Enum.ShopPriceTypes.IAP;
+                return Petito_Enum.ShopPriceTypes.REAL_MONEY;
             case Const.PriceType.Star:
-                return Petito_Enum.ShopPriceTypes.Star;
+                return Petito_Enum.ShopPriceTypes.STAR;
             default:
-                return Petito_Enum.ShopPriceTypes.None;
+                return Petito_Enum.ShopPriceTypes.NONE;
         }
     }
 

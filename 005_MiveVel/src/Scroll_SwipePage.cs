@@ -1,8 +1,8 @@
 /*
  * Turns a horizontal ScrollRect into pages: each child of its content is one page, as wide as the
  * view, and a page's number is its sibling index. The page in the middle of the view is the centre
- * item, and the observer hears of it whenever a move ends. A drag ends on the nearest page;
- * Reset_Page goes to a page, at once or gliding there.
+ * item, and the observer hears of it whenever a move ends. A swipe turns one page; Reset_Page
+ * goes to a page, at once or gliding there.
  */
 using System;
 using UnityEngine;
@@ -12,6 +12,7 @@ using UnityEngine.UI;
 public class Scroll_SwipePage : MonoBehaviour, IBeginDragHandler, IEndDragHandler
 {
     public float Move_Speed = 10f;
+    public float Swipe_Length = 50f;
 
     private ScrollRect Scroll;
     private Action<Transform> Action_CenterItem;
@@ -45,10 +46,12 @@ public class Scroll_SwipePage : MonoBehaviour, IBeginDragHandler, IEndDragHandle
         IsMoving = false;
     }
 
+    // A swipe longer than Swipe_Length turns one page (left: the next one), a shorter one goes back.
     public void OnEndDrag(PointerEventData eventData)
     {
-        float width = Page_Width();
-        int page = width > 0f ? (int)Mathf.Round(-Scroll.content.anchoredPosition.x / width) : Current_Page;
+        float swipe = eventData.position.x - eventData.pressPosition.x;
+        int page = Current_Page;
+        if (Mathf.Abs(swipe) > Swipe_Length) page += swipe < 0f ? 1 : -1;
         Reset_Page(page, false);
     }
 

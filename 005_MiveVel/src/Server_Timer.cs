@@ -1,3 +1,4 @@
+using ShareLib.Network.Http;
 using System;
 using UnityEngine;
 
@@ -28,7 +29,7 @@ public class Server_Timer : MonoBehaviour
     {
         switch (response.ResultNumber)
         {
-            case (int)TalraDor.ErrorNumbers.NO_ERROR:
+            case (int)TalraDor.ErrorNumbers.SUCCESS:
                 Server_Time = response.ServerUtcDatetime;
                 Server_TimeZone = response.TimezoneAdjustInMins;
 
@@ -39,11 +40,11 @@ public class Server_Timer : MonoBehaviour
                     Action_return(true);
                 }
                 break;
-            case (int)TalraDor.ErrorNumbers.NOT_SUPPORT_THIS_VERSION_STILL_PROCEED:
-            case (int)TalraDor.ErrorNumbers.NOT_SUPPORT_THIS_VERSION:
+            case (int)TalraDor.ErrorNumbers.NOT_SUPPORT_CONTENT_VERSION:
+            case (int)TalraDor.ErrorNumbers.NOT_SUPPORT_SHARE_LOGIC_VERSION:
             case (int)TalraDor.ErrorNumbers.OTHER_DEVICE_LOGGED_IN:
-            case (int)TalraDor.ErrorNumbers.EXCEPTION:
-            case (int)TalraDor.ErrorNumbers.NO_RESULT:
+            case (int)TalraDor.ErrorNumbers.UNKOWN_EXCEPTION:
+            case (int)TalraDor.ErrorNumbers.SQL_UNKNOWN_FAILED:
             default:
                 HttpManager.Instance.ErrorSupport.ExceptionProccess(response.ResultNumber);
                 if (Action_return != null)

@@ -90,7 +90,7 @@ public class Setting_UI : UI_Component_PopUp
         Text_ContentsVersion.text = DataBox.Current_ContentsVersion;
         Text_CustomerNumber.text = UserInfo.User_SVKey;
 
-        if (DataBox.Get_DeviceCode() == Petito_Share.Petito_Enum.DeviceTypes.iOS)
+        if (DataBox.Get_DeviceCode() == Petito_Share.Petito_Enum.DeviceTypes.IOS)
         {
             Button_GameQuit.SetActive(false);
         }
@@ -146,7 +146,7 @@ public class Setting_UI : UI_Component_PopUp
             {
                 switch ((UserNickNameChangeResponse.Results)res.ResultNumber)
                 {
-                    case UserNickNameChangeResponse.Results.Success:
+                    case UserNickNameChangeResponse.Results.SUCCESS:
                         {
                             {
                                 DataBox.Message_NoneTitle(DB.Get_DBText(185));
@@ -157,15 +157,15 @@ public class Setting_UI : UI_Component_PopUp
                         }
                         break;
 
-                    case UserNickNameChangeResponse.Results.Fail:
-                    case UserNickNameChangeResponse.Results.Fail_InvalidRequest:
-                    case UserNickNameChangeResponse.Results.Fail_InvalidNickName:
+                    case UserNickNameChangeResponse.Results.UNKOWN_FAILED:
+                    case UserNickNameChangeResponse.Results.INVALID_INPUT_PARAMMETER:
+                    case UserNickNameChangeResponse.Results.INVALID_NICK_NAME:
                         {
                             DataBox.Message_NoneTitle(DB.Get_DBText(37));
                         }
                         break;
 
-                    case UserNickNameChangeResponse.Results.Fail_NotAvailableName:
+                    case UserNickNameChangeResponse.Results.EXIST_NICK_NAME:
                         {
                             DataBox.Message_NoneTitle(DB.Get_DBText(39));
                         }
@@ -204,17 +204,17 @@ public class Setting_UI : UI_Component_PopUp
 
         switch (UserInfo.Get_User_LocalizingServerCode())
         {
-            case (int)Petito_Share.Petito_Client_Server.Local_Codes.Korean:
+            case (int)Petito_Share.Petito_Enum.LanguageCodeTypes.KOREAN:
                 notice_localized = "/topics/GeneralNotice_KR";
                 notice_android = "/topics/AndroidNotice_KR";
                 notice_ios = "/topics/iOSNotice_KR";
                 break;
-            case (int)Petito_Share.Petito_Client_Server.Local_Codes.English:
+            case (int)Petito_Share.Petito_Enum.LanguageCodeTypes.ENGLISH:
                 notice_localized = "/topics/GeneralNotice_EN";
                 notice_android = "/topics/AndroidNotice_EN";
                 notice_ios = "/topics/iOSNotice_EN";
                 break;
-            case (int)Petito_Share.Petito_Client_Server.Local_Codes.Japanese:
+            case (int)Petito_Share.Petito_Enum.LanguageCodeTypes.JAPANESE:
                 notice_localized = "/topics/GeneralNotice_JP";
                 notice_android = "/topics/AndroidNotice_JP";
                 notice_ios = "/topics/iOSNotice_JP";
@@ -297,7 +297,7 @@ public class Setting_UI : UI_Component_PopUp
 
         switch ((AccountDeleteResponse.Results)response.ResultNumber)
         {
-            case AccountDeleteResponse.Results.Success:
+            case AccountDeleteResponse.Results.SUCCESS:
                 {
                     // 계정 삭제 완료.
                     DataBox.Message_NoneTitle(DB.Get_DBText(228), () =>
@@ -317,28 +317,28 @@ public class Setting_UI : UI_Component_PopUp
                 }
                 break;
 
-            case AccountDeleteResponse.Results.Fail_InvalidAccountData:
+            case AccountDeleteResponse.Results.ACCOUNT_STATE_DELETE:
                 {
                     // 계정 정보가 없음(?)
                     DataBox.Message_NoneTitle(DB.Get_DBText(227));
                 }
                 break;
 
-            case AccountDeleteResponse.Results.Fail_AccountIsNotStanding:
+            case AccountDeleteResponse.Results.ACCOUNT_STATE_BLOCK:
                 {
                     // 계정 상태가 삭제가 불가능한 상태
                     DataBox.Message_NoneTitle(DB.Get_DBText(226));
                 }
                 break;
 
-            case AccountDeleteResponse.Results.Fail_NotEnoughData:
+            case AccountDeleteResponse.Results.INVALID_INPUT_PARAMMETER:
                 {
                     // Fail_NotEnoughData
                     DataBox.Message_NoneTitle(DB.Get_DBText(104));
                 }
                 break;
 
-            case AccountDeleteResponse.Results.Fail_PermissionProblem:
+            case AccountDeleteResponse.Results.FAILED_DELETE_ACCOUNT:
                 {
                     // 권한 문제
                     DataBox.Message_NoneTitle(DB.Get_DBText(225));

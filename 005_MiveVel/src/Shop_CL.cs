@@ -82,7 +82,7 @@ public class Shop_CL :CL_Component_Base
                         _shopItemData.Uid = command.item.uid;
                         _shopItemData.Star = UserInfo.Consumer_Star;
                         _shopItemData.ShopPriceType = ConvertType(command.item.Price_type);
-                        _shopItemData.ShopProductType = Petito_Share.Petito_Enum.ShopProductTypes.OneTime;
+                        _shopItemData.ShopProductType = Petito_Share.Petito_Enum.ShopProductTypes.RECORD_PRODUCT;
                         _shopItemData.UseStar = command.item.price;
                         _shopItemData.AcquireRewardList = IapManager.Instance.GetRewardList(command.item.uid);
                         request.ShopStar = _shopItemData;
@@ -107,18 +107,18 @@ public class Shop_CL :CL_Component_Base
         Debug.Log(string.Format("jdoe / HandleResponse_BuyShopStar : result({0:D})", response.ResultNumber));
         switch ((Petito_Share.ClientServerPacket.ToClient.BuyShopStarResponse.Results)response.ResultNumber)
         {
-            case Petito_Share.ClientServerPacket.ToClient.BuyShopStarResponse.Results.CantFindSaleItem_UpdateNeed_ClientVersionError:
+            case Petito_Share.ClientServerPacket.ToClient.BuyShopStarResponse.Results.NOT_SUPPORT_SHARE_LOGIC_VERSION:
                 DataBox.Message_Error_Goto_UpdateScene(43);
                 action(false);
                 break;
 
-            case Petito_Share.ClientServerPacket.ToClient.BuyShopStarResponse.Results.NotFound_Account_UnknownError:
+            case Petito_Share.ClientServerPacket.ToClient.BuyShopStarResponse.Results.NOT_EXIST_ACCOUNT_FROM_UUID:
                 DataBox.Message_Error_Server_NotFoundAccount();
                 action(false);
                 break;
 
 
-            case Petito_Share.ClientServerPacket.ToClient.BuyShopStarResponse.Results.Success:
+            case Petito_Share.ClientServerPacket.ToClient.BuyShopStarResponse.Results.SUCCESS:
                 {
                     foreach (Petito_Share.ClientServerPacket.ShareFormat.RewardItem reward_item in response.RewardItemList)
                     {
@@ -152,8 +152,8 @@ public class Shop_CL :CL_Component_Base
     {
         switch (type)
         {
-            case Const.PriceType.IAP: return Petito_Share.Petito_Enum.ShopPriceTypes.IAP;
-            case Const.PriceType.Star: return Petito_Share.Petito_Enum.ShopPriceTypes.Star;
+            case Const.PriceType.IAP: return Petito_Share.Petito_Enum.ShopPriceTypes.REAL_MONEY;
+            case Const.PriceType.Star: return Petito_Share.Petito_Enum.ShopPriceTypes.STAR;
 
             default:
                 return default(Petito_Share.Petito_Enum.ShopPriceTypes);

@@ -89,7 +89,7 @@ public class Shop_Item : MonoBehaviour
                 {
                     Debug.Log("ImageDownloader Load_Image : " + result);
 
-                    if (result == ImageDownloader.RESULT.SUCCESS)
+                    if (result == ImageDownloader.RESULT.SUCESS)
                     {
                         item_Icon.color = Color.white;
                         item_Icon.sprite = spr;

@@ -23,7 +23,7 @@ public static class SmallFeature_Extensions
 	/// <summary>
 	/// Set iPhone X Safe Area, Safe Area Of RectTransformation
 	/// </summary>
-	public static void iPhone_X_Display(RectTransform[] rects_top, RectTransform[] rects_bottom)
+	public static void iPhone_X_Display(this RectTransform[] rects_top, RectTransform[] rects_bottom)
 	{
 		if (Application.platform != RuntimePlatform.IPhonePlayer)
 			return;
@@ -124,7 +124,7 @@ public static class SmallFeature_Extensions
 		return null;
 	}
 
-	public static void SortingLayer_Reset(this Transform root, string layer_name, bool IsContainsPaticleSystem)
+	public static void SortingLayer_Reset(this Transform root, string layer_name, bool IsContainsPaticleSystem = false)
 	{
 		SpriteRenderer[] sps = root.GetComponentsInChildren<SpriteRenderer>();
 		foreach (var sp in sps)
@@ -143,7 +143,7 @@ public static class SmallFeature_Extensions
 	}
 
 	static char simpleAES_key = (char)0x62;
-	public static string Simple_Shake(string old)
+	public static string Simple_Shake(this string old)
 	{
 		return Util.XOR_Shake(old, simpleAES_key);
 	}
@@ -181,7 +181,7 @@ public static class SmallFeature_Extensions
 	}
 
 	// 프리팹을 생성 한 뒤 parent에 붙여짐. local scale은 1, local position은 0.
-	public static T Instantiate_To<T>(this Transform child, Transform parent) where T : Component
+	public static T Instantiate_To<T>(this Transform child, Transform parent) where T : UnityEngine.Component
 	{
 		var result = UnityEngine.Object.Instantiate(child);
 
@@ -190,6 +190,11 @@ public static class SmallFeature_Extensions
 		result.localPosition = Vector3.zero;
 
 		return result.GetComponent<T>();
+	}
+
+	public static Transform Instantiate_To(this Transform child, Transform parent)
+	{
+		return child.Instantiate_To<Transform>(parent);
 	}
 
 

@@ -53,7 +53,7 @@ public class SplendidNotice_UI : UI_Component_PopUp
 
 		string icon_name = string.Empty;
 		// icon name setting.
-		if (command.item.RewardType == RewardTypes.SDCharacter) {
+		if (command.item.RewardType == RewardTypes.SD_CHARACTER) {
 			Dictionary<string, string> sd = DB.Get_Reward_SDInfomation(command.item.ItemType);
 			Group_ItemInfo.SetActive (false);
 			icon_name = sd ["asset_name"];
@@ -76,7 +76,7 @@ public class SplendidNotice_UI : UI_Component_PopUp
 			icon_name = DB.Get_ItemIconName(command.item.RewardType, command.item.ItemType);
 			Item_icon.sprite = Utils.SpriteAtlas.GetSprite ("Icon", icon_name);
 
-			if (command.item.RewardType == RewardTypes.Character) {
+			if (command.item.RewardType == RewardTypes.MAIN_CHARACTER) {
 				Group_ItemInfo.SetActive (false);
 				Item_title.text = DB.Get_Character_name (command.item.ItemType.ToString ());
 			} else {

@@ -130,7 +130,7 @@ public class Title_UI : UI_Component_Base
 
     void SetTexture_Background (Sprite sprite, ImageDownloader.RESULT result)
     {
-        if (result == ImageDownloader.RESULT.SUCCESS)
+        if (result == ImageDownloader.RESULT.SUCESS)
         {
             Image_Bg_Day.sprite = sprite;
             Image_Bg_Night.sprite = sprite;
@@ -204,10 +204,10 @@ public class Title_UI : UI_Component_Base
         SoundManager.instance.Effect_Play(SoundManager.SE_.Click.GetDescription());
         switch (DataBox.Get_DeviceCode())
         {
-            case Petito_Share.Petito_Enum.DeviceTypes.AOS:
+            case Petito_Share.Petito_Enum.DeviceTypes.ANDROID:
                 Application.OpenURL("https://play.google.com/store/apps/dev?id=0000000000000000000&hl=ko");
                 break;
-            case Petito_Share.Petito_Enum.DeviceTypes.iOS:
+            case Petito_Share.Petito_Enum.DeviceTypes.IOS:
                 Application.OpenURL("https://itunes.apple.com/kr/developer/example-developer/id000000000?mt=8");
                 break;
         }

@@ -5,7 +5,6 @@ using OwlLibForUnity;
 using UnityEngine.UI;
 using OwlLibForUnity.EventUtil;
 using ShareLib.Network.Http;
-using static Const;
 using UnityEngine.SceneManagement;
 
 public class UI_Component_CreateAccount : UI_Component_PopUp
@@ -184,18 +183,18 @@ public class UI_Component_CreateAccount : UI_Component_PopUp
     {
         switch ((NickNameCheckResponse.Results)response.ResultNumber)
         {
-            case NickNameCheckResponse.Results._nickname_exist:
+            case NickNameCheckResponse.Results.EXIST_NICK_NAME:
                 {
                     DataBox.Message_NoneTitle(DB.Get_DBText(39));
                 }
                 break;
-            case NickNameCheckResponse.Results._character_exist:
-            case NickNameCheckResponse.Results._character_failed:
+            case NickNameCheckResponse.Results.FILTER_NICK_NAME:
+            case NickNameCheckResponse.Results.INVALID_NICK_NAME:
                 {
                     DataBox.Message_NoneTitle(DB.Get_DBText(37));
                 }
                 break;
-            case NickNameCheckResponse.Results._success:
+            case NickNameCheckResponse.Results.SUCCESS:
                 {
                     Check.SetActive(true);
                 }

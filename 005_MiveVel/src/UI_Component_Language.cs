@@ -1,4 +1,3 @@
-using static Const;
 using System;
 using UnityEngine;
 

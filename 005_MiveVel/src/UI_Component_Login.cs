@@ -49,19 +49,19 @@ public class UI_Component_Login : UI_Component_PopUp
 
             switch ((AcccountLinkBenderType)UserInfo.User_BenderType)
             {
-                case AcccountLinkBenderType._guest:
-                case AcccountLinkBenderType._firebase_anonymous:
+                case AcccountLinkBenderType.NONE:
+                case AcccountLinkBenderType.SYDEREX_LOGIN_TICKET:
                     {
                         Button_Guest.color = Color.white;
                         break;
                     }
-                case AcccountLinkBenderType._facebook:
+                case AcccountLinkBenderType.FACEBOOK:
                     {
                         Button_Facebook.color = Color.white;
                         break;
                     }
-                case AcccountLinkBenderType._gpgs:
-                case AcccountLinkBenderType._gamecenter:
+                case AcccountLinkBenderType.GOOGLE_PLAY:
+                case AcccountLinkBenderType.APPLE_GAME_CENTER:
                     {
                         Button_Flatform.color = Color.white;
                         break;
@@ -114,7 +114,7 @@ public class UI_Component_Login : UI_Component_PopUp
 
         switch (response.ResultNumber)
         {
-            case (int)LinkBenderRegistResponse.Results._success:
+            case (int)LinkBenderRegistResponse.Results.SUCCESS:
                 {
                     DataBox.Message_NoneTitle(DB.Get_DBText(229));
 
@@ -125,18 +125,18 @@ public class UI_Component_Login : UI_Component_PopUp
 
                     switch ((AcccountLinkBenderType)BenderType)
                     {
-                        case AcccountLinkBenderType._guest:
-                        case AcccountLinkBenderType._firebase_anonymous:
+                        case AcccountLinkBenderType.NONE:
+                        case AcccountLinkBenderType.SYDEREX_LOGIN_TICKET:
                             {
                                 break;
                             }
-                        case AcccountLinkBenderType._facebook:
+                        case AcccountLinkBenderType.FACEBOOK:
                             {
                                 Button_Facebook.color = Color.white;
                                 break;
                             }
-                        case AcccountLinkBenderType._gpgs:
-                        case AcccountLinkBenderType._gamecenter:
+                        case AcccountLinkBenderType.GOOGLE_PLAY:
+                        case AcccountLinkBenderType.APPLE_GAME_CENTER:
                             {
                                 Button_Flatform.color = Color.white;
                                 break;
@@ -146,22 +146,22 @@ public class UI_Component_Login : UI_Component_PopUp
                     GameObject.Find("Canvas_Option").GetComponent<Option_UI>().Control_Platform_Buttons();
                 }
                 break;
-            case (int)LinkBenderRegistResponse.Results._need_agreement:
+            case (int)TalraDor.ErrorNumbers.ALREADY_EXIST_ACCOUNT_LINK:
                 {
                     DataBox.Message_NoneTitle(DB.Get_DBText(290), Regist_Bender, () => { });
                 }
                 break;
-            case (int)LinkBenderRegistResponse.Results._linked_other_account:
+            case (int)LinkBenderRegistResponse.Results.DUPLICATED_ACCOUNT_LINK:
                 {
                     DataBox.Message_NoneTitle(DB.Get_DBText(33));
                 }
                 break;
-            case (int)LinkBenderRegistResponse.Results._already_regist_bender:
+            case (int)TalraDor.ErrorNumbers.ALREADY_REGISTED_ACCOUNT_LINK_BENDER_TYPE:
                 {
                     DataBox.Message_NoneTitle(DB.Get_DBText(104));
                 }
                 break;
-            case (int)LinkBenderRegistResponse.Results._server_error_retry:
+            case (int)LinkBenderRegistResponse.Results.UNKOWN_FAILED:
                 {
                     DataBox.Message_NoneTitle(DB.Get_DBText(38));
                 }
@@ -183,7 +183,7 @@ public class UI_Component_Login : UI_Component_PopUp
 
     private void Unregister_Bender()
     {
-        if (UserInfo.User_BenderType < (int)AcccountLinkBenderType._facebook)
+        if (UserInfo.User_BenderType < (int)AcccountLinkBenderType.FACEBOOK)
         {
             return;
         }
@@ -204,24 +204,24 @@ public class UI_Component_Login : UI_Component_PopUp
 
         switch (response.ResultNumber)
         {
-            case (int)LinkBenderUnRegistResponse.Results._success:
+            case (int)LinkBenderUnRegistResponse.Results.SUCCESS:
                 {
                     DataBox.Message_NoneTitle(DB.Get_DBText(230));
 
                     switch ((AcccountLinkBenderType)UserInfo.User_BenderType)
                     {
-                        case AcccountLinkBenderType._guest:
-                        case AcccountLinkBenderType._firebase_anonymous:
+                        case AcccountLinkBenderType.NONE:
+                        case AcccountLinkBenderType.SYDEREX_LOGIN_TICKET:
                             {
                                 break;
                             }
-                        case AcccountLinkBenderType._facebook:
+                        case AcccountLinkBenderType.FACEBOOK:
                             {
                                 Button_Facebook.color = Color.gray;
                                 break;
                             }
-                        case AcccountLinkBenderType._gpgs:
-                        case AcccountLinkBenderType._gamecenter:
+                        case AcccountLinkBenderType.GOOGLE_PLAY:
+                        case AcccountLinkBenderType.APPLE_GAME_CENTER:
                             {
                                 Button_Flatform.color = Color.gray;
                                 break;
@@ -229,22 +229,22 @@ public class UI_Component_Login : UI_Component_PopUp
                     }
                     Button_Guest.color = Color.white;
                     
-                    UserInfo.Set_BenderType((int)AcccountLinkBenderType._guest);
+                    UserInfo.Set_BenderType((int)AcccountLinkBenderType.NONE);
 
                     GameObject.Find("Canvas_Option").GetComponent<Option_UI>().Control_Platform_Buttons();
                 }
                 break;
-            case (int)LinkBenderUnRegistResponse.Results._unlink_failed:
+            case (int)LinkBenderUnRegistResponse.Results.UNKOWN_FAILED:
                 {
                     DataBox.Message_NoneTitle(DB.Get_DBText(104));
                 }
                 break;
-            case (int)LinkBenderUnRegistResponse.Results._bender_info_null:
+            case (int)LinkBenderUnRegistResponse.Results.NOT_EXIST_ACCOUNT_LINK:
                 {
                     DataBox.Message_NoneTitle(DB.Get_DBText(33));
                 }
                 break;
-            case (int)LinkBenderUnRegistResponse.Results._server_error_retry:
+            case (int)TalraDor.ErrorNumbers.UNKOWN_EXCEPTION:
                 {
                     DataBox.Message_NoneTitle(DB.Get_DBText(38));
                 }
@@ -318,7 +318,7 @@ public class UI_Component_Login : UI_Component_PopUp
         SoundManager.instance.Effect_Play(SoundManager.SE_.Click);
 
         Debug.Log("OnClick_Guest");
-        Firebase_Manager.Instance.BenderType = AcccountLinkBenderType._guest;
+        Firebase_Manager.Instance.BenderType = AcccountLinkBenderType.NONE;
         Firebase_Manager.Instance.IdToken = string.Empty;
         Firebase_Manager.Instance.UserId = string.Empty;
         Call_Nickname();
@@ -330,7 +330,7 @@ public class UI_Component_Login : UI_Component_PopUp
         {
             Firebase_Manager.Instance.IdToken = val;
             Firebase_Manager.Instance.UserId = Social.localUser.id;
-            Firebase_Manager.Instance.BenderType = AcccountLinkBenderType._gamecenter;
+            Firebase_Manager.Instance.BenderType = AcccountLinkBenderType.APPLE_GAME_CENTER;
 
             if (SceneManager.GetActiveScene().buildIndex == (int)SCENES.MAIN)
             {
@@ -343,7 +343,7 @@ public class UI_Component_Login : UI_Component_PopUp
         }
         else
         {
-            Firebase_Manager.Instance.BenderType = AcccountLinkBenderType._guest;
+            Firebase_Manager.Instance.BenderType = AcccountLinkBenderType.NONE;
             Firebase_Manager.Instance.IdToken = string.Empty;
             Firebase_Manager.Instance.UserId = string.Empty;
 
@@ -376,7 +376,7 @@ public class UI_Component_Login : UI_Component_PopUp
         Debug.Log("AuthCallback UI_Component_Login " + FB.IsLoggedIn);
         if (FB.IsLoggedIn)
         {
-            Firebase_Manager.Instance.BenderType = AcccountLinkBenderType._facebook;
+            Firebase_Manager.Instance.BenderType = AcccountLinkBenderType.FACEBOOK;
             var aToken = result.AccessToken;
             Firebase_Manager.Instance.IdToken = aToken.TokenString;
             Firebase_Manager.Instance.UserId = aToken.UserId;
@@ -393,7 +393,7 @@ public class UI_Component_Login : UI_Component_PopUp
         }
         else
         {
-            Firebase_Manager.Instance.BenderType = AcccountLinkBenderType._guest;
+            Firebase_Manager.Instance.BenderType = AcccountLinkBenderType.NONE;
 
             DataBox.Message_NoneTitle(DB.Get_DBText(220));
         }
@@ -448,18 +448,18 @@ public class UI_Component_Login : UI_Component_PopUp
 
                     switch ((AcccountLinkBenderType)BenderType)
                     {
-                        case AcccountLinkBenderType._guest:
-                        case AcccountLinkBenderType._firebase_anonymous:
+                        case AcccountLinkBenderType.NONE:
+                        case AcccountLinkBenderType.SYDEREX_LOGIN_TICKET:
                             {
                                 break;
                             }
-                        case AcccountLinkBenderType._facebook:
+                        case AcccountLinkBenderType.FACEBOOK:
                             {
                                 Button_Facebook.color = Color.white;
                                 break;
                             }
-                        case AcccountLinkBenderType._gpgs:
-                        case AcccountLinkBenderType._gamecenter:
+                        case AcccountLinkBenderType.GOOGLE_PLAY:
+                        case AcccountLinkBenderType.APPLE_GAME_CENTER:
                             {
                                 Button_Flatform.color = Color.white;
                                 break;
@@ -469,14 +469,14 @@ public class UI_Component_Login : UI_Component_PopUp
                     GameObject.Find("Canvas_Option").GetComponent<Option_UI>().Control_Platform_Buttons();
                 }
                 break;
-            case (int)LoginAccountWithLinkBenderResponse.Results._relogin_then_try_again:
+            case (int)LoginAccountWithLinkBenderResponse.Results.UNKOWN_FAILED:
                 {
                     DataBox.Message_ReTry(response.ResultNumber);
                 }
                 break;
             default:
                 {
-                    if (response.ResultNumber == (int)LoginAccountWithLinkBenderResponse.Results._token_expire_retry_login)
+                    if (response.ResultNumber == (int)LoginAccountWithLinkBenderResponse.Results.ACCOUNT_CERTIFY_FAILED)
                     {
                         DataBox.Message_NoneTitle(DB.Get_DBText(42), () =>
                         {
@@ -496,7 +496,7 @@ public class UI_Component_Login : UI_Component_PopUp
     {
         Debug.Log((string.Format("HandleAction_Error : result({0:D}), message({1})", result, message)));
 
-        if ((int)result == (int)LoginAccountWithLinkBenderResponse.Results._token_expire_retry_login)
+        if ((int)result == (int)LoginAccountWithLinkBenderResponse.Results.ACCOUNT_CERTIFY_FAILED)
         {
             DataBox.Message_NoneTitle(DB.Get_DBText(42), () =>
             {

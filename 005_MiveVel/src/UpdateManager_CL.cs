@@ -200,19 +200,19 @@ public class UpdateManager_CL : CL_Component_Base
 
                     switch (UserInfo.User_BenderType)
                     {
-                        case (int)AcccountLinkBenderType.GPG:
-                        case (int)AcccountLinkBenderType.LoginGPGames:
+                        case (int)AcccountLinkBenderType.GOOGLE_PLAY:
+                        case (int)AcccountLinkBenderType.APPLE_GAME_CENTER:
                             Firebase_Manager.Instance.Login((success) =>
                             {
                                 if (success)
                                 {
                                     Proc_UserCertification(true);
-                                    Firebase_Manager.Instance.BenderType = UserInfo.User_BenderType == (int)AcccountLinkBenderType.GPG ? AcccountLinkBenderType.GPG : AcccountLinkBenderType.LoginGPGames;
+                                    Firebase_Manager.Instance.BenderType = UserInfo.User_BenderType == (int)AcccountLinkBenderType.GOOGLE_PLAY ? AcccountLinkBenderType.GOOGLE_PLAY : AcccountLinkBenderType.APPLE_GAME_CENTER;
 
                                 }
                                 else
                                 {
-                                    Firebase_Manager.Instance.BenderType = AcccountLinkBenderType.None;
+                                    Firebase_Manager.Instance.BenderType = AcccountLinkBenderType.NONE;
                                     SmallFeature_Extensions.InstantiateFromResources(Const.Prefabs.Login);
 
                                 }
@@ -464,7 +464,7 @@ public class UpdateManager_CL : CL_Component_Base
         Debug.Log("AuthCallback UpdateManager_CL" + FB.IsLoggedIn);
         if (FB.IsLoggedIn)
         {
-            Firebase_Manager.Instance.BenderType = AcccountLinkBenderType.Facebook;
+            Firebase_Manager.Instance.BenderType = AcccountLinkBenderType.FACEBOOK;
 
             #pragma warning disable CS0618
             AccessToken aToken = result.AccessToken;
@@ -474,7 +474,7 @@ public class UpdateManager_CL : CL_Component_Base
         }
         else
         {
-            Firebase_Manager.Instance.BenderType = AcccountLinkBenderType.None;
+            Firebase_Manager.Instance.BenderType = AcccountLinkBenderType.NONE;
             SmallFeature_Extensions.InstantiateFromResources(Const.Prefabs.Login);
         }
     }
@@ -501,7 +501,7 @@ public class UpdateManager_CL : CL_Component_Base
         {
             Firebase_Manager.Instance.IdToken = val;
             Firebase_Manager.Instance.UserId = Social.localUser.id;
-            Firebase_Manager.Instance.BenderType = AcccountLinkBenderType.GPG;
+            Firebase_Manager.Instance.BenderType = AcccountLinkBenderType.GOOGLE_PLAY;
 
             Regist_Bender();
         }
@@ -509,7 +509,7 @@ public class UpdateManager_CL : CL_Component_Base
         {
             Firebase_Manager.Instance.IdToken = string.Empty;
             Firebase_Manager.Instance.UserId = string.Empty;
-            Firebase_Manager.Instance.BenderType = AcccountLinkBenderType.None;
+            Firebase_Manager.Instance.BenderType = AcccountLinkBenderType.NONE;
             SmallFeature_Extensions.InstantiateFromResources(Const.Prefabs.Login);
         }
 

@@ -285,7 +285,7 @@ public class UserInfo
 
             foreach (RewardItem item in reward) {
                 // 인게임 부스터면 통과.
-                if ((RewardTypes)item.RewardType == RewardTypes.ConsumableItemForPuzzle) {
+                if ((RewardTypes)item.RewardType == RewardTypes.CONSUMABLE_ITEM) {
                     int have = User_ItemInventory.Find(
                         x=>(Int32)x.ConsumableItemType == item.ItemType).Count;
                     if (have + item.ItemCount > 999) {
@@ -330,7 +330,7 @@ public class UserInfo
             SoundManager.instance.Effect_Play(SoundManager.SE_.Fail);
             bool show_ad = false;
             UnityReward ad_heart = UnityAD.Find(x => x.UnityRewardType ==
-                UnityRewardTypes.Heart);
+                UnityRewardTypes.HEART);
             int ad_heart_max = Int32.Parse(DB.Get_DBSetting(Const.GameSetting_Key.unity_ad_reward_heart_max.GetDescription()));
             if (Advertisement.IsReady() == true
             && ad_heart.Count < ad_heart_max)
@@ -416,15 +416,15 @@ public class UserInfo
 
     public static Int32 PuzzleItem_Count(ConsumableItemTypes type) {
         switch (type) {
-            case ConsumableItemTypes.OutGame_LineBomb:
+            case ConsumableItemTypes.STRAIGHT_LINE:
                 return User_ItemInventory[0].Count;
-            case ConsumableItemTypes.OutGame_AreaBomb:
+            case ConsumableItemTypes.RANGE:
                 return User_ItemInventory[1].Count;
-            case ConsumableItemTypes.OutGame_Rainbow:
+            case ConsumableItemTypes.CHOICE:
                 return User_ItemInventory[2].Count;
-            case ConsumableItemTypes.InGame_BreakBlock:
+            case ConsumableItemTypes.ONE_BLOCK:
                 return User_ItemInventory[3].Count;
-            case ConsumableItemTypes.InGame_ShuffleBoard:
+            case ConsumableItemTypes.SHUFFLE:
                 return User_ItemInventory[4].Count;
             default:
                 return 0;
@@ -436,20 +436,20 @@ public class UserInfo
         Debug.Log("Add_User_Item " + item.RewardType + " / " + item.ItemType + " / " + item.ItemCount);
         switch ((RewardTypes)item.RewardType)
         {
-            case RewardTypes.Illust:
+            case RewardTypes.ILLUST:
                 User_Illusts.SetEnable(item.ItemType);
                 break;
-            case RewardTypes.SD:
+            case RewardTypes.SD_CHARACTER:
                 User_SDs.SetEnable(item.ItemType);
                 Save_New_Sd(item.ItemType);
                 break;
-            case RewardTypes.Heart:
+            case RewardTypes.HEART:
                 Consumer_Heart += item.ItemCount;
                 break;
-            case RewardTypes.ConsumableItem:
+            case RewardTypes.CASH:
                 Consumer_Star += item.ItemCount;
                 break;
-            case RewardTypes.ConsumableItemForPuzzle:
+            case RewardTypes.CONSUMABLE_ITEM:
                 switch (item.ItemType) {
                     case 1:
                         User_ItemInventory[0].Count += item.ItemCount;
@@ -468,14 +468,14 @@ public class UserInfo
                         break;
                 }
                 break;
-            case RewardTypes.Key:
+            case RewardTypes.KEY:
                 Consumer_Key += item.ItemCount;
                 break;
 
-            case RewardTypes.Character:         // 9. 캐릭터 해금
+            case RewardTypes.MAIN_CHARACTER:         // 9. 캐릭터 해금
                 User_Characters.SetEnable(item.ItemType);
                 StoryBookWrap story_1 = new StoryBookWrap();
-                story_1.StoryType = StoryTypes.SubStory;
+                story_1.StoryType = StoryTypes.SUB_STORY;
 
                 SQLiteQuery char_sql = DBManager.Instance.GET_data(String.Format(
                     "select * from character_list where uid='{0}'",
@@ -487,9 +487,9 @@ public class UserInfo
                 if (User_StoryBook.Find(x => x.Chapter == story_1.Chapter) == null)
                     User_StoryBook.Add(story_1);
                 break;
-            case RewardTypes.Story:             //7. 서브스토리 해금.
+            case RewardTypes.SUB_CHAPTER:             //7. 서브스토리 해금.
                 StoryBookWrap story_2 = new StoryBookWrap();
-                story_2.StoryType = StoryTypes.SubStory;
+                story_2.StoryType = StoryTypes.SUB_STORY;
                 story_2.Chapter = item.ItemType;
                 if (User_StoryBook.Find(x => x.Chapter == story_2.Chapter) == null)
                     User_StoryBook.Add(story_2);
@@ -501,13 +501,13 @@ public class UserInfo
         Int32 count = 0;
         switch (rewardType)
         {
-            case RewardTypes.Heart:
+            case RewardTypes.HEART:
                 count = Consumer_Heart;
                 break;
-            case RewardTypes.ConsumableItem:
+            case RewardTypes.CASH:
                 count = Consumer_Star;
                 break;
-            case RewardTypes.ConsumableItemForPuzzle:
+            case RewardTypes.CONSUMABLE_ITEM:
                 switch (itemType) {
                     case 1:
                         count = User_ItemInventory[0].Count;
@@ -526,7 +526,7 @@ public class UserInfo
                         break;
                 }
                 break;
-            case RewardTypes.Key:
+            case RewardTypes.KEY:
                 count = Consumer_Key;
                 break;
             default:
@@ -537,19 +537,19 @@ public class UserInfo
 
     public static void Set_User_Item(ConsumableItemTypes type, int count) {
         switch (type) {
-            case ConsumableItemTypes.OutGame_LineBomb:
+            case ConsumableItemTypes.STRAIGHT_LINE:
                 User_ItemInventory[0].Count = count;
                 break;
-            case ConsumableItemTypes.OutGame_AreaBomb:
+            case ConsumableItemTypes.RANGE:
                 User_ItemInventory[1].Count = count;
                 break;
-            case ConsumableItemTypes.OutGame_Rainbow:
+            case ConsumableItemTypes.CHOICE:
                 User_ItemInventory[2].Count = count;
                 break;
-            case ConsumableItemTypes.InGame_BreakBlock:
+            case ConsumableItemTypes.ONE_BLOCK:
                 User_ItemInventory[3].Count = count;
                 break;
-            case ConsumableItemTypes.InGame_ShuffleBoard:
+            case ConsumableItemTypes.SHUFFLE:
                 User_ItemInventory[4].Count = count;
                 break;
         }
@@ -712,7 +712,7 @@ public class UserInfo
 
             User_StoryBook.Add(wrap);
         }
-        var story_1 = User_StoryBook.Find(x => x.StoryType == StoryTypes.MainStory);
+        var story_1 = User_StoryBook.Find(x => x.StoryType == StoryTypes.MAIN_STORY);
         User_Story_UnlockChapter = story_1.Chapter;
         User_Story_UnlockStory = story_1.OpenStoryId;
 

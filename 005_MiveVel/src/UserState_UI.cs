@@ -185,7 +185,7 @@ public class UserState_UI : UI_Component_Base
 
 		bool noHeart = false;
 		if (UserInfo.Consumer_Heart == 0) {
-			UnityReward unityReward = UserInfo.UnityAD.Find (x => x.UnityRewardType == UnityRewardTypes.Heart);
+			UnityReward unityReward = UserInfo.UnityAD.Find (x => x.UnityRewardType == UnityRewardTypes.HEART);
 			int maxNum = int.Parse(DB.Get_DBSetting(Const.GameSetting_Key.unity_ad_reward_heart_max.GetDescription()));
 			if (UnityEngine.Advertisements.Advertisement.IsReady() 
 				&& unityReward.Count < maxNum) {

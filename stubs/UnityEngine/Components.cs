@@ -91,6 +91,7 @@ namespace UnityEngine
         public bool Play() { playing = ""; return true; }
         public bool Play(string animation) { playing = animation; return true; }
         public void Stop() => playing = null;
+        public void Stop(string name) { if (playing == name) playing = null; }
     }
 
     /// <summary>Plays nothing; a clip "plays" for its length in simulated time (or until stopped when looping).</summary>

@@ -25,7 +25,6 @@ namespace UnityEngine
         internal static int frameCount;
         internal static float deltaTime = 1f / 30f, timeScale = 1f;
         internal static Action pendingSceneLoad;
-        internal static bool inFrame;
 
         internal static void Register(GameObject go) => objects.Add(go);
         internal static IEnumerable<GameObject> LiveObjects() => objects.Where(o => !o.destroyed).ToArray();
@@ -200,44 +199,39 @@ namespace UnityEngine
         // ---- the frame ----
         internal static void RunFrame()
         {
-            inFrame = true;
-            try
-            {
-                WWW.WaitPending();
-                frameCount++;
-                deltaTime = step * timeScale;
-                time += deltaTime;
-                unscaledTime += step;
+            WWW.WaitPending();
+            frameCount++;
+            deltaTime = step * timeScale;
+            time += deltaTime;
+            unscaledTime += step;
 
-                foreach (var mb in behaviours.ToArray())
-                    if (!mb.started && mb.awoken && !mb.destroyed && mb.isActiveAndEnabled)
-                    {
-                        mb.started = true;
-                        if (Messages.Call(mb, "Start", null, false) is IEnumerator e) StartCoroutine(mb, e, null);
-                    }
-                foreach (var mb in behaviours.ToArray())
-                    if (mb.started && !mb.destroyed && mb.isActiveAndEnabled) Messages.Call(mb, "Update", null, false);
-
-                foreach (var inv in invokes.Where(i => time >= i.at).ToArray())
+            foreach (var mb in behaviours.ToArray())
+                if (!mb.started && mb.awoken && !mb.destroyed && mb.isActiveAndEnabled)
                 {
-                    invokes.Remove(inv);
-                    if (!inv.owner.destroyed) Messages.Call(inv.owner, inv.name, null, false);
+                    mb.started = true;
+                    if (Messages.Call(mb, "Start", null, false) is IEnumerator e) StartCoroutine(mb, e, null);
                 }
+            foreach (var mb in behaviours.ToArray())
+                if (mb.started && !mb.destroyed && mb.isActiveAndEnabled) Messages.Call(mb, "Update", null, false);
 
-                // coroutines: resume those whose wait is over (coroutines they start wait for the next round)
-                foreach (var co in coroutines.ToArray()) if (Ready(co)) Step(co);
-
-                foreach (var mb in behaviours.ToArray())
-                    if (mb.started && !mb.destroyed && mb.isActiveAndEnabled) Messages.Call(mb, "LateUpdate", null, false);
-
-                foreach (var co in coroutines.ToArray()) if (co.endOfFrame && !co.done) Step(co);
-
-                foreach (var d in destroyQueue.Where(d => time >= d.at - 1e-6).ToArray()) { destroyQueue.Remove(d); DestroyNow(d.obj); }
-
-                var load = pendingSceneLoad; pendingSceneLoad = null;
-                load?.Invoke();
+            foreach (var inv in invokes.Where(i => time >= i.at).ToArray())
+            {
+                invokes.Remove(inv);
+                if (!inv.owner.destroyed) Messages.Call(inv.owner, inv.name, null, true);
             }
-            finally { inFrame = false; }
+
+            // coroutines: resume those whose wait is over (coroutines they start wait for the next round)
+            foreach (var co in coroutines.ToArray()) if (Ready(co)) Step(co);
+
+            foreach (var mb in behaviours.ToArray())
+                if (mb.started && !mb.destroyed && mb.isActiveAndEnabled) Messages.Call(mb, "LateUpdate", null, false);
+
+            foreach (var co in coroutines.ToArray()) if (co.endOfFrame && !co.done) Step(co);
+
+            foreach (var d in destroyQueue.Where(d => time >= d.at - 1e-6).ToArray()) { destroyQueue.Remove(d); DestroyNow(d.obj); }
+
+            var load = pendingSceneLoad; pendingSceneLoad = null;
+            load?.Invoke();
         }
 
         internal static void Broadcast(string message, object arg)
@@ -265,8 +259,9 @@ namespace UnityEngine
         static MethodInfo Pick(MonoBehaviour target, string name, object arg)
         {
             var ms = Find(target.GetType(), name);
-            return ms.FirstOrDefault(x => x.GetParameters().Length == 1 && (arg == null ? !x.GetParameters()[0].ParameterType.IsValueType : x.GetParameters()[0].ParameterType.IsInstanceOfType(arg)))
-                ?? ms.FirstOrDefault(x => x.GetParameters().Length == 0);
+            var none = ms.FirstOrDefault(x => x.GetParameters().Length == 0);
+            var one = ms.FirstOrDefault(x => x.GetParameters().Length == 1 && (arg == null ? !x.GetParameters()[0].ParameterType.IsValueType : x.GetParameters()[0].ParameterType.IsInstanceOfType(arg)));
+            return arg == null ? none ?? one : one ?? none;
         }
 
         /// <summary>Calls the method; exceptions are logged as Unity does. Returns the method's result.</summary>

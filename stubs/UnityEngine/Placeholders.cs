@@ -27,11 +27,24 @@ namespace UnityEngine
         internal static Type FindType(string name)
         {
             if (typeCache.TryGetValue(name, out var t)) return t;
+            LoadAppAssemblies();
             var asms = AppDomain.CurrentDomain.GetAssemblies();
-            t = asms.Select(a => a.GetType(name, false)).FirstOrDefault(x => x != null)
+            t = asms.Select(a => a.GetType(name, false)).FirstOrDefault(x => x != null && typeof(Component).IsAssignableFrom(x))
                 ?? asms.SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(x => x != null).ToArray(); } })
-                       .FirstOrDefault(x => x.Name == name && typeof(Component).IsAssignableFrom(x));
+                       .Where(x => x.Name == name && typeof(Component).IsAssignableFrom(x)).OrderBy(x => x.Namespace == null ? 0 : 1).FirstOrDefault();
             return typeCache[name] = t;
+        }
+
+        static bool appLoaded;
+        /// <summary>Loads the program's own assemblies (scripts may live in one not touched yet).</summary>
+        static void LoadAppAssemblies()
+        {
+            if (appLoaded) return;
+            appLoaded = true;
+            var loaded = new HashSet<string>(AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetName().Name));
+            foreach (var dll in Directory.GetFiles(AppContext.BaseDirectory, "*.dll"))
+                if (!loaded.Contains(Path.GetFileNameWithoutExtension(dll)))
+                    try { Assembly.LoadFrom(dll); } catch (Exception) { }
         }
 
         /// <summary>Reads a placeholder file into new GameObjects (building: no messages yet). Returns them in file order.</summary>
@@ -69,7 +82,8 @@ namespace UnityEngine
             var added = new List<Component>();
             foreach (var (go, type) in scripts) added.Add(go.AddComponent(type));
             foreach (var c in added) FillFields(c, made);
-            return made;
+            // the file's objects and the placeholders made for their fields, parents before children
+            return made.Where(g => g.transform.parent == null).SelectMany(g => g.Descendants(true)).ToList();
         }
 
         static IEnumerable<FieldInfo> SerializedFields(Type type)
@@ -109,7 +123,11 @@ namespace UnityEngine
                 var child = owner.transform.children.Find(t => t.name == fieldName) ?? MakeChild(owner, fieldName);
                 if (ft == typeof(GameObject)) return child.gameObject;
                 if (ft == typeof(Component) || typeof(Transform).IsAssignableFrom(ft)) return child;
-                return child.gameObject.GetComponent(ft) ?? child.gameObject.AddComponent(ft);
+                var comp = child.gameObject.components.FirstOrDefault(ft.IsInstanceOfType);
+                if (comp != null) return comp;
+                comp = child.gameObject.AddComponent(ft);
+                if (child.gameObject.building) FillFields(comp, siblings);
+                return comp;
             }
             return Blank(ft, fieldName);
         }

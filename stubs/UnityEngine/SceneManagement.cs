@@ -35,9 +35,16 @@ namespace UnityEngine.SceneManagement
                 Debug.LogError($"Scene '{sceneName}' couldn't be loaded because it has not been added to the build settings ({file} missing)");
                 return;
             }
-            // Unity loads the scene at the end of the frame; outside a frame (the host's first load) it is done at once.
-            if (Engine.inFrame) Engine.pendingSceneLoad = () => Load(sceneName, file, mode);
-            else Load(sceneName, file, mode);
+            // As in Unity the scene is loaded at the end of the (next) frame, not during the caller.
+            Engine.pendingSceneLoad = () => Load(sceneName, file, mode);
+        }
+
+        /// <summary>The host's first load: at once.</summary>
+        internal static void LoadNow(string sceneName)
+        {
+            LoadScene(sceneName);
+            var load = Engine.pendingSceneLoad; Engine.pendingSceneLoad = null;
+            load?.Invoke();
         }
 
         static void Load(string sceneName, string file, LoadSceneMode mode)

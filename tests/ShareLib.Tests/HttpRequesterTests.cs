@@ -23,6 +23,7 @@ public sealed class LoopbackHttpServer : IDisposable
     readonly HttpListener listener = new();
     readonly Func<string, string, string> answer; // (page, request body) -> response body, null = never answer
     public string Host { get; }
+    public const string Fail = "\u0000500"; // answer with HTTP 500
 
     public LoopbackHttpServer(Func<string, string, string> answer)
     {
@@ -46,6 +47,7 @@ public sealed class LoopbackHttpServer : IDisposable
             string body = new StreamReader(ctx.Request.InputStream).ReadToEnd();
             string reply = answer(ctx.Request.Url!.AbsolutePath.TrimStart('/'), body);
             if (reply == null) continue; // keep the connection open, never answer
+            if (reply == Fail) { ctx.Response.StatusCode = 500; ctx.Response.Close(); continue; }
             var bytes = System.Text.Encoding.UTF8.GetBytes(reply);
             ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
             ctx.Response.Close();

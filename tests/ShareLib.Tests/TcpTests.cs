@@ -70,7 +70,7 @@ public class TcpTests
     internal static PacketSerializer<PacketBinaryHeader> Framing() => new(new PacketBinaryHeaderSerializer(), new ProtoBufSerializer());
 
     // A one-shot server: reads one framed request, answers with a framed reply built from it.
-    internal static Task<NickNameCheckRequest> ServeOnce(TcpListener listener, Func<NickNameCheckRequest, NickNameCheckRequest> reply, int replyPacketId)
+    internal static Task<NickNameCheckRequest> ServeOnce(TcpListener listener, Func<NickNameCheckRequest, NickNameCheckRequest> reply, int replyPacketId, bool closeAtOnce = false)
     {
         return Task.Run(() =>
         {
@@ -94,7 +94,8 @@ public class TcpTests
             var bytes = outStream.ToArray();
             XorStore().Encript(1, bytes, PacketBinaryHeader.HEADER_SIZE, bytes.Length - PacketBinaryHeader.HEADER_SIZE, 0x33);
             s.Write(bytes, 0, bytes.Length);
-            Thread.Sleep(3000);
+            if (!closeAtOnce)
+                try { while (s.Read(new byte[16], 0, 16) > 0) { } } catch (IOException) { } // until the client closes
             return request;
         });
     }
@@ -114,14 +115,13 @@ public class TcpTests
 
         var header = new PacketBinaryHeader { EncriptType = 1, EntriptKey = 0x44, m_PacketId = 7 };
         Assert.True(client.Send(new PacketWrapper<PacketBinaryHeader, NickNameCheckRequest>(header, new NickNameCheckRequest { NickName = "hello" })));
-        var sw = Stopwatch.StartNew();
         Assert.True(WaitFor(() => got != null || errors.Count > 0, () => client.Update(0.01)));
 
-        Assert.True(errors.Count == 0, string.Join(",", errors) + $" server {server.Status} connected {client.IsConnected} waiting {client.IsSendQueueOrWaitingReceive} t={sw.ElapsedMilliseconds}");
-        Assert.Equal("hello", server.Result.NickName);
+        Assert.Empty(errors);
         Assert.Equal(42, gotHeader.PacketID);
         Assert.Equal("hello" + new string('x', 600), got.NickName);
         client.Reset();
+        Assert.Equal("hello", server.Result.NickName);
         listener.Stop();
     }
 }

@@ -68,6 +68,7 @@ namespace TalraDor
 		ALREADY_REGISTED_ACCOUNT_LINK_BENDER_TYPE 		= 304,	// 이미 동일 플랫폼에 연결된 계정을 보유한 사용자 입니다.
 		ACCOUNT_STATE_BLOCK						= 305,	// 블럭된 유저 계정
 		ACCOUNT_STATE_DELETE					= 306,	// 삭제된 유저 계정
+		OTHER_DEVICE_LOGGED_IN					= 307,	// 다른 기기 로그인에 의해서 차단된 접속
 		
 		ACCOUNT_CERTIFY_FAILED					= 308,	// 계정 인증 실패(오픈식별계정 + 비밀번호 사용시)
 		DUPLICATED_SERVICE_SERIAL				= 309,	// 시리얼 번호 중복

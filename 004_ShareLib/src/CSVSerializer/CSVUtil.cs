@@ -59,7 +59,7 @@ namespace ShareLib.CSVSerializer
                 ++i;
             }
 
-            if (i - 1 > start)
+            if (i > start)
             { 
                 csvLineStartIndexList.Add(data.Substring(start, i - start));
             }
@@ -90,7 +90,7 @@ namespace ShareLib.CSVSerializer
                 }
             }
 
-            if(line.Length > start)
+            if(line.Length > start || 0 < csvColumeStartIndexList.Count)
             {
                 csvColumeStartIndexList.Add(line.Substring(start));
             }
@@ -144,7 +144,7 @@ namespace ShareLib.CSVSerializer
             for(int i = 0; i < stringBuilder.Length; ++i)
             {
                 if(CSV_DIVISION_CHAR == stringBuilder[i] ||
-                   CSV_LINE_BREAK_CHAR == stringBuilder[i])
+                   CSV_LINE_BREAK_CHAR == stringBuilder[i] || CSV_LINE_BREAK_CHAR_WINDOWS[0] == stringBuilder[i] || '"' == stringBuilder[i])
                 {
                     stringBuilder.Insert(0, '"');
                     stringBuilder.Append('"');

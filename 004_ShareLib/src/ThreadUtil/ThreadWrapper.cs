@@ -63,6 +63,9 @@ namespace ShareLib.ThreadUtil
                 if (thread.IsAlive)
                     return;
 
+                // RequestSafeStop를 호출하고 나서 스레드 시작을 호출 할 경우
+                // isRequestSafeStop이 true로 체크되어 있으면 위험하다
+                isRequestSafeStop = false;
                 thread.Start();
             }
         }
@@ -100,15 +103,6 @@ namespace ShareLib.ThreadUtil
 
         private void ThreadRun()
         {
-            lock (lockObject)
-            {
-                if (true == isRequestSafeStop)
-                {
-                    // RequestSafeStop를 호출하고 나서 스레드 시작을 호출 할 경우
-                    // isRequestSafeStop이 true로 체크되어 있으면 위험하다
-                    isRequestSafeStop = false;
-                }
-            }
 
             // The flag is read once per iteration, so a stop takes effect only after the current
             // doFunction call and any sleep finish.

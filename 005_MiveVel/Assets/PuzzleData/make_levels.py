@@ -29,11 +29,11 @@ KIND_NORMAL, KIND_ICE, KIND_BOX = 0, 2, 3
 RANDOM_COLOR, NO_SPECIAL, LINE_ROW, LINE_COLUMN = 99, 99, 2, 3
 
 STAGES = {
-    # stage 1: fixed colours; collect 10 of colour 0
+    # stage 1: fixed colours (the tutorial's swap (2,1)-(2,2) matches colour 0); collect 10 of colour 0
     1: dict(moves=20, colors=5, missions={BLOCKS_NORMAL_0: 10}, board=[
         "0123401",
-        "2340123",
-        "4001340",
+        "2304123",
+        "4020341",
         "1234012",
         "3402143",
         "0123412",

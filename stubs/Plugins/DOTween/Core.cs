@@ -17,6 +17,11 @@ namespace DG.Tweening.Core
         {
             TweenManager.Update(Time.deltaTime);
         }
+
+        void OnDestroy()
+        {
+            TweenManager.Clear(this);
+        }
     }
 
     internal static class TweenManager
@@ -39,6 +44,19 @@ namespace DG.Tweening.Core
             EnsureComponent();
             active.Add(t);
             return t;
+        }
+
+        // When the running component goes (the host resets the engine), its tweens go with it.
+        internal static void Clear(DOTweenComponent destroyed)
+        {
+            if (ReferenceEquals(destroyed, component))
+            {
+                foreach (Tween t in active.ToArray())
+                {
+                    Kill(t);
+                }
+                component = null;
+            }
         }
 
         internal static void Remove(Tween t)

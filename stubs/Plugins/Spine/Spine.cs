@@ -54,7 +54,7 @@ namespace Spine
 
 namespace Spine.Unity
 {
-    public class SkeletonDataAsset : UnityEngine.Object
+    public class SkeletonDataAsset : UnityEngine.ScriptableObject
     {
         SkeletonData skeletonData;
 
@@ -68,7 +68,7 @@ namespace Spine.Unity
         }
     }
 
-    public class SkeletonGraphic : UnityEngine.UI.Graphic
+    public class SkeletonGraphic : UnityEngine.UI.MaskableGraphic
     {
         public SkeletonDataAsset skeletonDataAsset;
         AnimationState state;

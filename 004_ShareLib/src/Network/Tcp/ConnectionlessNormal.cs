@@ -112,7 +112,10 @@ namespace ShareLib.Network.Tcp
                 switch(GetCurrentConnectionState())
                 {
                 case ConnectState.NONE:
-                    if(0 < m_SendQueue.Count)
+                    // a reply that arrived before the peer closed the connection is still handed on
+                    if (ReceivedPacketParsing())
+                        m_TimeTaskManager.RemoveAtKeyObject((int)TimeTaskType.CANCEL_RECEIVE);
+                    else if(0 < m_SendQueue.Count)
                     {
                         Connect();
                     }
@@ -325,7 +328,10 @@ namespace ShareLib.Network.Tcp
         {
             lock ( m_ConnectionLock )
             {
-                if (!ReferenceEquals(connectAsyncResult, m_TryConnectAsyncResult) && m_TryConnectAsyncResult == null)
+                // a connect that completes at once calls back before Connect has stored its result;
+                // only a connect whose wait was cancelled (no CANCEL_TRY_CONNECT task left) is stale
+                if (!ReferenceEquals(connectAsyncResult, m_TryConnectAsyncResult) && m_TryConnectAsyncResult == null
+                    && !m_TimeTaskManager.IsExistTask((int)TimeTaskType.CANCEL_TRY_CONNECT))
                 {
                     if(client != null)
                     {

@@ -1,0 +1,158 @@
+// Faults in the rules the network jobs (L1, L6) rest on.
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using Petito_Share.ClientServerPacket.ToClient;
+using Petito_Share.ClientServerPacket.ToServer;
+using Petito_Share.ClientSupport;
+using ShareLib.Network.Http;
+using ShareLib.Network.Packet;
+using ShareLib.Network.Packet.DataSerializer;
+using ShareLib.Network.Packet.Headers;
+using ShareLib.Network.Tcp;
+using Xunit;
+
+namespace ShareLib.Tests;
+
+public class NetworkFaultTests
+{
+    static bool WaitFor(Func<bool> done, Action step = null, int seconds = 10)
+    {
+        var sw = Stopwatch.StartNew();
+        while (!done() && sw.Elapsed < TimeSpan.FromSeconds(seconds)) { step?.Invoke(); Thread.Sleep(5); }
+        return done();
+    }
+
+    [Fact]
+    public void Http_TimeoutWhileTheRequestIsStillBeingSent_ReachesTheErrorHandler()
+    {
+        using var server = new LoopbackHttpServer((page, body) => null);
+        Exception unhandled = null;
+        var requester = PetitoHttpGameRequesterCreator.Create(server.Host, (m, e) => unhandled = e ?? new Exception(m),
+            new ProtoBufSerializerWithTypeModel(new PetitoClientPacketDataSerializerRequest()),
+            new ProtoBufSerializerWithTypeModel(new PetitoClientPacketDataSerializerResponse()), 1);
+        HttpRequesterBase.ResponseState? error = null;
+        requester.RequestNormal<ServerTimeRequest, ServerTimeResponse, object>(new ServerTimeRequest(), null,
+            (r, d) => { }, (s, m) => error = s, TimeSpan.FromSeconds(1), 0, false);
+
+        // No pause between frames: the timeout falls on the second Update, while the request is
+        // still connecting or writing its body.
+        requester.Update(TimeSpan.FromSeconds(1));
+        requester.Update(TimeSpan.FromSeconds(1));
+        Assert.True(WaitFor(() => error != null || unhandled != null, () => requester.Update(TimeSpan.FromSeconds(1))));
+
+        Assert.True(unhandled == null, unhandled?.ToString());
+        Assert.Equal(HttpRequesterBase.ResponseState.RequestCanceled, error);
+    }
+
+    [Fact]
+    public void Http_FailedAttemptIsRetried_AndTheNextAnswerReachesTheHandler()
+    {
+        int calls = 0;
+        using var server = new LoopbackHttpServer((page, body) => ++calls == 1 ? LoopbackHttpServer.Fail
+            : HttpRequesterTests.ServerWriter().Serializer(new FixedSizeHttpBinaryHeader { EncriptType = 1, EntriptKey = 9 }, new ServerTimeResponse { ResultNumber = 3 }));
+        var requester = PetitoHttpGameRequesterCreator.Create(server.Host, (m, e) => { },
+            new ProtoBufSerializerWithTypeModel(new PetitoClientPacketDataSerializerRequest()),
+            new ProtoBufSerializerWithTypeModel(new PetitoClientPacketDataSerializerResponse()), 1);
+        ServerTimeResponse got = null; HttpRequesterBase.ResponseState? error = null;
+        requester.RequestNormal<ServerTimeRequest, ServerTimeResponse, object>(new ServerTimeRequest(), null,
+            (r, d) => got = r, (s, m) => error = s, TimeSpan.FromSeconds(5), 1, false);
+
+        Assert.True(WaitFor(() => got != null || error != null, () => requester.Update(TimeSpan.FromMilliseconds(5))));
+        Assert.Null(error);
+        Assert.Equal(3, got.ResultNumber);
+        Assert.Equal(2, calls);
+    }
+
+    [Fact]
+    public void Http_EveryAttemptFailing_ReachesTheErrorHandlerOnce()
+    {
+        int calls = 0;
+        using var server = new LoopbackHttpServer((page, body) => { calls++; return LoopbackHttpServer.Fail; });
+        var requester = PetitoHttpGameRequesterCreator.Create(server.Host, (m, e) => { },
+            new ProtoBufSerializerWithTypeModel(new PetitoClientPacketDataSerializerRequest()),
+            new ProtoBufSerializerWithTypeModel(new PetitoClientPacketDataSerializerResponse()), 1);
+        var errors = new List<HttpRequesterBase.ResponseState>();
+        requester.RequestNormal<ServerTimeRequest, ServerTimeResponse, object>(new ServerTimeRequest(), null,
+            (r, d) => { }, (s, m) => errors.Add(s), TimeSpan.FromSeconds(5), 2, false);
+
+        Assert.True(WaitFor(() => errors.Count > 0, () => requester.Update(TimeSpan.FromMilliseconds(5))));
+        for (int i = 0; i < 20; i++) { requester.Update(TimeSpan.FromMilliseconds(5)); Thread.Sleep(5); }
+        Assert.Equal(new[] { HttpRequesterBase.ResponseState.ProtocolError }, errors);
+        Assert.Equal(3, calls);
+    }
+
+    static (ConnectionlessNormal client, List<NickNameCheckRequest> got, List<ConnectionlessNormal.ConnectionlessNormalError> errors) NewClient(int port, double timeoutSecond)
+    {
+        var got = new List<NickNameCheckRequest>();
+        var errors = new List<ConnectionlessNormal.ConnectionlessNormalError>();
+        var client = new ConnectionlessNormal("127.0.0.1", port, 256, 256, timeoutSecond, 60, TcpTests.Framing(), TcpTests.Framing(),
+            (h, stream) => { got.Add(new ProtoBufSerializer().Deserialize<NickNameCheckRequest>(stream)); return true; },
+            e => errors.Add(e), TcpTests.XorStore(), TcpTests.XorStore());
+        return (client, got, errors);
+    }
+
+    static PacketWrapper<PacketBinaryHeader, NickNameCheckRequest> Packet(string text) =>
+        new(new PacketBinaryHeader { EncriptType = 1, EntriptKey = 0x21, m_PacketId = 1 }, new NickNameCheckRequest { NickName = text });
+
+    [Fact]
+    public void Connectionless_ReplySentRightBeforeTheServerCloses_IsStillDelivered()
+    {
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        var server = TcpTests.ServeOnce(listener, r => new NickNameCheckRequest { NickName = "re:" + r.NickName }, 5, closeAtOnce: true);
+        var (client, got, errors) = NewClient(((IPEndPoint)listener.LocalEndpoint).Port, 5);
+
+        client.Send(Packet("ping"));
+        Assert.True(WaitFor(() => server.IsCompleted, () => client.Update(0.01)));
+        Assert.True(WaitFor(() => !client.IsConnected)); // the close has been seen before the next frame
+        client.Update(0.01);
+
+        Assert.Empty(errors);
+        Assert.Equal("re:ping", Assert.Single(got).NickName);
+        listener.Stop();
+    }
+
+    [Fact]
+    public void Connectionless_AfterTheReply_NoSendTimeoutIsLeftToFire()
+    {
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        var server = TcpTests.ServeOnce(listener, r => r, 5);
+        var (client, got, errors) = NewClient(((IPEndPoint)listener.LocalEndpoint).Port, 3);
+
+        client.Send(Packet("ping"));
+        Assert.True(WaitFor(() => got.Count > 0 || errors.Count > 0, () => client.Update(0.01)));
+        for (int i = 0; i < 10; i++) client.Update(1.0); // 10 s idle, over the 3 s send timeout; keep-alive is 60 s
+
+        Assert.Single(got);
+        Assert.Empty(errors);
+        Assert.True(client.IsConnected);
+        client.Reset();
+        listener.Stop();
+    }
+
+    [Fact]
+    public void Connectionless_ConnectsAgainForEachRequest_WhenTheServerClosesAfterEveryReply()
+    {
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        var (client, got, errors) = NewClient(((IPEndPoint)listener.LocalEndpoint).Port, 5);
+
+        for (int i = 0; i < 10; i++)
+        {
+            var server = TcpTests.ServeOnce(listener, r => r, 5, closeAtOnce: true);
+            client.Send(Packet("n" + i));
+            Assert.True(WaitFor(() => got.Count > i || errors.Count > 0, () => client.Update(0.01)));
+            Assert.Empty(errors);
+            server.Wait();
+        }
+
+        Assert.Equal(10, got.Count);
+        client.Reset();
+        listener.Stop();
+    }
+}
