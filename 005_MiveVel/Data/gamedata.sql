@@ -135,7 +135,7 @@ CREATE TABLE Character_Scripts (
  uid INTEGER PRIMARY KEY, character_uid INTEGER NOT NULL, title TEXT NOT NULL, text TEXT NOT NULL,
  asset_name TEXT NOT NULL, animation TEXT NOT NULL, unlock_chapter_id INTEGER NOT NULL, unlock_story_id INTEGER NOT NULL);
 INSERT INTO Character_Scripts VALUES
- (1, 1, 'Hello', 'Hello! Ready for a puzzle?', 'mina_hello', 'talk', 1, 1),
+ (1, 1, 'Hello', 'Hello! Ready for a puzzle?', 'mina_hello', 'talk', 0, 0),
  (2, 1, 'Cheer', 'You can do it!', 'mina_cheer', 'happy', 1, 2),
  (3, 2, 'Hey', 'Hey, need anything from the shop?', 'toto_hey', 'talk', 1, 3),
  (4, 2, 'Laugh', 'Ha! Nice move.', 'toto_laugh', 'happy', 2, 1),

@@ -92,7 +92,7 @@ public class LobbyManager_CL : CL_Component_Base
                 var SubTitle = Story_q.GetString("subtitle");
                 var NeedCost = Story_q.GetInteger("cost");
 
-                if (UserInfo.User_KEY >= NeedCost) {
+                if (UserInfo.Consumer_Key >= NeedCost) {
                     list.Add(new Lobby_StoryList.StoryLink() {
                         Id = Story_q.GetInteger("chapter_id"),
                         Name = string.Format(DB.Get_DBText(47), ChapterName, SubTitle),
@@ -116,7 +116,7 @@ public class LobbyManager_CL : CL_Component_Base
                         var SubTitle = Story_q.GetString("subtitle");
                         var NeedCost = Story_q.GetInteger("cost");
 
-                        if (UserInfo.User_KEY >= NeedCost) {
+                        if (UserInfo.Consumer_Key >= NeedCost) {
                             list.Add(new Lobby_StoryList.StoryLink() {
                                 Id = sub.Chapter,
                                 Name = string.Format(DB.Get_DBText(47), ChapterName, SubTitle),

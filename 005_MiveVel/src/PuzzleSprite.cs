@@ -11,6 +11,10 @@ public class PuzzleSprite : MonoBehaviour
     void Awake()
     {
         Instance = this;
+        AssetBundle_Manager.instance.LoadAssetBundle_OfName((bool IsSuccess) =>
+        {
+            sprites.Clear();
+        }, true, Const.AssetBundles.Puzzle_Texture.GetDescription());
     }
 
     public Sprite GetBlockSprite(BlockColor color)

@@ -269,7 +269,8 @@ public sealed class GameApi
     {
         if (UserRecord.IsBitSet(u.Achievements, "ACHIEVEMENT", q.AchievementId) || !UserRecord.SetBit(u.Achievements, "ACHIEVEMENT", q.AchievementId))
             return new UserAchievementAcquireResponse { ResultNumber = (int)UserAchievementAcquireResponse.Results.INVALID_INPUT_PARAMMETER };
-        if (q.RewardItem.RewardType != RewardTypes.NONE) u.Grant(q.RewardItem, now);
+        // the client tells the user that the reward was sent to the mailbox
+        if (q.RewardItem.RewardType != RewardTypes.NONE) u.SendMail(q.RewardItem, "", "", now.AddDays(30));
         return new UserAchievementAcquireResponse { AchievementList = UserRecord.ToRows(u.Achievements) };
     }
 
@@ -277,7 +278,7 @@ public sealed class GameApi
     {
         if (UserRecord.IsBitSet(u.AchievementGroups, "ACHIEVEMENT_GROUP", q.AchievementGroupId) || !UserRecord.SetBit(u.AchievementGroups, "ACHIEVEMENT_GROUP", q.AchievementGroupId))
             return new UserAchievementGroupAcquireResponse { ResultNumber = (int)UserAchievementGroupAcquireResponse.Results.INVALID_INPUT_PARAMMETER };
-        if (q.RewardItem.RewardType != RewardTypes.NONE) u.Grant(q.RewardItem, now);
+        if (q.RewardItem.RewardType != RewardTypes.NONE) u.SendMail(q.RewardItem, "", "", now.AddDays(30));
         return new UserAchievementGroupAcquireResponse { AchievementGroupList = UserRecord.ToRows(u.AchievementGroups) };
     }
 
@@ -564,18 +565,15 @@ public sealed class GameApi
         return new UserMailAcquireResponse { MailIndex = q.MailIndex, RewardItem = mail.Reward };
     }
 
-    /// <summary>Price and contents come with the request (ShopStar); a record product sells once
-    /// a user, and buying the time-limited product ends its sale.</summary>
+    /// <summary>Price and contents come with the request (ShopStar); buying the time-limited
+    /// product ends its sale. Star products sell any number of times: the client's shop names
+    /// each of them RECORD_PRODUCT, and only real-money products are records in its data.</summary>
     BuyShopStarResponse BuyShopStar(BuyShopStarRequest q, UserRecord u, DateTime now)
     {
         ShopStar shop = q.ShopStar;
         BuyShopStarResponse Fail(BuyShopStarResponse.Results r) => new BuyShopStarResponse { ResultNumber = (int)r, Star = u.Star, LastIndex = (int)u.MailLastIndex, Count = u.Mail.Count };
         if (shop.ShopPriceType != ShopPriceTypes.STAR) return Fail(BuyShopStarResponse.Results.SHOP_STAR_BUY_REALMONEY_INVALID);
         if (shop.Star != u.Star || shop.UseStar < 0 || shop.UseStar > u.Star) return Fail(BuyShopStarResponse.Results.SHOP_STAR_BUY_STAR_INVALID);
-        if (shop.ShopProductType == ShopProductTypes.RECORD_PRODUCT && UserRecord.IsBitSet(u.ShopRecords, "SHOP_REOCRD", shop.Uid))
-            return Fail(BuyShopStarResponse.Results.SHOP_STAR_BUY_RECORD_INVALID);
-        if (shop.ShopProductType == ShopProductTypes.RECORD_PRODUCT && !UserRecord.SetBit(u.ShopRecords, "SHOP_REOCRD", shop.Uid))
-            return Fail(BuyShopStarResponse.Results.INVALID_INPUT_PARAMMETER);
 
         u.Star -= shop.UseStar;
         var given = shop.AcquireRewardList.Where(r => u.Grant(r, now)).ToList();

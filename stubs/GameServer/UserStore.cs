@@ -238,7 +238,7 @@ public sealed class UserStore
             Characters = Row(), SDs = Row(), Illusts = Row(), Achievements = Row(), AchievementGroups = Row(), ShopRecords = Row(),
             NextDailyRewardTime = now,
             TimeLimitShopUid = n.TimeLimitShopUid,
-            TimeLimitShopUntil = now.AddHours(settings.TimeLimitShopHours),
+            TimeLimitShopUntil = n.TimeLimitShopUid > 0 ? now.AddHours(settings.TimeLimitShopHours) : now,
             PrevLoginTime = now,
             LoginTime = now,
         };

@@ -30,7 +30,7 @@ namespace UnityEngine
         public static List<string> SceneOrder { get; set; } = new List<string>();
         /// <summary>Simulated seconds per frame (Time.deltaTime at timeScale 1).</summary>
         public static float FrameStep { get => Engine.step; set => Engine.step = value; }
-        public static RuntimePlatform Platform { get; set; } = RuntimePlatform.Android;
+        public static RuntimePlatform Platform { get; set; } = RuntimePlatform.LinuxPlayer;
         public static string Version { get; set; } = "1.0.0";
         public static int ScreenWidth { get; set; } = 720;
         public static int ScreenHeight { get; set; } = 1280;

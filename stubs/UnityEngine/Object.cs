@@ -39,7 +39,7 @@ namespace UnityEngine
             foreach (var go in Engine.LiveObjects())
                 if (go.activeInHierarchy)
                     foreach (var c in go.components)
-                        if (c is T t && (!(c is Behaviour b) || b.enabled)) return t;
+                        if (c is T t) return t;
             return null;
         }
 

@@ -15,7 +15,8 @@ namespace UnityEngine
         const int MaxDepth = 3;
         static readonly Dictionary<string, Type> typeCache = new Dictionary<string, Type>();
 
-        internal static bool CanMake(Type t) => typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !t.IsInterface && !t.ContainsGenericParameters;
+        internal static bool CanMake(Type t) => typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !t.IsInterface && !t.ContainsGenericParameters
+            && t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour);
 
         internal static Transform MakeChild(GameObject parent, string name)
         {
@@ -100,6 +101,19 @@ namespace UnityEngine
         {
             var owner = c.gameObject;
             if (owner.placeholderDepth >= MaxDepth) return;
+            if (c.GetType().Assembly == typeof(Object).Assembly)
+            {
+                // built-in components: what a scene would give them (a sprite, a scroll view's content), no other objects;
+                // a toggle joins the toggle group on its parent; a slider's target graphic is its handle's image
+                if (c is UI.Toggle toggle && toggle.group == null && owner.transform.parent != null)
+                    toggle.group = owner.transform.parent.gameObject.components.OfType<UI.ToggleGroup>().FirstOrDefault();
+                if (c is UI.Slider slider && slider.targetGraphic == null)
+                    slider.targetGraphic = (UI.Graphic)MakeFor(owner, "Handle", typeof(UI.Image), null);
+                foreach (var f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+                    if (f.GetValue(c) == null && (f.FieldType == typeof(RectTransform) || typeof(Object).IsAssignableFrom(f.FieldType) && !typeof(Component).IsAssignableFrom(f.FieldType) && f.FieldType != typeof(GameObject)))
+                        f.SetValue(c, MakeFor(owner, f.Name, f.FieldType, null));
+                return;
+            }
             foreach (var f in SerializedFields(c.GetType()))
             {
                 if (f.GetValue(c) != null) continue;
@@ -120,7 +134,10 @@ namespace UnityEngine
             if (ft == typeof(GameObject) || typeof(Component).IsAssignableFrom(ft))
             {
                 if (ft != typeof(GameObject) && ft != typeof(Component) && !CanMake(ft) && !typeof(Transform).IsAssignableFrom(ft)) return null;
-                var child = owner.transform.children.Find(t => t.name == fieldName) ?? MakeChild(owner, fieldName);
+                // a direct child named after the field, else one the same file places deeper under the owner
+                var child = owner.transform.children.Find(t => t.name == fieldName)
+                    ?? siblings?.Select(g => g.transform).FirstOrDefault(t => t.name == fieldName && t.Path.StartsWith(owner.transform.Path + "/"))
+                    ?? MakeChild(owner, fieldName);
                 if (ft == typeof(GameObject)) return child.gameObject;
                 if (ft == typeof(Component) || typeof(Transform).IsAssignableFrom(ft)) return child;
                 var comp = child.gameObject.components.FirstOrDefault(ft.IsInstanceOfType);

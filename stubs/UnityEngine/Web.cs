@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: WWW over real HTTP (HttpClient) and file:// (the file's bytes).
+// Stand-in for the Unity engine: WWW over real HTTP (HttpClient) and file:// or a local path (the file's bytes).
 // The frame loop waits for pending downloads at the start of each frame, so a download finishes within one frame.
 using System;
 using System.Collections.Generic;
@@ -29,6 +29,7 @@ namespace UnityEngine
         {
             try
             {
+                if (Path.IsPathRooted(u) && File.Exists(u)) { data = File.ReadAllBytes(u); return; } // e.g. streamingAssetsPath + file
                 if (u.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
                 {
                     var path = Uri.UnescapeDataString(u.Substring("file://".Length));

@@ -33,7 +33,7 @@ public class PuzzleTests : IDisposable
         PlayerPrefs.SetString(Const.User_Key.Language.GetDescription(), "English");
         Directory.CreateDirectory(Path.Combine(persistent, "English"));
         DataBox.Initialize_DataBox();
-        foreach (string bundle in new[] { Const.PuzzleData_BundleName(1), DataBox.DEV_DATA.DB_ASSET_NAME })
+        foreach (string bundle in new[] { Const.PuzzleData_BundleName(1), Const.AssetBundles.Puzzle_Texture.GetDescription(), DataBox.DEV_DATA.DB_ASSET_NAME })
             ZipFile.CreateFromDirectory(Path.Combine(Repo, "stubs", "GameServer", "www", "_any", "contents", "_any", bundle),
                 Path.Combine(persistent, "English", bundle));
 
@@ -47,7 +47,6 @@ public class PuzzleTests : IDisposable
 
     public void Dispose()
     {
-        File.AppendAllText("/tmp/puzzle/errors.log", "=== test\n" + string.Join("\n", Host.Errors.Distinct()) + "\n");
         DataBox.CL_handler.Get_CL_communicator().UnRegist<Bridge_PuzzleData.PuzzleEnd>(OnEnd);
         DataBox.CL_handler.Get_UI_communicator().UnRegist<Puzzle_AddChance.View>(OnAddChance);
         Host.Reset();
