@@ -22,7 +22,7 @@ INSERT INTO Text VALUES
  (44, 'Purchase complete.'), (45, 'Buy this item?'), (46, 'Not enough stars.'),
  (47, '{0} - {1}'), (67, 'This coupon is not valid.'), (68, 'Sent to your mailbox.'),
  (69, 'Buy stars in the shop?'), (83, 'Guest'), (84, 'Facebook'), (85, 'Google Play'),
- (86, 'Game Center'), (87, 'Linked account'), (88, 'Quit the game?'),
+ (86, 'Game Center'), (87, 'Linked account'), (88, 'Quit the game?'), (89, 'MAX'),
  (90, '{0:D2}:{1:D2}'), (91, 'You signed in on another device.'), (93, 'Main character'),
  (94, 'Make main character'), (98, 'No character is selected.'), (101, 'Start'),
  (104, 'Not enough data.'), (114, 'Server error ({0}). Back to the title.'),

@@ -430,7 +430,7 @@ public static class DB
             data.characters = Split_List(r.GetString("characters"));
             data.charHighlights = Split_List(r.GetString("highlights"));
             data.charPositions = Split_List(r.GetString("positions")).ConvertAll(x => new DialogueData.Position(x));
-            data.charFxs = Split_List(r.GetString("fxs"));
+            data.charFxs = new List<string>(r.GetString("fxs").Split('/'));   // one a character, "-" = none (Cutin.SetFx)
             data.voice = r.GetString("voice");
             data.sound = r.GetString("sound");
             data.background = r.GetString("background");

@@ -104,6 +104,9 @@ public sealed class GameApi
 
     public IEnumerable<string> PageNames => pages.Keys;
 
+    /// <summary>The users (tests read and set a record under Store.Gate).</summary>
+    public UserStore Store => store;
+
     /// <summary>Answers one page; null when the page is not known.</summary>
     public string Answer(string page, string body)
     {

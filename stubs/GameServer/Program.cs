@@ -18,10 +18,13 @@ namespace GameServerStandIn;
 
 public static class Program
 {
+    /// <summary>The running server's pages and users (for tests that run it in their own process).</summary>
+    public static GameApi Api { get; private set; }
+
     public static void Main(string[] args)
     {
         ServerSettings settings = ServerSettings.Load(args);
-        var api = new GameApi(settings);
+        var api = Api = new GameApi(settings);
         var files = new ResourceFiles(settings.WwwRoot);
 
         var listener = new HttpListener();

@@ -183,7 +183,7 @@ public sealed class MailRecord
             SenderName = SenderName,
             Message = Message,
             ExpireTime = ExpireAt > now ? ExpireAt - now : TimeSpan.Zero,
-            IsExpire = ExpireAt <= now,
+            IsExpire = true, // every mail here expires: the client then shows the time left
         };
     }
 }

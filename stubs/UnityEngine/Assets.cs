@@ -24,7 +24,6 @@ namespace UnityEngine
     public sealed class Texture2D : Texture
     {
         public Texture2D() { }
-        public Texture2D(int width, int height) { w = width; h = height; }
         /// <summary>Blank texture: every pixel is opaque white.</summary>
         public Color GetPixel(int x, int y) => Color.white;
     }
@@ -89,7 +88,6 @@ namespace UnityEngine
     {
         internal byte[] data = new byte[0];
         public TextAsset() { }
-        public TextAsset(string text) { data = Encoding.UTF8.GetBytes(text ?? ""); }
         internal TextAsset(string name, byte[] bytes) { this.name = name; data = bytes; }
         public byte[] bytes => data;
         public string text => WWW.DecodeText(data);

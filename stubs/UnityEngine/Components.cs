@@ -30,7 +30,7 @@ namespace UnityEngine
             var c = transform.position;
             return new Vector3(c.x + (p.x - Screen.width / 2f) * UnitsPerPixel, c.y + (p.y - Screen.height / 2f) * UnitsPerPixel, p.z);
         }
-        public Vector3 WorldToScreenPoint(Vector3 w)
+        internal Vector3 WorldToScreenPoint(Vector3 w)
         {
             var c = transform.position;
             return new Vector3((w.x - c.x) / UnitsPerPixel + Screen.width / 2f, (w.y - c.y) / UnitsPerPixel + Screen.height / 2f, w.z);
@@ -79,7 +79,6 @@ namespace UnityEngine
         public void SetTrigger(string name) { triggers.Add(name); state = name; }
         public void ResetTrigger(string name) => triggers.Remove(name);
         public void SetBool(string name, bool value) => bools[name] = value;
-        public bool GetBool(string name) => bools.TryGetValue(name, out var v) && v;
         public void Rebind() { triggers.Clear(); bools.Clear(); state = ""; }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo { state = state };
     }
@@ -87,8 +86,6 @@ namespace UnityEngine
     public sealed class Animation : Behaviour
     {
         internal string playing;
-        public bool isPlaying => playing != null;
-        public bool Play() { playing = ""; return true; }
         public bool Play(string animation) { playing = animation; return true; }
         public void Stop() => playing = null;
         public void Stop(string name) { if (playing == name) playing = null; }

@@ -124,6 +124,7 @@ namespace UnityEngine
         {
             var b = Get<Button>(nameOrPath);
             if (!b.isActiveAndEnabled || !b.interactable) throw new InvalidOperationException($"Button '{nameOrPath}' is not interactable");
+            if (!b.onClick.HasListeners) Debug.LogWarning($"Button '{nameOrPath}' has no listener (none added by code, no '->' in its placeholder line)");
             b.onClick.Invoke();
         }
         public static void Type(string nameOrPath, string text)

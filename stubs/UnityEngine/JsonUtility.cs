@@ -26,7 +26,7 @@ namespace UnityEngine
         static Type ElementType(Type t) => t.IsArray ? t.GetElementType() : t.GetGenericArguments()[0];
 
         public static T FromJson<T>(string json) => (T)FromJson(json, typeof(T));
-        public static object FromJson(string json, Type type)
+        static object FromJson(string json, Type type)
         {
             if (string.IsNullOrEmpty(json)) return null;
             using (var doc = JsonDocument.Parse(json))
@@ -36,11 +36,6 @@ namespace UnityEngine
                 Fill(obj, doc.RootElement);
                 return obj;
             }
-        }
-
-        public static void FromJsonOverwrite(string json, object objectToOverwrite)
-        {
-            using (var doc = JsonDocument.Parse(json)) Fill(objectToOverwrite, doc.RootElement);
         }
 
         static object Fill(object obj, JsonElement e)
@@ -76,7 +71,6 @@ namespace UnityEngine
             return Fill(current ?? Activator.CreateInstance(t, true), v);
         }
 
-        public static string ToJson(object obj) => ToJson(obj, false);
         public static string ToJson(object obj, bool prettyPrint)
         {
             if (obj == null) return "";

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: what scenes and prefabs would hold. Builds GameObjects from the plain-text
-// scene/prefab placeholder files (one GameObject a line: "<path>" or "<path>: Script1, Script2") and gives
+// scene/prefab placeholder files (one GameObject a line: "<path>" or "<path>: Script1, Script2(List=a b c)", optionally followed by
+// " -> Target/Path.Method(arg)" for a listener the editor would have wired) and gives
 // blank placeholders for the references and art that the editor would have filled in.
 using System;
 using System.Collections;
@@ -54,10 +55,14 @@ namespace UnityEngine
             var made = new List<GameObject>();
             var byPath = new Dictionary<string, GameObject>();
             var scripts = new List<(GameObject, Type)>();
+            var values = new List<(GameObject, Type, string)>();   // "Script(List=a b c; Speed=2)": fields the editor filled
+            var listeners = new List<(GameObject, string)>();
             foreach (var raw in File.ReadAllLines(file))
             {
                 var line = raw.Trim();
                 if (line.Length == 0 || line.StartsWith("#")) continue;
+                var arrows = line.Split(new[] { " -> " }, StringSplitOptions.None);
+                line = arrows[0].Trim();
                 int colon = line.IndexOf(':');
                 var path = (colon < 0 ? line : line.Substring(0, colon)).Trim().Trim('/');
                 GameObject parent = null; string sofar = "";
@@ -72,19 +77,78 @@ namespace UnityEngine
                     }
                     parent = go;
                 }
+                for (int i = 1; i < arrows.Length; i++) listeners.Add((parent, arrows[i].Trim()));
                 if (colon < 0) continue;
                 foreach (var s in line.Substring(colon + 1).Split(',').Select(x => x.Trim()).Where(x => x.Length > 0))
                 {
-                    var type = FindType(s);
+                    int open = s.IndexOf('(');
+                    var type = FindType(open < 0 ? s : s.Substring(0, open).Trim());
                     if (type == null) Debug.LogError($"{Path.GetFileName(file)}: script '{s}' not found");
                     else scripts.Add((parent, type));
+                    if (type != null && open > 0) values.Add((parent, type, s.Substring(open + 1).TrimEnd(')')));
                 }
             }
             var added = new List<Component>();
             foreach (var (go, type) in scripts) added.Add(go.AddComponent(type));
+            foreach (var (go, type, spec) in values) SetLists(go.components.First(type.IsInstanceOfType), spec, byPath);
             foreach (var c in added) FillFields(c, made);
+            foreach (var (go, spec) in listeners) AddListener(go, spec, byPath, file);
             // the file's objects and the placeholders made for their fields, parents before children
             return made.Where(g => g.transform.parent == null).SelectMany(g => g.Descendants(true)).ToList();
+        }
+
+        /// <summary>"Target/Path.Method(arg)": a persistent listener on the object's Button.onClick, Toggle/Slider.onValueChanged
+        /// or InputField.onEndEdit. arg: nothing, a number, true/false, "text", or an object path in the same file.</summary>
+        static void AddListener(GameObject go, string spec, Dictionary<string, GameObject> byPath, string file)
+        {
+            int open = spec.IndexOf('('), dot = (open < 0 ? spec : spec.Substring(0, open)).LastIndexOf('.');
+            var ev = go.components.Select(c => c is UI.Button b ? b.onClick : c is UI.Toggle t ? t.onValueChanged : c is UI.Slider sl ? sl.onValueChanged
+                : c is UI.InputField f ? (Events.UnityEventBase)f.onEndEdit : null).FirstOrDefault(e => e != null);
+            if (dot < 0 || ev == null || !byPath.TryGetValue(spec.Substring(0, dot).Trim(), out var target))
+            {
+                Debug.LogError($"{Path.GetFileName(file)}: listener '{spec}' on '{go.name}' can't be set (needs a Button, Toggle, Slider or InputField and a target in the file)");
+                return;
+            }
+            var call = new Events.PersistentCall { target = target, method = (open < 0 ? spec.Substring(dot + 1) : spec.Substring(dot + 1, open - dot - 1)).Trim() };
+            var arg = open < 0 ? "" : spec.Substring(open + 1).TrimEnd(')', ' ').Trim();
+            if (arg.Length > 0)
+            {
+                call.hasArgument = true;
+                if (arg.StartsWith("\"")) call.argument = arg.Trim('"');
+                else if (arg == "true" || arg == "false") call.argument = arg == "true";
+                else if (int.TryParse(arg, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out var i)) call.argument = i;
+                else if (float.TryParse(arg, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var fl)) call.argument = fl;
+                else if (byPath.TryGetValue(arg, out var argGo)) call.argument = argGo;
+                else Debug.LogError($"{Path.GetFileName(file)}: listener argument '{arg}' is no literal and no object of the file");
+            }
+            ev.persistentCalls.Add(call);
+        }
+
+        /// <summary>"Field=a b c; Other=x": a number, flag or text field's value; an object field: the object at that path in the
+        /// same file; a list or array field of strings, of blank assets (a GameObject: a blank prefab) named a, b, c,
+        /// or of components: the objects at those paths in the same file.</summary>
+        static void SetLists(Component c, string spec, Dictionary<string, GameObject> byPath)
+        {
+            foreach (var part in spec.Split(';').Select(x => x.Trim()).Where(x => x.Contains("=")))
+            {
+                var f = c.GetType().GetField(part.Substring(0, part.IndexOf('=')).Trim(), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                var elem = f?.FieldType.IsArray == true ? f.FieldType.GetElementType() : f?.FieldType.IsGenericType == true ? f.FieldType.GetGenericArguments()[0] : null;
+                var value = part.Substring(part.IndexOf('=') + 1).Trim();
+                if (f != null && (f.FieldType.IsPrimitive || f.FieldType == typeof(string))) { f.SetValue(c, Convert.ChangeType(value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture)); continue; }
+                if (f != null && (f.FieldType == typeof(GameObject) || typeof(Component).IsAssignableFrom(f.FieldType)) && byPath.TryGetValue(value, out var target))
+                {
+                    f.SetValue(c, f.FieldType == typeof(GameObject) ? target : typeof(Transform).IsAssignableFrom(f.FieldType) ? target.transform : (object)target.GetComponent(f.FieldType));
+                    continue;
+                }
+                if (elem == null) { Debug.LogError($"{c.GetType().Name}: no list field in '{part}'"); continue; }
+                var items = part.Substring(part.IndexOf('=') + 1).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)
+                    .Select(v => elem == typeof(string) ? v : elem == typeof(GameObject) ? new GameObject(v, true) { placeholder = true }
+                        : typeof(Component).IsAssignableFrom(elem) && byPath.TryGetValue(v, out var go) ? go.components.FirstOrDefault(elem.IsInstanceOfType) : (object)Blank(elem, v)).ToList();
+                var list = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(elem));
+                foreach (var item in items) list.Add(item);
+                if (f.FieldType.IsArray) { var a = Array.CreateInstance(elem, list.Count); list.CopyTo(a, 0); f.SetValue(c, a); }
+                else f.SetValue(c, list);
+            }
         }
 
         static IEnumerable<FieldInfo> SerializedFields(Type type)
@@ -234,7 +298,11 @@ namespace UnityEngine
                 case null: return null;
                 case string _: return v;
                 case Object o: return map.TryGetValue(o, out var m) ? m : o;
-                case Events.UnityEventBase e: return Activator.CreateInstance(e.GetType());
+                case Events.UnityEventBase e:
+                    var ne = (Events.UnityEventBase)Activator.CreateInstance(e.GetType());
+                    foreach (var pc in e.persistentCalls)
+                        ne.persistentCalls.Add(new Events.PersistentCall { target = (GameObject)Map(pc.target, map, depth), method = pc.method, argument = pc.argument is GameObject ago ? Map(ago, map, depth) : pc.argument, hasArgument = pc.hasArgument });
+                    return ne;
                 case Array a:
                     var na = Array.CreateInstance(a.GetType().GetElementType(), a.Length);
                     for (int i = 0; i < a.Length; i++) na.SetValue(Map(a.GetValue(i), map, depth + 1), i);

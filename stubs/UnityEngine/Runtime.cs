@@ -50,7 +50,6 @@ namespace UnityEngine
 
         public static string persistentDataPath => Host.PersistentDataPath;
         public static string streamingAssetsPath => Host.StreamingAssetsPath;
-        public static string dataPath => Host.AssetsRoot;
         public static RuntimePlatform platform => Host.Platform;
         public static string version => Host.Version;
         public static bool isPlaying => true;
@@ -93,7 +92,7 @@ namespace UnityEngine
             Save();
         }
 
-        public static void Save()
+        internal static void Save()
         {
             Directory.CreateDirectory(Path.GetDirectoryName(FilePath));
             File.WriteAllText(FilePath, JsonSerializer.Serialize(Values));
@@ -143,7 +142,6 @@ namespace UnityEngine
         public static Vector3 mousePosition { get; internal set; }
         public static bool GetMouseButton(int button) => held[button];
         public static bool GetMouseButtonDown(int button) => down[button];
-        public static bool GetMouseButtonUp(int button) => up[button];
         public static bool GetKeyDown(KeyCode key) => keysDown.Contains(key);
         /// <summary>Clears the one-frame states after a frame.</summary>
         internal static void EndFrame() { Array.Clear(down, 0, 3); Array.Clear(up, 0, 3); keysDown.Clear(); }
@@ -172,10 +170,7 @@ namespace UnityEngine
     {
         public AndroidJavaObject(string className, params object[] args) { }
         public void Call(string methodName, params object[] args) { }
-        public T Call<T>(string methodName, params object[] args) => default;
         public void CallStatic(string methodName, params object[] args) { }
-        public T CallStatic<T>(string methodName, params object[] args) => default;
-        public T GetStatic<T>(string fieldName) => default;
         public void Dispose() { }
     }
 

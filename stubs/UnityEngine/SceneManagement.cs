@@ -14,7 +14,6 @@ namespace UnityEngine.SceneManagement
         internal int handle;
         public string name { get; internal set; }
         public int buildIndex => Host.SceneOrder.IndexOf(name);
-        public bool IsValid() => handle != 0;
         public override string ToString() => name;
     }
 
@@ -26,7 +25,6 @@ namespace UnityEngine.SceneManagement
         public static Scene GetActiveScene() => active;
 
         public static void LoadScene(string sceneName) => LoadScene(sceneName, LoadSceneMode.Single);
-        public static void LoadScene(int sceneBuildIndex) => LoadScene(Host.SceneOrder[sceneBuildIndex]);
         public static void LoadScene(string sceneName, LoadSceneMode mode)
         {
             var file = Path.Combine(Host.AssetsRoot, "Scenes", sceneName + ".txt");

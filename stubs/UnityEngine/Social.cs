@@ -8,17 +8,14 @@ namespace UnityEngine.SocialPlatforms
         string id { get; }
     }
 
-    public interface ILocalUser : IUserProfile
-    {
-        bool authenticated { get; }
-    }
+    public interface ILocalUser : IUserProfile { }
 }
 
 namespace UnityEngine
 {
     public static class Social
     {
-        sealed class LocalUser : ILocalUser { public string id => ""; public bool authenticated => false; }
+        sealed class LocalUser : ILocalUser { public string id => ""; }
         static readonly LocalUser user = new LocalUser();
         public static ILocalUser localUser => user;
     }

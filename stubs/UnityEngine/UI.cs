@@ -23,18 +23,11 @@ namespace UnityEngine.UI
         public enum Type { Simple = 0, Sliced = 1, Tiled = 2, Filled = 3 }
         public Sprite sprite;
         public Type type;
-        public float fillAmount = 1f;
         public override Texture mainTexture => sprite?.texture;
         public override void SetNativeSize()
         {
             if (sprite != null) ((RectTransform)transform).sizeDelta = sprite.rect.size;
         }
-    }
-
-    public class RawImage : MaskableGraphic
-    {
-        public Texture texture;
-        public override Texture mainTexture => texture;
     }
 
     public class Text : MaskableGraphic
@@ -132,7 +125,6 @@ namespace UnityEngine.UI
         public Vector2 velocity;
         public Vector2 normalizedPosition;
         public float verticalNormalizedPosition { get => normalizedPosition.y; set => normalizedPosition.y = value; }
-        public float horizontalNormalizedPosition { get => normalizedPosition.x; set => normalizedPosition.x = value; }
     }
 
     public class ContentSizeFitter : Behaviour

@@ -53,6 +53,8 @@ public class Panel : MonoBehaviour
     [HideInInspector] public Text Hidden;
     public Keeper Manager;
     public Button Ok => ok;
+    public GameObject Chosen;
+    public void OnClick_Choose(GameObject obj) => Chosen = obj;
 }
 
 public class EngineRuleTests : IDisposable
@@ -177,5 +179,21 @@ public class EngineRuleTests : IDisposable
         Assert.Same(copy.transform, copy.Title.transform.parent);
         Assert.Equal("hello", copy.Title.text);
         Assert.Same(outside, copy.Close);
+    }
+
+    [Fact]
+    public void Prefab_button_listeners_from_the_file_call_into_the_instantiated_copy()
+    {
+        Directory.CreateDirectory(Path.Combine(assets, "Resources", "UI"));
+        File.WriteAllLines(Path.Combine(assets, "Resources", "UI", "Popup.prefab"), new[]
+        {
+            "Popup: Panel",
+            "Popup/Choice: UnityEngine.UI.Button -> Popup.OnClick_Choose(Popup/Choice)",
+        });
+
+        var copy = Object.Instantiate(Resources.Load<GameObject>("UI/Popup"));
+        Host.Click("Choice");
+
+        Assert.Same(copy.transform.Find("Choice").gameObject, copy.GetComponent<Panel>().Chosen);
     }
 }

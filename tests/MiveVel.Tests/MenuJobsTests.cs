@@ -1,0 +1,451 @@
+// Game jobs G11-G18 (issue 11) from the Player's start against the stand-in game server on loopback: mailbox,
+// daily reward, quests, shop, rewarded ads, settings, options, notices / tutorial / opening. Each test starts as a
+// new user (language, terms, guest account, title, opening) and reads what the job left on the screen, in
+// PlayerPrefs and in the server's user record. Buttons are pressed through the wiring of the placeholders; a
+// method the editor would wire to a button of a screen the placeholders don't wire is called as that button would.
+using System;
+using System.IO;
+using System.Linq;
+using System.Net.Sockets;
+using System.Runtime.CompilerServices;
+using System.Threading;
+using GameServerStandIn;
+using UnityEngine;
+using Xunit;
+using static Petito_Share.Petito_Enum;
+using Object = UnityEngine.Object;
+
+[Collection("Engine")]
+public class MenuJobsTests : IDisposable
+{
+    static readonly string Repo = Path.GetFullPath(Path.Combine(SourceDir(), "..", ".."));
+    static string SourceDir([CallerFilePath] string file = "") => Path.GetDirectoryName(file);
+    static readonly object serverGate = new object();
+
+    readonly string persistent = Path.Combine(Path.GetTempPath(), "menu-jobs-" + Guid.NewGuid().ToString("N"));
+    readonly string nick = "M" + Guid.NewGuid().ToString("N").Substring(0, 8);
+
+    public MenuJobsTests()
+    {
+        StartServer();
+        Reset();
+    }
+
+    public void Dispose()
+    {
+        Reset();
+        try { Directory.Delete(persistent, true); } catch (IOException) { }
+    }
+
+    static string assets = Path.Combine(Repo, "005_MiveVel", "Assets");
+
+    /// <summary>The stand-in server in this process (once for all tests), on the port the game's settings name. When
+    /// another program holds that port (a Player session), it runs on a free port and the game reads a copy of its
+    /// settings naming that port (the other assets are links to the project's).</summary>
+    static void StartServer()
+    {
+        lock (serverGate)
+        {
+            if (Program.Api != null) return;
+            int port = 18080;
+            if (PortOpen(port))
+            {
+                var l = new TcpListener(System.Net.IPAddress.Loopback, 0); l.Start(); port = ((System.Net.IPEndPoint)l.LocalEndpoint).Port; l.Stop();
+                assets = CopyAssetsForPort(port);
+            }
+            new Thread(() => Program.Main(new[] { "--port", port.ToString() })) { IsBackground = true }.Start();
+            for (int i = 0; i < 100 && (Program.Api == null || !PortOpen(port)); i++) Thread.Sleep(100);
+        }
+    }
+
+    static bool PortOpen(int port)
+    {
+        try { using (new TcpClient("127.0.0.1", port)) return true; } catch (SocketException) { return false; }
+    }
+
+#pragma warning disable SYSLIB0011
+    static string CopyAssetsForPort(int port)
+    {
+        string src = Path.Combine(Repo, "005_MiveVel", "Assets"), dst = Path.Combine(Path.GetTempPath(), "menu-jobs-assets-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(Path.Combine(dst, "Resources"));
+        foreach (var dir in Directory.GetDirectories(src).Where(d => Path.GetFileName(d) != "Resources"))
+            Directory.CreateSymbolicLink(Path.Combine(dst, Path.GetFileName(dir)), dir);
+        foreach (var entry in Directory.GetFileSystemEntries(Path.Combine(src, "Resources")).Where(e => Path.GetFileName(e) != "dbp.bytes"))
+            Directory.CreateSymbolicLink(Path.Combine(dst, "Resources", Path.GetFileName(entry)), entry);
+        var bf = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+        string json;
+        using (var f = File.OpenRead(Path.Combine(src, "Resources", "dbp.bytes"))) json = (string)bf.Deserialize(f);
+        using (var f = File.Create(Path.Combine(dst, "Resources", "dbp.bytes"))) bf.Serialize(f, json.Replace(":18080/", ":" + port + "/"));
+        return dst;
+    }
+#pragma warning restore SYSLIB0011
+
+    /// <summary>A closed and reopened game: the engine forgets its objects, the game its statics; the files stay.</summary>
+    void Reset()
+    {
+        Host.Reset();
+        DataBox.Reset_instance();
+        UserInfo.Reset_instance();
+        Host.EchoLog = false;
+        Host.AssetsRoot = assets;
+        Host.PersistentDataPath = persistent;
+        Host.SceneOrder = Enum.GetNames(typeof(LoadSceneManager.Scene)).ToList();
+        Host.Platform = RuntimePlatform.Android;
+        Host.FrameStep = 0.05f;
+        Host.PaceToRealTime = true;
+    }
+
+    static void Until(Func<bool> condition, string what, int frames = 900)
+    {
+        Assert.True(Host.RunUntil(condition, frames), what + "\n" + Host.Screen() + string.Join("\n", Host.Log.TakeLast(40)));
+    }
+
+    static bool Shows(string text) => Host.Screen().Contains(text);
+    static T Find<T>() where T : Object => Object.FindObjectOfType<T>();
+
+    /// <summary>The first start of a new user: language, the download, terms, a guest account, the title, the opening, the lobby.</summary>
+    void FirstStartToLobby()
+    {
+        Host.LoadFirstScene("Scene_Logo");
+        Until(() => Host.Find("Button_English") != null, "language choice");
+        Find<UI_Component_Language>().OnClick_Buttons(Host.Find("Button_English"));
+        Until(() => Host.Find("Button_Ok") != null, "download question");
+        Host.Click("Button_Ok");
+        Until(() => Find<Terms_UI>() != null && Host.Find("Btn_Next") != null, "terms");
+        Host.RunFrames(5);
+        var terms = Find<Terms_UI>();
+        terms.OnClick_AgreeAll();
+        terms.Toggle(true); terms.Toggle(true);
+        terms.OnClick_Close();
+        Until(() => Find<UI_Component_Login>() != null, "sign-in choice");
+        Host.RunFrames(5);
+        Find<UI_Component_Login>().OnClick_Guest();
+        Until(() => Host.Find("InputValue") != null, "nickname");
+        Host.Type("InputValue", nick);
+        Host.RunFrames(20);
+        Find<UI_Component_CreateAccount>().OnClick_Confirm();
+        TitleToLobby(true);
+    }
+
+    /// <summary>From the title (after the load chain) into the lobby; the opening comes before the first lobby only.</summary>
+    void TitleToLobby(bool expectOpening)
+    {
+        Until(() => Host.Log.Contains("Launching_STATE.FINISH_LAUNCHING") && Host.Find("Btn_Start") != null, "title ready", 1500);
+        Host.RunFrames(5);
+        Find<Title_UI>().OnClick_Start();
+        Until(() => Host.Find("Canvas_Opening") != null || Host.ActiveScene == "Scene_Lobby", "opening or lobby");
+        Assert.Equal(expectOpening, Host.Find("Canvas_Opening") != null);
+        if (expectOpening)
+        {
+            Find<Opening_UI>().OnClick_Skip();
+            Host.Click("Button_Yes");
+        }
+        Until(() => Host.ActiveScene == "Scene_Lobby" && Host.Find("Canvas_Lobby") != null && LobbyManager_UI.Instance != null, "lobby");
+        Host.RunFrames(60);
+    }
+
+    /// <summary>A later start: the language, terms and account are kept, so the title comes straight away.</summary>
+    void StartAgainToLobby()
+    {
+        Reset();
+        Host.LoadFirstScene("Scene_Logo");
+        TitleToLobby(false);
+    }
+
+    /// <summary>Option → back to title, then in again (the load chain reads the user again).</summary>
+    void BackToTitleAndIn()
+    {
+        Host.Click("Button_Option");
+        Until(() => Host.Find("Item_gototitle") != null, "options");
+        Host.Log.Clear();
+        Host.Click("Item_gototitle");
+        Until(() => Host.ActiveScene == "Scene_Update", "title scene");
+        TitleToLobby(false);
+    }
+
+    UserRecord Record() => Program.Api.Store.Find(UserInfo.User_KEY, UserInfo.User_UUID);
+
+    void Change(Action<UserRecord> change)
+    {
+        lock (Program.Api.Store.Gate) change(Record());
+    }
+
+    void OkMessage(string text)
+    {
+        Until(() => Shows(text), "message: " + text, 200);
+        Host.Click("Button_Ok");
+        Host.RunFrames(10);
+    }
+
+    // ---------------------------------------------------------------- G11 mailbox
+    [Fact]
+    public void G11_Mailbox_lists_takes_mail_and_refuses_hearts_over_the_limit()
+    {
+        FirstStartToLobby();
+        Assert.True(Host.Find("Image_iconNewMail") != null, "the new-mail badge is on");
+
+        Host.Click("Button_Mail");
+        Until(() => Shows("\"Welcome\"") && Shows("\"Unlimited hearts\""), "mail list");
+        Assert.True(Shows("Line bombs to start"));
+        Assert.True(Host.Find("Image_iconNewMail") == null, "seeing the mail clears the badge");
+
+        // unlimited hearts while the hearts are full: refused by the client, the mail stays
+        Host.Click("Item_parent/Item_origin/Btn_item");
+        OkMessage("Your hearts are full.");
+        Assert.Equal(3, Record().Mail.Count);
+
+        // take the stars, then the line bombs
+        Host.Click("Item_origin(Clone)/Btn_item");
+        Until(() => UserInfo.Consumer_Star == 110, "stars from the mail");
+        Until(() => Host.Find("Canvas_SplendidNotice") != null && !Shows("\"Welcome\""), "mail gone from the list");
+        Host.Click("Item_origin(Clone)/Btn_item");
+        Until(() => Record().Mail.Count == 1, "second mail taken");
+        Assert.Equal(110, Record().Star);
+        Assert.Equal(3 + 2, Record().ItemCount(ConsumableItemTypes.STRAIGHT_LINE));
+
+        // a later page holds nothing
+        Host.SetToggle("Panel_navigation/Item_navigation(Clone)", true);
+        Until(() => Host.Find("Panel_NoMails") != null, "empty page");
+    }
+
+    // ---------------------------------------------------------------- G12 daily reward
+    [Fact]
+    public void G12_Daily_reward_comes_as_mail_once_a_day()
+    {
+        FirstStartToLobby();
+        Assert.True(TimeItemInfo.DailyReward_Available_Timer <= DateTime.Now, "daily reward offered at launch");
+
+        Host.Click("btn_DailyReard");
+        Until(() => Shows("Heart") && Record().Mail.Count == 4, "today's reward in the mailbox");
+        Assert.Equal(RewardTypes.HEART, Record().Mail.Last().Reward.RewardType);
+        Assert.True(Host.Find("Image_iconNewMail") != null);
+        Find<DailyReward_UI>().OnClick_Skip();
+        Host.RunFrames(20);
+
+        // the same day the next offer is a day away after a restart, and a second take is refused by the server
+        StartAgainToLobby();
+        Assert.True(TimeItemInfo.DailyReward_Available_Timer > DateTime.Now.AddHours(23), "next reward tomorrow");
+        Find<LobbyManager_UI>().OnClick_DailyReward();
+        Until(() => Shows("Server error (2003)"), "second take refused");
+        Assert.Equal(4, Record().Mail.Count);
+    }
+
+    // ---------------------------------------------------------------- G13 quests and achievements
+    [Fact]
+    public void G13_Quest_rewards_for_finished_missions_and_the_chapter()
+    {
+        FirstStartToLobby();
+        Host.Click("Button_Quest");
+        Until(() => Shows("Chapter 1 missions") && Shows("Use 3 items."), "quest list");
+        Assert.Equal(3, Find<Quest_UI>().Item_parent.GetComponentsInChildren<Quest_Item>().Count(q => !q.Btn_Reward.interactable));
+        Assert.Throws<InvalidOperationException>(() => Host.Click("Btn_ChapterReward"));
+        Find<Quest_UI>().OnClick_Close();
+        Host.RunFrames(20);
+
+        // the missions of chapter 1 done (two stages, story 1-2, three items), then the load chain reads them again
+        Change(u => { u.LastStage = 2; u.MainStoryBook().OpenStoryId = 2; u.Accumulates[AchievementAccumulateTypes.CONSUMABLE_ITEM_USE_TOTAL_CNT] = 3; });
+        BackToTitleAndIn();
+        Host.Click("Button_Quest");
+        Until(() => Find<Quest_UI>() != null && Find<Quest_UI>().Item_parent.GetComponentsInChildren<Quest_Item>().Count(q => q.Btn_Reward.interactable) == 3, "three rewards ready");
+
+        int mails = Record().Mail.Count;
+        foreach (var item in Find<Quest_UI>().Item_parent.GetComponentsInChildren<Quest_Item>())
+        {
+            item.Btn_Reward.onClick.Invoke();
+            int want = ++mails;
+            Until(() => Record().Mail.Count == want, "achievement reward sent to the mailbox", 300);
+            Host.RunFrames(10);
+        }
+        Assert.All(new[] { 1, 2, 3 }, id => Assert.True(UserRecord.IsBitSet(Record().Achievements, "ACHIEVEMENT", id)));
+
+        Until(() => Find<Quest_UI>().Btn_ChapterReward.interactable, "chapter reward ready");
+        Host.Click("Btn_ChapterReward");
+        Until(() => UserRecord.IsBitSet(Record().AchievementGroups, "ACHIEVEMENT_GROUP", 1), "chapter reward taken");
+        Assert.Equal(RewardTypes.CASH, Record().Mail.Last().Reward.RewardType);
+        Assert.Equal(50, Record().Mail.Last().Reward.ItemCount);
+        Until(() => Shows("Received"), "chapter shown as received", 100);
+    }
+
+    // ---------------------------------------------------------------- G14 shop
+    [Fact]
+    public void G14_Shop_sells_for_stars_and_real_money_stays_unpaid()
+    {
+        FirstStartToLobby();
+        Host.Click("Button_Shop");
+        Until(() => Host.Find("Parent_star/11") != null, "star shop");
+
+        // real money: the store answers unpaid, the code's failure path runs and nothing is given
+        Host.Click("Parent_star/11/item_Button");
+        OkMessage("The purchase failed.");
+        Assert.Equal(100, Record().Star);
+
+        // hearts for stars, twice
+        Host.Click("Parent_Shoptype/Heart");
+        Until(() => Host.Find("Parent_heart/1") != null, "heart shop");
+        for (int i = 1; i <= 2; i++)
+        {
+            Host.Click("Parent_heart/1/item_Button");
+            Host.RunFrames(5);
+            Host.Click("Message_Button_Yes");
+            Until(() => Record().Star == 100 - 10 * i, "heart bought with stars", 300);
+            Host.RunFrames(20);
+        }
+        Assert.Equal(5 + 2, Record().Heart);
+        Assert.Equal(80, UserInfo.Consumer_Star);
+        Find<Shop_UI>().OnClick_Close();
+        Host.RunFrames(20);
+
+        // the sale items (as offered after lost stages): one for stars
+        Const.Prefabs.SaleItem.InstantiateFromResources();
+        Until(() => Find<SaleItems_UI>() != null && Find<SaleItems_UI>().Items.GetComponentsInChildren<SaleItemUnit>().All(o => o.name.StartsWith("3")), "sale items");
+        var offer = Find<SaleItems_UI>().Items.GetComponentsInChildren<SaleItemUnit>().First();
+        int price = DB.Get_ShopData(int.Parse(offer.name)).price;
+        Find<SaleItems_UI>().OnClick_Purchase(offer.gameObject);
+        Until(() => Record().Star == 80 - price, "sale item bought", 300);
+        Assert.True(offer.Exist.activeSelf, "marked as bought");
+
+        // the time-limited sale (as offered after its stage): real money, unpaid
+        TimeItemInfo.TimeLimit_Purchase_Id = 21;
+        TimeItemInfo.TimeLimit_Purchase_Timer = DateTime.Now.AddHours(1);
+        Const.Prefabs.SalePackage.InstantiateFromResources();
+        Until(() => Find<SalePackage_UI>() != null && Find<SalePackage_UI>().data.uid == 21, "time-limited sale");
+        Host.Click("Canvas_SalePackage/Button_Purchase");
+        Until(() => Host.Log.Contains("Result_Buy_Item : False"), "sale package unpaid", 300);
+        Assert.Equal(80 - price, Record().Star);
+    }
+
+    // ---------------------------------------------------------------- G15 rewarded ads
+    [Fact]
+    public void G15_Without_an_ad_the_heart_and_booster_offers_take_the_no_ad_path()
+    {
+        FirstStartToLobby();
+        // booster: the ready-stage offer of an ad item stays hidden
+        Find<LobbyManager_UI>().OnClick_Puzzle();
+        Until(() => Find<Puzzle_ReadyStage>() != null, "ready stage");
+        Host.RunFrames(20);
+        Assert.False(Shows("Watch an ad"), "no ad offer for a booster");
+        Find<Puzzle_ReadyStage>().OnClick_Close();
+        Host.RunFrames(20);
+
+        // heart: with no heart and no ad, the heart shop opens instead of the ad offer
+        Change(u => u.Heart = 0);
+        BackToTitleAndIn();
+        Find<LobbyManager_UI>().OnClick_Puzzle();
+        Until(() => Find<Shop_UI>() != null, "heart shop instead of an ad");
+        Assert.Null(Find<NoHeart_UI>());
+        Assert.Equal(Const.ShopType.Heart, Shop_UI.Current_Shop);
+        Assert.Equal(5, Record().AdLimits[UnityRewardTypes.HEART]);
+    }
+
+    // ---------------------------------------------------------------- G16 settings
+    [Fact]
+    public void G16_Settings_nickname_volumes_push_and_deleting_the_account()
+    {
+        FirstStartToLobby();
+        Host.Click("Button_Option");
+        Until(() => Host.Find("Item_setting") != null, "options");
+        Host.Click("Item_setting");
+        Until(() => Host.Find("Input_UserNickname") != null, "settings");
+
+        // a filtered name and the same name are refused; a new one costs stars
+        Host.Type("Input_UserNickname", "admin");
+        Host.Click("Button_ChangeNickname");
+        OkMessage("This nickname cannot be used.");
+        Host.Type("Input_UserNickname", nick);
+        Host.Click("Button_ChangeNickname");
+        Host.RunFrames(40);
+        Assert.Equal(100, Record().Star);
+        string renamed = "R" + nick.Substring(1);
+        Host.Type("Input_UserNickname", renamed);
+        Host.Click("Button_ChangeNickname");
+        OkMessage("Your nickname was changed.");
+        Assert.Equal(renamed, Record().NickName);
+        Assert.Equal(90, Record().Star);
+
+        // volumes, hint delay and push
+        Host.SetSlider("Slider_BGM", 0.25f);
+        Host.SetSlider("Slider_Help", 1f);
+        Host.SetToggle("Toggle_Push", true);
+        Assert.Contains("/topics/GeneralNotice_EN", Firebase.Messaging.FirebaseMessaging.SubscribedTopics);
+        Host.SetToggle("Toggle_Push", false);
+        Assert.DoesNotContain("/topics/GeneralNotice_EN", Firebase.Messaging.FirebaseMessaging.SubscribedTopics);
+        Host.SetToggle("Toggle_Push", true);
+        Host.Click("Canvas_Setting/Close_Button");
+        Host.RunFrames(30);
+
+        StartAgainToLobby();
+        Host.Click("Button_Option");
+        Until(() => Host.Find("Item_setting") != null, "options");
+        Host.Click("Item_setting");
+        Until(() => Host.Find("Slider_BGM") != null, "settings again");
+        Assert.Equal(0.25f, Find<Setting_UI>().Slider_BGM.value, 3);
+        Assert.Equal(30f, UserInfo.Hint_Timer);
+        Assert.True(Find<Setting_UI>().Toggle_Push.isOn);
+
+        // delete the account: the server forgets it and the next start is a first run
+        long key = UserInfo.User_KEY; string uuid = UserInfo.User_UUID;
+        Host.Click("Button_DeleteAccount");
+        Until(() => Shows("Delete your account?"), "asked first");
+        Host.Click("Button_Yes");
+        OkMessage("Your account was deleted.");
+        Assert.True(Host.QuitRequested);
+        Assert.Null(Program.Api.Store.Find(key, uuid));
+
+        Reset();
+        Host.LoadFirstScene("Scene_Logo");
+        Until(() => Host.Find("Button_English") != null, "first run again: language choice");
+    }
+
+    // ---------------------------------------------------------------- G17 options
+    [Fact]
+    public void G17_Options_help_staff_roll_and_links()
+    {
+        FirstStartToLobby();
+        Host.Click("Button_Option");
+        Until(() => Host.Find("Item_help") != null, "options");
+
+        Host.Click("Item_help");
+        Until(() => Shows("How to play") && Shows("Stories"), "help titles");
+        Host.Click("parent_contents/2");
+        Until(() => Shows("Each stage costs one heart."), "help page");
+        Find<Help_popup_UI>().OnClick_Close();
+        Find<Help_UI>().OnClick_Close();
+        Host.RunFrames(20);
+
+        Host.Click("Item_staff");
+        Until(() => Shows("Thank you for playing!"), "staff roll");
+        Until(() => Find<StaffRoll_UI>() == null, "staff roll closes by itself", 300);
+
+        Host.Click("Item_coupon");
+        Host.Click("Item_cs");
+        Host.Click("Item_twitter");
+        Host.Click("Item_moregame");
+        Assert.Equal(new[] { "coupon.html", "contact.html", "twitter.html", "moregame.html" },
+            Host.OpenedUrls.Select(u => u.Split('/').Last().Split('?')[0]).ToArray());
+        Assert.Contains("nick=" + nick, Host.OpenedUrls[1]);
+
+        Host.Click("Item_notice");
+        OkMessage("Not available yet.");
+    }
+
+    // ---------------------------------------------------------------- G18 notices, tutorial, opening
+    [Fact]
+    public void G18_Notice_once_tutorial_on_first_entry_opening_before_the_first_lobby()
+    {
+        FirstStartToLobby();    // the opening came before this first lobby (checked there)
+        Until(() => Host.Find("Canvas_Notice/Button_Next") != null, "notice on entering the lobby");
+        Host.SetToggle("Toggle_DontShowAgain", true);
+        Host.Click("Canvas_Notice/Button_Next");
+        Until(() => Shows("Welcome! Let us play your first puzzle."), "lobby tutorial on the first entry");
+        Assert.Equal(1, PlayerPrefs.GetInt("tutorial"));
+
+        Host.Click("Button_Quest");
+        Until(() => Shows("Finish missions to earn rewards."), "quest tutorial on the first opening");
+        Assert.Equal(1, PlayerPrefs.GetInt("tutorial_Quest"));
+
+        // the notice is not shown again (and no opening: checked by the start)
+        StartAgainToLobby();
+        Host.RunFrames(60);
+        Assert.Null(Host.Find("Canvas_Notice/Button_Next"));
+    }
+}
