@@ -19,12 +19,7 @@ namespace ShareLib.Tests;
 
 public class NetworkFaultTests
 {
-    static bool WaitFor(Func<bool> done, Action step = null, int seconds = 10)
-    {
-        var sw = Stopwatch.StartNew();
-        while (!done() && sw.Elapsed < TimeSpan.FromSeconds(seconds)) { step?.Invoke(); Thread.Sleep(5); }
-        return done();
-    }
+    static bool WaitFor(Func<bool> done, Action step = null, int seconds = 10) => TcpTests.WaitFor(done, step, seconds);
 
     [Fact]
     public void Http_TimeoutWhileTheRequestIsStillBeingSent_ReachesTheErrorHandler()

@@ -19,7 +19,7 @@ namespace ShareLib.Tests;
 
 public class TcpTests
 {
-    static bool WaitFor(Func<bool> done, Action step = null, int seconds = 10)
+    internal static bool WaitFor(Func<bool> done, Action step = null, int seconds = 10)
     {
         var sw = Stopwatch.StartNew();
         while (!done() && sw.Elapsed < TimeSpan.FromSeconds(seconds)) { step?.Invoke(); Thread.Sleep(5); }
