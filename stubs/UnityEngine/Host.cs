@@ -190,7 +190,7 @@ namespace UnityEngine
                     case InputField f: notes.Add($"input \"{f.text}\""); break;
                     case Toggle t: notes.Add(t.isOn ? "[x]" : "[ ]"); break;
                     case Slider s: notes.Add($"slider {s.value:0.##}"); break;
-                    case Button b: notes.Add(b.interactable ? "button" : "button (off)"); break;
+                    case Button b: notes.Add(b.interactable && b.enabled ? "button" : "button (off)"); break;
                 }
             sb.Append(' ', depth * 2).Append(go.name);
             if (notes.Count > 0) sb.Append("  ").Append(string.Join(" ", notes));

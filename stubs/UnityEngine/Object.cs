@@ -149,6 +149,7 @@ namespace UnityEngine
         }
         public T GetComponentInChildren<T>()
         {
+            foreach (var c in components) if (c is T own) return own;   // the object itself is searched even when inactive
             foreach (var go in Descendants(false))
                 foreach (var c in go.components) if (c is T t) return t;
             return default;

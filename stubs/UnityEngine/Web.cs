@@ -65,7 +65,7 @@ namespace UnityEngine
         public string url { get; }
         public bool isDone => task.IsCompleted;
         public float progress => isDone ? 1f : 0f;
-        public string error { get { Wait(); return err; } }
+        public string error => isDone ? err : null; // as in Unity: no error before the download is done (callers poll it with isDone)
         public byte[] bytes { get { Wait(); return data; } }
         public string text => DecodeText(bytes);
         public int size => bytes.Length;

@@ -1,34 +1,42 @@
-// Game jobs G5-G10 (issue 10) from the Player's start against the stand-in game server on loopback.
+// Game jobs G5-G10 (issue 10): from the start (Scene_Logo) to the lobby as a new guest, then the account menu, the
+// lobby, the puzzle, the library, the characters and the albums, against the stand-in game server on loopback.
+// Buttons are pressed by calling the handler that the scene wires to them (what a click runs); results are read off
+// the screen, UserInfo / PlayerPrefs and the server's answers to the client's own requests.
 using System;
 using System.IO;
 using System.Linq;
+using System.Net.Sockets;
 using System.Runtime.CompilerServices;
 using System.Threading;
+using Petito_Share.ClientServerPacket.ToClient;
+using Petito_Share.ClientServerPacket.ToServer;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
-using Xunit.Abstractions;
+using static Petito_Share.Petito_Enum;
 
 [Collection("Engine")]
 public class LobbyJobsTests : IDisposable
 {
     static readonly string Repo = Path.GetFullPath(Path.Combine(SourceDir(), "..", ".."));
     static string SourceDir([CallerFilePath] string file = "") => Path.GetDirectoryName(file);
-    static int serverStarted;
+    static int serverStarted, users;
 
     readonly string persistent = Path.Combine(Path.GetTempPath(), "lobby-jobs-" + Guid.NewGuid().ToString("N"));
-    readonly ITestOutputHelper output;
 
-    public LobbyJobsTests(ITestOutputHelper output)
+    public LobbyJobsTests()
     {
-        this.output = output;
-        if (Interlocked.Exchange(ref serverStarted, 1) == 0)
-            new Thread(() => GameServerStandIn.Program.Main(new string[0])) { IsBackground = true }.Start();
+        StartServer();
         Host.Reset();
+        DataBox.Reset_instance();   // what going back to the title does (LoadSceneManager)
+        UserInfo.Reset_instance();
         Host.EchoLog = false;
         Host.AssetsRoot = Path.Combine(Repo, "005_MiveVel", "Assets");
         Host.PersistentDataPath = persistent;
         Host.SceneOrder = Enum.GetNames(typeof(LoadSceneManager.Scene)).ToList();
         Host.Platform = RuntimePlatform.Android;
+        Host.FrameStep = 0.05f;
+        Host.PaceToRealTime = false;
     }
 
     public void Dispose()
@@ -37,27 +45,362 @@ public class LobbyJobsTests : IDisposable
         try { Directory.Delete(persistent, true); } catch (IOException) { }
     }
 
-    void Dump(string what)
+    /// <summary>The stand-in game server (port 18080 from its settings, as the client's settings name) in this process,
+    /// once for all test classes (the "Engine" collection runs them one after another).</summary>
+    static void StartServer()
     {
-        output.WriteLine("==== " + what);
-        output.WriteLine(Host.Screen());
-        output.WriteLine(string.Join("\n", Host.Log.TakeLast(60)));
+        if (GameServerStandIn.Program.Api == null && Interlocked.Exchange(ref serverStarted, 1) == 0)
+            new Thread(() => GameServerStandIn.Program.Main(new string[0])) { IsBackground = true }.Start();
+        for (int i = 0; i < 100; i++)
+        {
+            try { using (new TcpClient("127.0.0.1", 18080)) return; }
+            catch (SocketException) { Thread.Sleep(100); }
+        }
+    }
+
+    // ---- the start, as a new player goes: language, download, terms, guest account, title, opening ----
+
+    static T Find<T>() where T : Component => UnityEngine.Object.FindObjectOfType<T>();
+    static GameObject Named(string name) => new GameObject(name);
+    static string TextOf(string path) => Host.Find(path)?.GetComponent<Text>().text;
+
+    /// <summary>The message box on top, answered (OK / Yes, or No); its text, null when none is up.</summary>
+    static string Answer(bool yes = true)
+    {
+        var box = Host.Find("Canvas_Message(Clone)")?.GetComponent<Custom_MessageBox>();
+        if (box == null) return null;
+        string text = TextOf("Canvas_Message(Clone)/Text_Inner");
+        box.User_Button(Named(yes ? "Button_Yes" : "Button_No"));
+        Host.RunFrames(5);
+        return text;
+    }
+
+    static void StartToLobby()
+    {
+        string nickname = "Jobs" + Interlocked.Increment(ref users) + "_" + (DateTime.UtcNow.Ticks % 100000);
+        Host.LoadFirstScene("Scene_Logo");
+        bool language = false, terms = false, guest = false, account = false, start = false, opening = false;
+        var clock = System.Diagnostics.Stopwatch.StartNew();
+        while (clock.Elapsed.TotalSeconds < 60)
+        {
+            Host.RunFrames(10);
+            Thread.Sleep(2);
+            if (Host.ActiveScene == "Scene_Lobby" && Find<Lobby_StoryList>() != null) { Host.RunFrames(60); return; }
+            if (Answer() != null) continue;
+            if (!language && Host.Find("Button_English") != null) { language = true; Find<UI_Component_Language>().OnClick_Buttons(Host.Find("Button_English")); continue; }
+            var t = Find<Terms_UI>();
+            if (!terms && t != null && !string.IsNullOrEmpty(TextOf("ListParent/List_0/Title/Text"))) { terms = true; t.OnClick_AgreeAll(); for (int k = 0; k < 10 && !t.Btn_Next.interactable; k++) t.Toggle(true); t.OnClick_Close(); continue; }
+            var login = Find<UI_Component_Login>();
+            if (!guest && login != null) { guest = true; login.OnClick_Guest(); continue; }
+            var create = Find<UI_Component_CreateAccount>();
+            if (!account && create != null) { account = true; Host.Type("InputValue", nickname); create.Input_End(); Host.RunFrames(30); create.OnClick_Confirm(); continue; }
+            var open = Find<Opening_UI>();
+            if (!opening && open != null && open.OnEndOpening != null) { opening = true; open.OnClick_Skip(); continue; }
+            if (!start && account && Host.Find("Btn_Start")?.GetComponent<Button>().enabled == true) { start = true; Find<Title_UI>().OnClick_Start(); }
+        }
+        Assert.Fail("the lobby was not reached:\n" + Host.Screen() + string.Join("\n", Host.Log.TakeLast(40)));
+    }
+
+    /// <summary>Runs frames until the condition holds or 20 seconds have passed (server answers come on their own time).</summary>
+    static bool RunUntil(Func<bool> condition)
+    {
+        var clock = System.Diagnostics.Stopwatch.StartNew();
+        while (!condition() && clock.Elapsed.TotalSeconds < 20) { Host.RunFrames(5); Thread.Sleep(2); }
+        return condition();
+    }
+
+    /// <summary>Sends a request through the client's HttpManager and runs frames until the answer.</summary>
+    static RES Ask<REQ, RES>(REQ request) where REQ : IToServerPacketUser where RES : IToClientPacketBase
+    {
+        RES answer = default;
+        HttpManager.Instance.RunRequest_User<REQ, RES>(request, (res, req) => answer = res);
+        Assert.True(RunUntil(() => answer != null), "the server answers " + typeof(REQ).Name);
+        return answer;
+    }
+
+    // ---- G5 account link / unlink ----
+
+    [Fact]
+    public void Linking_from_the_account_menu_shows_the_sign_in_failure()
+    {
+        StartToLobby();
+        Find<LobbyManager_UI>().OnClick_Option();
+        Host.RunFrames(30);
+        Find<Option_UI>().OnClick_OptionItem(Named("Item_account"));
+        Host.RunFrames(30);
+        var login = Find<UI_Component_Login>();
+
+        login.OnClick_Platform();
+        Host.RunFrames(10);
+        Assert.Equal("You are signed out.", Answer());
+        login.OnClick_Facebook();
+        Host.RunFrames(10);
+        Assert.Equal("You are signed out.", Answer());
+
+        Assert.Equal((int)AcccountLinkBenderType.NONE, UserInfo.User_BenderType);
+        Assert.Equal(Color.white, login.Button_Guest.color);
+    }
+
+    // ---- G6 lobby ----
+
+    [Fact]
+    public void The_lobby_shows_shortcuts_the_main_character_line_and_refills_hearts()
+    {
+        StartToLobby();
+
+        var shortcuts = Host.Find("StoryList/Item_Parent").transform.Cast<Transform>().Select(t => t.Find("Text").GetComponent<Text>().text).ToList();
+        Assert.Equal(new[] { "Stage 1 / 3", "The Quiet Library - A New Keeper" }, shortcuts);
+        Assert.Equal("3", TextOf("UserState/Label_Key"));
+        Assert.Equal("100", TextOf("UserState/Label_Cash"));
+        Assert.InRange((DataBox.Server_Time - DateTime.UtcNow).Duration().TotalMinutes, 0, 1);
+
+        Find<Lobby_RepCharacter>().OnClick_RepCharacter();
+        Host.RunFrames(2);
+        Assert.Equal("Hello! Ready for a puzzle?", TextOf("RepCharacter/Text_Scripts"));
+
+        UserInfo.Consumer_Heart = 4;
+        TimeItemInfo.User_Heart_Generate_Timer = DateTime.Now.AddSeconds(1);
+        DataBox.Excute_ExternalEventCommand_UI(new UserState_UI.RefreshHeart());
+        Host.RunFrames(2);
+        Thread.Sleep(1100);
+        Host.RunFrames(2);
+        Assert.Equal(5, UserInfo.Consumer_Heart);
     }
 
     [Fact]
-    public void Explore()
+    public void A_story_shortcut_needs_the_keys_the_story_costs()
     {
-        Thread.Sleep(1000);
-        Host.LoadFirstScene("Scene_Logo");
-        bool ok = Host.RunUntil(() => Host.Find("Button_English") != null, 1500);
-        Dump("language " + ok);
-        UnityEngine.Object.FindObjectOfType<UI_Component_Language>().OnClick_Buttons(Host.Find("Button_English"));
-        Host.RunFrames(300);
-        Dump("after language");
-        var terms = UnityEngine.Object.FindObjectOfType<Terms_UI>();
-        output.WriteLine("terms " + (terms != null));
-        terms.OnClick_AgreeAll();
-        Host.RunFrames(100);
-        Dump("after agree");
+        StartToLobby();
+        System.Collections.Generic.List<Lobby_StoryList.StoryLink> links = null;
+
+        UserInfo.Consumer_Key = 0;
+        DataBox.Excute_ExternalEventCommand_CL(new LobbyManager_CL.Get_Unlockable_StoryList(l => links = l));
+
+        Assert.Empty(links);
+    }
+
+    // ---- G7 puzzle ----
+
+    static void Swap(int x1, int y1, int x2, int y2) =>
+        Host.Drag(Host.WorldToScreen(new Vector3(x1, -y1)), Host.WorldToScreen(new Vector3(x2, -y2)));
+
+    /// <summary>From the lobby: the ready popup with a line bomb chosen, Play, then the start popup's Confirm.</summary>
+    static void PlayStageFromLobby()
+    {
+        Find<LobbyManager_UI>().OnClick_Puzzle();
+        Host.RunFrames(30);
+        var ready = Find<Puzzle_ReadyStage>();
+        var lineBomb = Host.Find("Group_Items/Item_LineBomb").GetComponent<Toggle>();
+        lineBomb.isOn = true;
+        ready.OnClick_Item(lineBomb);
+        ready.OnClick_Play();
+        Assert.True(RunUntil(() => Host.ActiveScene == "Scene_Puzzle" && Host.Find("Canvas_StartPopup/Button_Confirm") != null), "the puzzle scene");
+        Host.RunFrames(30);
+        Host.Click("Canvas_StartPopup/Button_Confirm");
+        Assert.True(RunUntil(() => Host.Log.Contains("HandleAction_PuzzleStartComplete : result code : 0")), "the game starts");
+        Host.RunFrames(60);
+    }
+
+    [Fact]
+    public void A_stage_played_with_a_booster_and_cleared_is_saved_on_the_server()
+    {
+        StartToLobby();
+        UnityEngine.Random.InitState(6);
+        PlayStageFromLobby();
+        Assert.Equal(2, UserInfo.PuzzleItem_Count(UserInfo.Item_Kind.OutGame_LineBomb));   // BeginGameStart spent the line bomb
+        Assert.Equal(4, UserInfo.Consumer_Heart);
+
+        Swap(4, 4, 5, 4);   // a match
+        Assert.True(RunUntil(() => BoardData.State == BoardState.IDLE && BoardData.Turn.Get_value() == 19), "a match counts a move");
+        Brick a = BoardData.GetBlock(0, 0), b = BoardData.GetBlock(1, 0);
+        Swap(0, 0, 1, 0);   // no match: rolled back, no move counted
+        Host.RunFrames(60);
+        Assert.True(RunUntil(() => BoardData.State == BoardState.IDLE));
+        Assert.Same(a, BoardData.GetBlock(0, 0));
+        Assert.Same(b, BoardData.GetBlock(1, 0));
+        Assert.Equal(19, BoardData.Turn.Get_value());
+
+        BoardData.MissionManager.mission_data.Mission_Blocks_Set(Puzzle_Data.Mission_Type.Blocks_Normal_0, 1);   // one more colour-0 block clears
+        for (int y = 0; y < 6 && UserInfo.Puzzle_Max_Stage == 1; y++)
+            for (int x = 0; x < 7 && UserInfo.Puzzle_Max_Stage == 1; x++)
+            {
+                if (BoardData.State != BoardState.IDLE) RunUntil(() => BoardData.State == BoardState.IDLE);
+                Swap(x, y, x, y + 1);
+                RunUntil(() => UserInfo.Puzzle_Max_Stage > 1 || BoardData.State == BoardState.IDLE);
+            }
+        Assert.Equal(2, UserInfo.Puzzle_Max_Stage);
+        Assert.True(UserInfo.Consumer_Star > 100, "the clear bonus is paid");
+        var scores = Ask<UserStageScoreRequest, UserStageScoreResponse>(new UserStageScoreRequest()).UserStageList;
+        Assert.True(scores[1] > 0);
+        Assert.Equal(UserInfo.GetStageScore(1), scores[1]);
+    }
+
+    [Fact]
+    public void Out_of_moves_a_continue_costs_stars_and_giving_up_fails_the_stage()
+    {
+        StartToLobby();
+        UnityEngine.Random.InitState(6);
+        PlayStageFromLobby();
+        for (int i = 0; i < 19; i++) BoardData.MoveCountUp();
+
+        Swap(4, 4, 5, 4);   // the last move: a match, but the mission stays
+        Assert.True(RunUntil(() => BoardData.State == BoardState.UI), "more moves are offered");
+        var chance = Find<Puzzle_AddChance>();
+        chance.OnClick_BuyChance();
+        Host.RunFrames(5);
+        Assert.NotNull(Answer());   // yes, spend the stars
+        Assert.True(RunUntil(() => UserInfo.Consumer_Star == 90), "the continue is paid: " + UserInfo.Consumer_Star);
+        Assert.True(RunUntil(() => BoardData.Turn.Get_value() == 5), "five more moves: " + BoardData.Turn.Get_value());
+
+        chance.OnClick_GiveUp();
+        Assert.True(RunUntil(() => Host.Log.Any(l => l.StartsWith("HandleAction_Puzzle_End_Success : result code : 0"))), "the failed game ends on the server\n" + string.Join("\n", Host.Log.Where(l => !l.StartsWith("CONNECTING") && !l.StartsWith("WAIT")).TakeLast(30)));
+        Assert.Equal(1, UserInfo.Puzzle_Max_Stage);
+        Assert.Empty(Ask<UserStageScoreRequest, UserStageScoreResponse>(new UserStageScoreRequest()).UserStageList);
+    }
+
+    [Fact]
+    public void A_stage_is_not_started_without_hearts()
+    {
+        StartToLobby();
+        UserInfo.Consumer_Heart = 0;
+
+        Find<LobbyManager_UI>().OnClick_Puzzle();
+        Host.RunFrames(30);
+
+        Assert.Null(Find<Puzzle_ReadyStage>());
+        Assert.NotNull(Find<Shop_UI>());   // the heart shop instead
+    }
+
+    // ---- G8 library ----
+
+    static void OpenLibraryAndFirstStory()
+    {
+        Find<LobbyManager_UI>().OnClick_Library();
+        Assert.True(RunUntil(() => Host.ActiveScene == "Scene_Library" && Host.Find("Item_Parent") != null && Host.Find("Item_Parent").transform.childCount > 0), "the library");
+        Host.RunFrames(30);
+        Host.Find("Item_Parent").transform.GetChild(0).GetComponent<Story_Item_UI>().OnClick_Story_Item();   // the first story
+        Host.RunFrames(10);
+    }
+
+    [Fact]
+    public void A_story_opened_with_a_key_is_read_to_the_end()
+    {
+        StartToLobby();
+        OpenLibraryAndFirstStory();
+        Find<OpenStory_UI>().OnClick_Open();
+        Assert.True(RunUntil(() => Host.Log.Contains("DialogueTitle_UI.Handle_Title")), "the story opens");
+
+        Assert.Equal(2, UserInfo.Consumer_Key);
+        Assert.Equal("2", TextOf("Canvas_Navigator/Label_Key"));
+        var books = Ask<UserStoryBookRequest, UserStoryBookResponse>(new UserStoryBookRequest()).StoryBookList;
+        Assert.Equal(1, books.Single(b => b.StoryType == StoryTypes.MAIN_STORY).OpenStoryId);
+        Assert.Equal("A New Keeper", TextOf("Canvas_DialogueTitle/subtitle"));
+
+        Find<DialogueTitle_UI>().OnClick_Next();
+        var talk = Find<TalkPlayer>();
+        var lines = new System.Collections.Generic.List<string>();
+        for (int i = 0; i < 10 && Host.Find("Canvas_DialogueTitle") == null; i++)
+        {
+            Host.RunFrames(60);
+            lines.Add(TextOf("Canvas_Dialogue/talk/text"));
+            if (Host.Find("talk/options/option0") != null) talk.OnClick_Option(0); else talk.OnClick_Next();
+            Host.RunFrames(60);
+        }
+        Assert.Equal(new[] { "The library was quiet that morning.", "Oh! You must be the new keeper.", "Shall I show you around?", "Follow me, then!" }, lines);
+        Assert.NotNull(Host.Find("Canvas_DialogueTitle"));   // the end: the title card closes the story
+    }
+
+    [Fact]
+    public void A_story_is_not_opened_without_enough_keys()
+    {
+        StartToLobby();
+        UserInfo.Consumer_Key = 0;
+        OpenLibraryAndFirstStory();
+
+        Assert.False(Host.Find("Canvas_OpenStory/Panel_Window/Buttons/Open").GetComponent<Button>().interactable);
+        Assert.Equal("Keys: 0", TextOf("Canvas_OpenStory/Current"));
+    }
+
+    // ---- G9 characters ----
+
+    /// <summary>The characters scene with one character in the middle (its navigator icon pressed).</summary>
+    static Mand_UI ShowCharacter(string id)
+    {
+        if (Host.ActiveScene != "Scene_Mand")
+        {
+            Find<LobbyManager_UI>().OnClick_Mand();
+            Assert.True(RunUntil(() => Host.ActiveScene == "Scene_Mand" && Host.Log.Contains("MandScroll_UI.1")), "the characters\n" + string.Join("\n", Host.Log.TakeLast(40)));
+            Host.RunFrames(30);
+        }
+        Find<MandNavigator_UI>().OnClick_Reset_Mand(Named(id).transform);
+        Assert.True(RunUntil(() => Find<Mand_UI>().Label_MandName.text == DB.Get_Character_name(id)), "character " + id + " in the middle\n" + string.Join("\n", Host.Log.Where(l => l.Contains("Reset_") || l.Contains("MandScroll") || l.Contains("Exception") || l.StartsWith("   at ")).TakeLast(30)));
+        return Find<Mand_UI>();
+    }
+
+    [Fact]
+    public void A_character_bought_with_stars_becomes_the_main_character_with_its_voices()
+    {
+        StartToLobby();
+        for (int story = 1; story <= 2; story++)   // the stories the character needs, opened as the library opens them
+            Assert.Equal(0, Ask<StoryOpenRequest, StoryOpenResponse>(new StoryOpenRequest { ChapterId = 1, StoryId = story, StoryType = StoryTypes.MAIN_STORY, Key = 4 - story, UseKey = 1 }).ResultNumber);
+        var mand = ShowCharacter("2");
+        Assert.Equal("Toto", mand.Label_MandName.text);
+        Assert.Equal(new[] { "3", "4" }, Host.Find("VoiceList/Item_Parent").transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.name));
+
+        mand.OnClick_Buy();
+        mand.Message_AskBuy_OnClickYes();
+        Assert.True(RunUntil(() => UserInfo.User_Characters.IsEnable(2)), "bought");
+        Assert.Equal(50, UserInfo.Consumer_Star);
+        mand.OnClick_SelectRepMand();
+        Assert.True(RunUntil(() => UserInfo.User_RepCharacter == "2"), "chosen");
+
+        var owned = Ask<UserCharacterRequest, UserCharacterResponse>(new UserCharacterRequest()).CharacterList[0].RowList;
+        Assert.True(new Petito_Share.LinearDataStorageWithEnable("CHARACTER", owned, 60).IsEnable(2));
+    }
+
+    [Fact]
+    public void A_character_is_not_bought_without_enough_stars()
+    {
+        StartToLobby();
+        UserInfo.Consumer_Star = 10;
+        var mand = ShowCharacter("2");
+
+        mand.OnClick_Buy();
+        mand.Message_AskBuy_OnClickYes();
+        Host.RunFrames(10);
+
+        Assert.Equal("Not enough stars.", Answer());
+        Assert.False(UserInfo.User_Characters.IsEnable(2));
+        Assert.DoesNotContain(Host.Log, l => l.StartsWith("HandleAction_BuyCharacter"));   // refused before asking the server
+    }
+
+    // ---- G10 albums ----
+
+    [Fact]
+    public void The_albums_list_and_show_what_is_owned_and_an_illustration_becomes_the_title_background()
+    {
+        StartToLobby();
+        for (int story = 1; story <= 3; story++)   // story 3 gives illustration 1; as the library hands out story rewards
+        {
+            var opened = Ask<StoryOpenRequest, StoryOpenResponse>(new StoryOpenRequest { ChapterId = 1, StoryId = story, StoryType = StoryTypes.MAIN_STORY, Key = 4 - story, UseKey = 1, StoryRewardList = DB.Get_StoryRewards(1, story) });
+            foreach (var r in opened.StoryRewardList)
+                if (r.StoryRewardType == StoryRewardTypes.ILLUST) UserInfo.User_Illusts.SetEnable(r.OpenId); else UserInfo.User_SDs.SetEnable(r.OpenId);
+        }
+        Assert.True(UserInfo.User_Illusts.IsEnable(1));
+
+        ShowCharacter("1").OnClick_MandAlbum();
+        Assert.True(RunUntil(() => Host.ActiveScene == "Scene_AlbumMand" && Host.Find("Book/Content") != null), "the SD album");
+        Host.RunFrames(30);
+        Assert.Equal(3, Host.Find("Book/Content").transform.Cast<Transform>().Count(t => t.gameObject.activeSelf));   // one page a character with SDs
+
+        Find<MandAlbum_Info_UI>().OnClose();
+        Assert.True(RunUntil(() => Host.ActiveScene == "Scene_Mand" && Host.Log.Contains("MandScroll_UI.1")), "back to the characters");
+        Host.RunFrames(30);
+        Find<Mand_UI>().OnClick_IllustAlbum();
+        Assert.True(RunUntil(() => Host.ActiveScene == "Scene_AlbumIllust" && TextOf("Label_PaintingName") == "The Painted Door"), "the illustration album");
+        Assert.Equal("Painted by Rue", TextOf("Label_PainterName"));
+
+        Host.Click("Button_RepIllust");
+        Assert.Equal("1", DataBox.LoadLocal_Prefs<string>(Const.User_Key.REP_ILLUST.GetDescription()));
     }
 }

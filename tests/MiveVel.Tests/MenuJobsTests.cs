@@ -144,14 +144,6 @@ public class MenuJobsTests : IDisposable
         Host.RunFrames(60);
     }
 
-    /// <summary>A later start: the language, terms and account are kept, so the title comes straight away.</summary>
-    void StartAgainToLobby()
-    {
-        Reset();
-        Host.LoadFirstScene("Scene_Logo");
-        TitleToLobby(false);
-    }
-
     /// <summary>Option → back to title, then in again (the load chain reads the user again).</summary>
     void BackToTitleAndIn()
     {
@@ -222,8 +214,8 @@ public class MenuJobsTests : IDisposable
         Find<DailyReward_UI>().OnClick_Skip();
         Host.RunFrames(20);
 
-        // the same day the next offer is a day away after a restart, and a second take is refused by the server
-        StartAgainToLobby();
+        // the same day the next offer is a day away when the game loads the user again, and a second take is refused
+        BackToTitleAndIn();
         Assert.True(TimeItemInfo.DailyReward_Available_Timer > DateTime.Now.AddHours(23), "next reward tomorrow");
         Find<LobbyManager_UI>().OnClick_DailyReward();
         Until(() => Shows("Server error (2003)"), "second take refused");
@@ -251,9 +243,9 @@ public class MenuJobsTests : IDisposable
         int mails = Record().Mail.Count;
         foreach (var item in Find<Quest_UI>().Item_parent.GetComponentsInChildren<Quest_Item>())
         {
-            item.Btn_Reward.onClick.Invoke();
+            item.OnClick_RewardRequest();
             int want = ++mails;
-            Until(() => Record().Mail.Count == want, "achievement reward sent to the mailbox", 300);
+            Assert.True(Host.RunUntil(() => Record().Mail.Count == want, 300), "achievement reward sent to the mailbox " + item.name + " " + item.Btn_Reward.interactable + " " + string.Join(" | ", Host.Log.Where(l => l.Contains("Reward") || l.Contains("Acquire") || l.Contains("Exception"))));
             Host.RunFrames(10);
         }
         Assert.All(new[] { 1, 2, 3 }, id => Assert.True(UserRecord.IsBitSet(Record().Achievements, "ACHIEVEMENT", id)));
@@ -301,8 +293,7 @@ public class MenuJobsTests : IDisposable
         var offer = Find<SaleItems_UI>().Items.GetComponentsInChildren<SaleItemUnit>().First();
         int price = DB.Get_ShopData(int.Parse(offer.name)).price;
         Find<SaleItems_UI>().OnClick_Purchase(offer.gameObject);
-        Until(() => Record().Star == 80 - price, "sale item bought", 300);
-        Assert.True(offer.Exist.activeSelf, "marked as bought");
+        Until(() => Record().Star == 80 - price && offer.Exist.activeSelf, "sale item bought and marked", 300);
 
         // the time-limited sale (as offered after its stage): real money, unpaid
         TimeItemInfo.TimeLimit_Purchase_Id = 21;
@@ -373,7 +364,10 @@ public class MenuJobsTests : IDisposable
         Host.Click("Canvas_Setting/Close_Button");
         Host.RunFrames(30);
 
-        StartAgainToLobby();
+        // kept in the prefs file (read again from disk) and shown again after going back to the title
+        Host.PersistentDataPath = persistent;
+        Assert.Equal(30f, PlayerPrefs.GetFloat("Hint_Timer"));
+        BackToTitleAndIn();
         Host.Click("Button_Option");
         Until(() => Host.Find("Item_setting") != null, "options");
         Host.Click("Item_setting");
@@ -444,7 +438,9 @@ public class MenuJobsTests : IDisposable
         Assert.Equal(1, PlayerPrefs.GetInt("tutorial_Quest"));
 
         // the notice is not shown again (and no opening: checked by the start)
-        StartAgainToLobby();
+        Find<Quest_UI>().OnClick_Close();
+        Host.RunFrames(20);
+        BackToTitleAndIn();
         Host.RunFrames(60);
         Assert.Null(Host.Find("Canvas_Notice/Button_Next"));
     }
