@@ -5,8 +5,9 @@
  *
  * Start: dotnet run --project stubs/Player [-- --data DIR] [--assets DIR] [--step SECONDS] [--frames N] [--no-pace]
  *        (DIR defaults to $MIVEVEL_DATA, else ./persistent; --frames = frames run before the first command)
- * Commands (one a line; '#' starts a comment): see Help below. The scene placeholders hold no inspector wiring:
- * a button whose OnClick the editor wired to a script method is pressed with `call <object> <Method> [arg]`.
+ * Commands (one a line; '#' starts a comment): see Help below. Buttons run the listeners their placeholder wires
+ * ("path: Button -> Target.Method(arg)"); `call <object> <Method> [arg]` runs a method a placeholder doesn't wire yet.
+ * A new user's session from the start to the lobby: new-user.txt.
  */
 using System;
 using System.Globalization;

@@ -15,6 +15,7 @@ namespace UnityEngine
         static readonly HttpClient http = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
         static readonly List<WWW> pending = new List<WWW>();
         readonly Task task;
+        readonly int startFrame = Engine.frameCount;
         byte[] data = new byte[0];
         string err;
 
@@ -63,7 +64,7 @@ namespace UnityEngine
         }
 
         public string url { get; }
-        public bool isDone => task.IsCompleted;
+        public bool isDone => task.IsCompleted && Engine.frameCount > startFrame; // as in Unity: not within the frame that started it
         public float progress => isDone ? 1f : 0f;
         public string error => isDone ? err : null; // as in Unity: no error before the download is done (callers poll it with isDone)
         public byte[] bytes { get { Wait(); return data; } }

@@ -5,7 +5,7 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Net.Sockets;
+using System.Net.NetworkInformation;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using Petito_Share.ClientServerPacket.ToClient;
@@ -51,11 +51,9 @@ public class LobbyJobsTests : IDisposable
     {
         if (GameServerStandIn.Program.Api == null && Interlocked.Exchange(ref serverStarted, 1) == 0)
             new Thread(() => GameServerStandIn.Program.Main(new string[0])) { IsBackground = true }.Start();
-        for (int i = 0; i < 100; i++)
-        {
-            try { using (new TcpClient("127.0.0.1", 18080)) return; }
-            catch (SocketException) { Thread.Sleep(100); }
-        }
+        // waits for the listening socket without connecting to it (a connection that arrives while HttpListener starts can crash it)
+        for (int i = 0; i < 100 && !IPGlobalProperties.GetIPGlobalProperties().GetActiveTcpListeners().Any(e => e.Port == 18080); i++)
+            Thread.Sleep(100);
     }
 
     // ---- the start, as a new player goes: language, download, terms, guest account, title, opening ----
@@ -201,6 +199,25 @@ public class LobbyJobsTests : IDisposable
         Host.RunFrames(60);
     }
 
+    /// <summary>Leaves one colour-0 block to the mission and swaps down the board until a match of it ends the stage.</summary>
+    static void ClearTheMission(Func<bool> ended)
+    {
+        BoardData.MissionManager.mission_data.Mission_Blocks_Set(Puzzle_Data.Mission_Type.Blocks_Normal_0, 1);
+        SwapUntil(ended);
+    }
+
+    /// <summary>Swaps each block with the one below, top to bottom, until the condition holds (a swap that matches nothing rolls back).</summary>
+    static void SwapUntil(Func<bool> ended)
+    {
+        for (int y = 0; y < 6 && !ended(); y++)
+            for (int x = 0; x < 7 && !ended(); x++)
+            {
+                if (BoardData.State != BoardState.IDLE) RunUntil(() => BoardData.State == BoardState.IDLE);
+                Swap(x, y, x, y + 1);
+                RunUntil(() => ended() || BoardData.State == BoardState.IDLE);
+            }
+    }
+
     [Fact]
     public void A_stage_played_with_a_booster_and_cleared_is_saved_on_the_server()
     {
@@ -220,14 +237,7 @@ public class LobbyJobsTests : IDisposable
         Assert.Same(b, BoardData.GetBlock(1, 0));
         Assert.Equal(19, BoardData.Turn.Get_value());
 
-        BoardData.MissionManager.mission_data.Mission_Blocks_Set(Puzzle_Data.Mission_Type.Blocks_Normal_0, 1);   // one more colour-0 block clears
-        for (int y = 0; y < 6 && UserInfo.Puzzle_Max_Stage == 1; y++)
-            for (int x = 0; x < 7 && UserInfo.Puzzle_Max_Stage == 1; x++)
-            {
-                if (BoardData.State != BoardState.IDLE) RunUntil(() => BoardData.State == BoardState.IDLE);
-                Swap(x, y, x, y + 1);
-                RunUntil(() => UserInfo.Puzzle_Max_Stage > 1 || BoardData.State == BoardState.IDLE);
-            }
+        ClearTheMission(() => UserInfo.Puzzle_Max_Stage > 1);
         Assert.Equal(2, UserInfo.Puzzle_Max_Stage);
         Assert.True(UserInfo.Consumer_Star > 100, "the clear bonus is paid");
         var scores = Ask<UserStageScoreRequest, UserStageScoreResponse>(new UserStageScoreRequest()).UserStageList;
@@ -236,15 +246,18 @@ public class LobbyJobsTests : IDisposable
     }
 
     [Fact]
-    public void Out_of_moves_a_continue_costs_stars_and_giving_up_fails_the_stage()
+    public void An_in_game_item_then_out_of_moves_a_continue_costs_stars_and_giving_up_fails_the_stage()
     {
         StartToLobby();
         UnityEngine.Random.InitState(6);
         PlayStageFromLobby();
+        Find<PuzzleBoard_UI>().Item_Select(UserInfo.Item_Kind.InGame_ShuffleBoard);
+        Assert.True(RunUntil(() => UserInfo.PuzzleItem_Count(UserInfo.Item_Kind.InGame_ShuffleBoard) == 2), "the shuffle is spent on the server");
+        Assert.True(RunUntil(() => BoardData.State == BoardState.IDLE), "the board is shuffled");
         for (int i = 0; i < 19; i++) BoardData.MoveCountUp();
 
-        Swap(4, 4, 5, 4);   // the last move: a match, but the mission stays
-        Assert.True(RunUntil(() => BoardData.State == BoardState.UI), "more moves are offered");
+        SwapUntil(() => BoardData.State == BoardState.UI);   // the last move: a match, but the mission stays
+        Assert.Equal(BoardState.UI, BoardData.State);   // more moves are offered
         var chance = Find<Puzzle_AddChance>();
         chance.OnClick_BuyChance();
         Host.RunFrames(5);
@@ -253,9 +266,43 @@ public class LobbyJobsTests : IDisposable
         Assert.True(RunUntil(() => BoardData.Turn.Get_value() == 5), "five more moves: " + BoardData.Turn.Get_value());
 
         chance.OnClick_GiveUp();
+        Host.RunFrames(5);
+        Assert.NotNull(Answer());   // yes, give up
         Assert.True(RunUntil(() => Host.Log.Any(l => l.StartsWith("HandleAction_Puzzle_End_Success : result code : 0"))), "the failed game ends on the server\n" + string.Join("\n", Host.Log.Where(l => !l.StartsWith("CONNECTING") && !l.StartsWith("WAIT")).TakeLast(30)));
         Assert.Equal(1, UserInfo.Puzzle_Max_Stage);
         Assert.Empty(Ask<UserStageScoreRequest, UserStageScoreResponse>(new UserStageScoreRequest()).UserStageList);
+    }
+
+    [Fact]
+    public void A_cleared_stage_chosen_again_is_replayed_with_GameEndReGame()
+    {
+        StartToLobby();
+        UnityEngine.Random.InitState(6);
+        PlayStageFromLobby();
+        ClearTheMission(() => UserInfo.Puzzle_Max_Stage > 1);
+        Assert.Equal(2, UserInfo.Puzzle_Max_Stage);
+        int first = Ask<UserStageScoreRequest, UserStageScoreResponse>(new UserStageScoreRequest()).UserStageList[1];
+        LoadSceneManager.Instance.LoadScene(LoadSceneManager.Scene.Scene_Lobby);
+        Assert.True(RunUntil(() => Host.ActiveScene == "Scene_Lobby" && Find<LobbyManager_UI>() != null), "back in the lobby");
+        Host.RunFrames(30);
+
+        Find<LobbyManager_UI>().OnClick_Puzzle();
+        Host.RunFrames(30);
+        Find<Puzzle_ReadyStage>().OnClick_Arrow(Named("Button_Left"));   // the stage select: one back, to stage 1
+        Host.RunFrames(10);
+        Assert.Equal(1, UserInfo.Puzzle_Select_Stage);
+        Assert.True(Bridge_PuzzleData.ReGame);
+        Find<Puzzle_ReadyStage>().OnClick_Play();
+        Assert.True(RunUntil(() => Host.ActiveScene == "Scene_Puzzle" && Host.Find("Canvas_StartPopup/Button_Confirm") != null), "the puzzle scene");
+        Host.RunFrames(30);
+        Host.Click("Canvas_StartPopup/Button_Confirm");
+        Assert.True(RunUntil(() => Host.Log.Contains("HandleAction_PuzzleStartComplete : result code : 0")), "the replay starts");
+        Host.RunFrames(60);
+        ClearTheMission(() => Host.Log.Any(l => l.StartsWith("GameEndReGameResponse result : 0")));
+
+        Assert.Contains(Host.Log, l => l.StartsWith("GameEndReGameResponse result : 0"));
+        Assert.Equal(2, UserInfo.Puzzle_Max_Stage);
+        Assert.True(Ask<UserStageScoreRequest, UserStageScoreResponse>(new UserStageScoreRequest()).UserStageList[1] >= first);
     }
 
     [Fact]
@@ -308,6 +355,33 @@ public class LobbyJobsTests : IDisposable
         }
         Assert.Equal(new[] { "The library was quiet that morning.", "Oh! You must be the new keeper.", "Shall I show you around?", "Follow me, then!" }, lines);
         Assert.NotNull(Host.Find("Canvas_DialogueTitle"));   // the end: the title card closes the story
+    }
+
+    [Fact]
+    public void A_sub_story_bought_with_stars_is_opened_with_a_key()
+    {
+        StartToLobby();
+        OpenLibraryAndFirstStory();
+        Find<OpenStory_UI>().OnClick_Open();
+        Assert.True(RunUntil(() => Host.Log.Count(l => l.StartsWith("devlog / HandleResponse_OpenStory")) == 1), "story 1");
+        Host.Find("Item_Parent").transform.GetChild(1).GetComponent<Story_Item_UI>().OnClick_Story_Item();   // story 2 opens the sub chapter's sale
+        Host.RunFrames(10);
+        Find<OpenStory_UI>().OnClick_Open();
+        Assert.True(RunUntil(() => Host.Log.Count(l => l.StartsWith("devlog / HandleResponse_OpenStory")) == 2), "story 2");
+
+        Find<Library_Panel_UI>().OnClick_SwitchStoryCategory(Host.Find("Group_Category/cat_Sub"));
+        Host.RunFrames(10);
+        Find<BuyStory_UI>().OnClick();
+        Assert.True(RunUntil(() => UserInfo.Consumer_Star == 70), "bought for 30 stars: " + UserInfo.Consumer_Star);
+        Host.RunFrames(30);
+        Host.Find("Item_Parent").transform.GetChild(0).GetComponent<Story_Item_UI>().OnClick_Story_Item();
+        Host.RunFrames(10);
+        Find<OpenStory_UI>().OnClick_Open();
+        Assert.True(RunUntil(() => Host.Log.Count(l => l.StartsWith("devlog / HandleResponse_OpenStory")) == 3), "sub story 1");
+
+        Assert.Equal(0, UserInfo.Consumer_Key);
+        var sub = Ask<UserStoryBookRequest, UserStoryBookResponse>(new UserStoryBookRequest()).StoryBookList.Single(b => b.StoryType == StoryTypes.SUB_STORY);
+        Assert.Equal((1001, 1), (sub.Chapter, sub.OpenStoryId));
     }
 
     [Fact]

@@ -243,9 +243,9 @@ public class MenuJobsTests : IDisposable
         int mails = Record().Mail.Count;
         foreach (var item in Find<Quest_UI>().Item_parent.GetComponentsInChildren<Quest_Item>())
         {
-            item.OnClick_RewardRequest();
+            item.OnClick_RewardRequest();   // what its reward button calls
             int want = ++mails;
-            Assert.True(Host.RunUntil(() => Record().Mail.Count == want, 300), "achievement reward sent to the mailbox " + item.name + " " + item.Btn_Reward.interactable + " " + string.Join(" | ", Host.Log.Where(l => l.Contains("Reward") || l.Contains("Acquire") || l.Contains("Exception"))));
+            Until(() => Record().Mail.Count == want, "achievement reward sent to the mailbox", 300);
             Host.RunFrames(10);
         }
         Assert.All(new[] { 1, 2, 3 }, id => Assert.True(UserRecord.IsBitSet(Record().Achievements, "ACHIEVEMENT", id)));
@@ -337,6 +337,7 @@ public class MenuJobsTests : IDisposable
         Until(() => Host.Find("Item_setting") != null, "options");
         Host.Click("Item_setting");
         Until(() => Host.Find("Input_UserNickname") != null, "settings");
+        Host.RunFrames(10);
 
         // a filtered name and the same name are refused; a new one costs stars
         Host.Type("Input_UserNickname", "admin");
@@ -372,6 +373,7 @@ public class MenuJobsTests : IDisposable
         Until(() => Host.Find("Item_setting") != null, "options");
         Host.Click("Item_setting");
         Until(() => Host.Find("Slider_BGM") != null, "settings again");
+        Host.RunFrames(10);
         Assert.Equal(0.25f, Find<Setting_UI>().Slider_BGM.value, 3);
         Assert.Equal(30f, UserInfo.Hint_Timer);
         Assert.True(Find<Setting_UI>().Toggle_Push.isOn);
