@@ -20,7 +20,7 @@ public class LobbyJobsTests : IDisposable
 {
     static readonly string Repo = Path.GetFullPath(Path.Combine(SourceDir(), "..", ".."));
     static string SourceDir([CallerFilePath] string file = "") => Path.GetDirectoryName(file);
-    static int serverStarted, users;
+    static int users;
 
     readonly string persistent = Path.Combine(Path.GetTempPath(), "lobby-jobs-" + Guid.NewGuid().ToString("N"));
 
@@ -30,6 +30,8 @@ public class LobbyJobsTests : IDisposable
         Host.Reset();
         DataBox.Reset_instance();   // what going back to the title does (LoadSceneManager)
         UserInfo.Reset_instance();
+        // a new process has no observers: Host.Reset destroys the last game's UI after its event hub, so its handlers stay in this static
+        typeof(MiveVel.Observer.ObserverManager).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
         Host.EchoLog = false;
         Host.AssetsRoot = Path.Combine(Repo, "005_MiveVel", "Assets");
         Host.PersistentDataPath = persistent;
@@ -45,16 +47,8 @@ public class LobbyJobsTests : IDisposable
         try { Directory.Delete(persistent, true); } catch (IOException) { }
     }
 
-    /// <summary>The stand-in game server (port 18080 from its settings, as the client's settings name) in this process,
-    /// once for all test classes (the "Engine" collection runs them one after another).</summary>
-    static void StartServer()
-    {
-        if (GameServerStandIn.Program.Api == null && Interlocked.Exchange(ref serverStarted, 1) == 0)
-            new Thread(() => GameServerStandIn.Program.Main(new string[0])) { IsBackground = true }.Start();
-        // waits for the listening socket without connecting to it (a connection that arrives while HttpListener starts can crash it)
-        for (int i = 0; i < 100 && !IPGlobalProperties.GetIPGlobalProperties().GetActiveTcpListeners().Any(e => e.Port == 18080); i++)
-            Thread.Sleep(100);
-    }
+    /// <summary>The stand-in game server in this process, once for all test classes (one start path: MenuJobsTests').</summary>
+    static void StartServer() => MenuJobsTests.StartServer();
 
     // ---- the start, as a new player goes: language, download, terms, guest account, title, opening ----
 

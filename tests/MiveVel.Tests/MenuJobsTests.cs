@@ -42,7 +42,7 @@ public class MenuJobsTests : IDisposable
     /// <summary>The stand-in server in this process (once for all tests), on the port the game's settings name. When
     /// another program holds that port (a Player session), it runs on a free port and the game reads a copy of its
     /// settings naming that port (the other assets are links to the project's).</summary>
-    static void StartServer()
+    internal static void StartServer()
     {
         lock (serverGate)
         {
@@ -54,7 +54,8 @@ public class MenuJobsTests : IDisposable
                 assets = CopyAssetsForPort(port);
             }
             new Thread(() => Program.Main(new[] { "--port", port.ToString() })) { IsBackground = true }.Start();
-            for (int i = 0; i < 100 && (Program.Api == null || !PortOpen(port)); i++) Thread.Sleep(100);
+            // waits for the listening socket without connecting to it (a connection that arrives while HttpListener starts can crash it)
+            for (int i = 0; i < 100 && !System.Net.NetworkInformation.IPGlobalProperties.GetIPGlobalProperties().GetActiveTcpListeners().Any(e => e.Port == port); i++) Thread.Sleep(100);
         }
     }
 

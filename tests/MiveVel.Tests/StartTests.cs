@@ -3,7 +3,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Net.Sockets;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using UnityEngine;
@@ -16,17 +15,13 @@ public class StartTests : IDisposable
     static readonly string Repo = Path.GetFullPath(Path.Combine(SourceDir(), "..", ".."));
     static string SourceDir([CallerFilePath] string file = "") => Path.GetDirectoryName(file);
     static readonly string[] Session = File.ReadAllLines(Path.Combine(Repo, "stubs", "Player", "new-user.txt"));
-    static int serverStarted;
 
     readonly string persistent = Path.Combine(Path.GetTempPath(), "start-" + Guid.NewGuid().ToString("N"));
     readonly string nick = "S" + Guid.NewGuid().ToString("N").Substring(0, 8);
 
     public StartTests()
     {
-        // the stand-in server in this process, unless one (another test class's or a running one) answers already
-        if (GameServerStandIn.Program.Api == null && !PortOpen() && Interlocked.Exchange(ref serverStarted, 1) == 0)
-            new Thread(() => GameServerStandIn.Program.Main(new string[0])) { IsBackground = true }.Start();
-        for (int i = 0; i < 100 && !PortOpen(); i++) Thread.Sleep(100);
+        MenuJobsTests.StartServer();   // the stand-in server in this process, once for all test classes
         Reset();
     }
 
@@ -34,11 +29,6 @@ public class StartTests : IDisposable
     {
         Reset();
         try { Directory.Delete(persistent, true); } catch (IOException) { }
-    }
-
-    static bool PortOpen()
-    {
-        try { using (new TcpClient("127.0.0.1", 18080)) return true; } catch (SocketException) { return false; }
     }
 
     static void Reset()
