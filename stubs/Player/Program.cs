@@ -53,6 +53,7 @@ quit";
         Host.PersistentDataPath = dataFolder;
         Host.FrameStep = frameStep;
         Host.PaceToRealTime = paceToRealTime;
+        Host.Platform = RuntimePlatform.Android;   // the game is a mobile game
         Host.SceneOrder = Enum.GetNames(typeof(LoadSceneManager.Scene)).ToList();
         Host.LoadFirstScene(nameof(LoadSceneManager.Scene.Scene_Logo));
     }
