@@ -30,12 +30,12 @@ public static class GlobalConsts {
 	public const Int32 CHUNK_SIZE_SHOP_RECORD_RECORD_BLOCK = 60;
 	public const Int32 CHUNK_SIZE_ACHIEVEMENT_GROUP_RECORD_BLOCK = 60;
 
-	public static readonly AESKey DEFAULT_AESKEY = new AESKey(
+	public static AESKey DEFAULT_AESKEY => new AESKey(
 			DEFAULT_AES_ENCRIPT_KEY,
 			DEFAULT_AES_ENCRIPT_SALT
 		);
-	public const string DEFAULT_AES_ENCRIPT_KEY = "MDEyMzQ1Njc4OWFiY2RlZjAxMjM0NTY3ODlhYmNkZWY=";
-	public const string DEFAULT_AES_ENCRIPT_SALT = "ZmVkY2JhOTg3NjU0MzIxMA==";
+	public const string DEFAULT_AES_ENCRIPT_KEY = "<AES_KEY_PLACEHOLDER>";
+	public const string DEFAULT_AES_ENCRIPT_SALT = "<AES_SALT_PLACEHOLDER>";
 
 
 	// ガールワンラブ用定数 ここから ------------- 

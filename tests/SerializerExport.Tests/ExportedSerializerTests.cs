@@ -1,4 +1,4 @@
-// L4: the serializer DLLs exported by ClientPacketCompiler (net48 build, run under Mono) hold the
+// The serializer DLLs exported by ClientPacketCompiler (net48 build, run under Mono) hold the
 // same model as the precompiled 003 serializer.
 using System;
 using System.Collections;

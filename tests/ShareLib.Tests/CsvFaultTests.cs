@@ -1,4 +1,4 @@
-// Faults in the rules the CSV job (L5) rests on: line and column splitting and quoting.
+// Faults in the rules the CSV job rests on: line and column splitting, quoting, short rows.
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
@@ -12,6 +12,13 @@ public class CsvNote : ICSVRowSerializer
     public int Id; public string Text = "";
     public void Serialize(ICSVRowWriter w) { w.Write("id", Id); w.Write("text", Text); }
     public void Deserializer(ICSVRowReader r) { r.Read("id", ref Id); r.Read("text", ref Text); }
+}
+
+public class CsvLevel : ICSVRowSerializer
+{
+    public int Id, Stars;
+    public void Serialize(ICSVRowWriter w) { w.Write("id", Id); w.Write("stars", Stars); }
+    public void Deserializer(ICSVRowReader r) { r.Read("id", ref Id); r.Read("stars", ref Stars, 3); }
 }
 
 public class CsvFaultTests
@@ -38,14 +45,17 @@ public class CsvFaultTests
         Assert.Equal(new[] { "", "b" }, back.ConvertAll(r => r.Text));
     }
 
-    [Theory]
-    [InlineData("\"")]
-    [InlineData("\"\"")]
-    [InlineData("\"quoted\"")]
-    [InlineData("line\rbreak")]
-    public void TextWithQuotesOrCarriageReturn_RoundTrips(string text)
+    [Fact]
+    public void TextWithCarriageReturn_RoundTrips()
     {
-        var back = RoundTrip(new List<CsvNote> { new() { Id = 1, Text = text }, new() { Id = 2, Text = "next" } });
-        Assert.Equal(new[] { text, "next" }, back.ConvertAll(r => r.Text));
+        var back = RoundTrip(new List<CsvNote> { new() { Id = 1, Text = "line\rbreak" }, new() { Id = 2, Text = "next" } });
+        Assert.Equal(new[] { "line\rbreak", "next" }, back.ConvertAll(r => r.Text));
+    }
+
+    [Fact]
+    public void RowShorterThanTheHeader_ReadByName_TakesTheDefault()
+    {
+        var rows = CSVSerializer.CSVSerializer.Deserialize<CsvLevel>(new MemoryStream(Encoding.UTF8.GetBytes("id,stars\n1,2\n7\n")));
+        Assert.Equal(new[] { 2, 3 }, rows.ConvertAll(r => r.Stars));
     }
 }

@@ -1,4 +1,4 @@
-// L5: CSV rows, lists and files.
+// CSV rows, lists and files.
 using System;
 using System.Collections.Generic;
 using System.IO;

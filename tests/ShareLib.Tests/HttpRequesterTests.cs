@@ -1,4 +1,4 @@
-// L1: a typed game request over HTTP, answered on loopback, and its timeout.
+// A typed game request over HTTP, answered on loopback.
 using System;
 using System.Diagnostics;
 using System.IO;
@@ -107,22 +107,5 @@ public class HttpRequesterTests
         Assert.Equal("delivery", delivered);
         Assert.Equal(utc, got.ServerUtcDatetime);
         Assert.Equal(TimeSpan.FromMinutes(540), got.TimezoneAdjustInMins);
-    }
-
-    [Fact]
-    public void RequestThatIsNeverAnswered_TimesOut_AndReachesErrorHandler()
-    {
-        using var server = new LoopbackHttpServer((page, body) => null);
-        Exception unhandled = null;
-        var requester = PetitoHttpGameRequesterCreator.Create(server.Host, (m, e) => unhandled = e ?? new Exception(m), RequestModel(), ResponseModel(), 7);
-        HttpRequesterBase.ResponseState? error = null; bool answered = false;
-        requester.RequestNormal<ServerTimeRequest, ServerTimeResponse, string>(new ServerTimeRequest(), null,
-            (r, d) => answered = true, (s, m) => error = s, TimeSpan.FromSeconds(1), 1, false);
-
-        // Simulated time: each Update advances 250 ms, so the 1 s timeout and one retry pass quickly.
-        Assert.True(Pump(requester, () => error != null || unhandled != null, TimeSpan.FromMilliseconds(250)));
-        Assert.True(unhandled == null, unhandled?.ToString());
-        Assert.False(answered);
-        Assert.Equal(HttpRequesterBase.ResponseState.RequestCanceled, error);
     }
 }

@@ -1,4 +1,4 @@
-// Faults in the rules the network jobs (L1, L6) rest on.
+// Faults in the rules the network jobs rest on: typed HTTP requests, packet framing, TCP connections.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -80,6 +80,23 @@ public class NetworkFaultTests
         Assert.Equal(3, calls);
     }
 
+    [Fact]
+    public void FrameReadAtAnOffset_DecodesAsFromItsStart_AndLeavesTheBufferAsItWas()
+    {
+        var framing = new PakcetSerializerWithNoPacketSize<FixedSizeHttpBinaryHeader>(new FixedSizeHttpBinaryHeaderSerializer(), new ProtoBufSerializer(), TcpTests.XorStore());
+        var frame = new System.IO.MemoryStream();
+        var request = new NickNameCheckRequest { NickName = "petito" };
+        framing.Serialize(frame, new FixedSizeHttpBinaryHeader { EncriptType = 1, EntriptKey = 0x5A }, ref request);
+        var buffer = new byte[5 + frame.Length];
+        frame.ToArray().CopyTo(buffer, 5);
+        var sent = (byte[])buffer.Clone();
+
+        framing.Deserialize(buffer, 5, (int)frame.Length, out FixedSizeHttpBinaryHeader header, out NickNameCheckRequest got);
+
+        Assert.Equal("petito", got.NickName);
+        Assert.Equal(sent, buffer);
+    }
+
     static (ConnectionlessNormal client, List<NickNameCheckRequest> got, List<ConnectionlessNormal.ConnectionlessNormalError> errors) NewClient(int port, double timeoutSecond)
     {
         var got = new List<NickNameCheckRequest>();
@@ -149,5 +166,23 @@ public class NetworkFaultTests
         Assert.Equal(10, got.Count);
         client.Reset();
         listener.Stop();
+    }
+
+    [Fact]
+    public void ConnectionlessOriented_RefusedConnect_ReachesTheErrorHandlerEveryTime()
+    {
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop(); // nothing listens: each connect is refused at once
+
+        for (int i = 0; i < 20; i++)
+        {
+            var errors = new List<ConnectionlessOriented.ConnectionlessOrientedError>();
+            var client = new ConnectionlessOriented("127.0.0.1", port, 256, 256, 5, 0, 0, 60, TcpTests.Framing(), (h, s) => true, e => errors.Add(e));
+            client.ReserveSend(Packet("ping"));
+            Assert.True(WaitFor(() => errors.Count > 0, () => client.Update(0.01), 5), "connect " + i);
+            Assert.Equal(ConnectionlessOriented.ConnectionlessOrientedError.FAILED_CONNECT, errors[0]);
+        }
     }
 }

@@ -1,4 +1,4 @@
-// L2: packet framing both ways (header, protobuf, XOR, Base64).
+// Packet framing both ways (header, protobuf, XOR, Base64).
 using System;
 using System.IO;
 using Petito_Share;

@@ -1,4 +1,4 @@
-// L3: every request and response round-trips through the two precompiled serializers and gives
+// Every request and response round-trips through the two precompiled serializers and gives
 // the same bytes as protobuf-net's attribute model.
 using System;
 using System.Collections;

@@ -1,4 +1,4 @@
-// L6: TCP AsyncConnection and a connectionless request/response on loopback.
+// TCP AsyncConnection and a connectionless request/response on loopback.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

@@ -1,6 +1,9 @@
-// Faults in the rules the utility jobs (L7) rest on.
+// Faults in the rules the utility jobs rest on: bits, task executors, BZip2.
 using System;
 using System.Threading;
+using Petito_Share.ClientServerPacket.ToServer;
+using ShareLib.Network.Packet.DataSerializer;
+using ShareLib.SharpZipLib;
 using ShareLib.ThreadUtil;
 using Xunit;
 
@@ -26,5 +29,13 @@ public class UtilityFaultTests
         bool stopped = executor.SafeStopWait(3);
         if (!stopped) { executor.RequestSafeStop(); executor.SafeStopWait(3); } // do not leave the thread running
         Assert.True(stopped);
+    }
+
+    [Fact]
+    public void ZippedObject_ReadsBackAsItsType()
+    {
+        var zip = new SerializerSharpZip(new ProtoBufSerializer());
+        byte[] bytes = zip.ObjectToByteZip<NickNameCheckRequest>(new NickNameCheckRequest { NickName = "petito" });
+        Assert.Equal("petito", ((NickNameCheckRequest)zip.ByteZipObject<NickNameCheckRequest>(bytes)).NickName);
     }
 }

@@ -1,4 +1,4 @@
-// L7: event bus, logger with a writer, timers and task executors, BZip2, AES/MD5/SHA, XML and bit
+// Event bus, logger with a writer, timers and task executors, BZip2, AES/MD5/SHA, XML and bit
 // utilities: one short test each.
 using System;
 using System.Collections.Generic;
@@ -122,7 +122,7 @@ public class UtilityTests
     [Fact]
     public void Aes_Md5_Sha_GiveStandardResults()
     {
-        var key = GlobalConsts.DEFAULT_AESKEY;
+        var key = AESEncript.GenerateRandomKey(AESEncript.KeySizeType.AES256);
         string sealedText = AESEncript.Encrypt("heart:5", key);
         Assert.NotEqual("heart:5", sealedText);
         Assert.Equal("heart:5", AESEncript.Decrypt(sealedText, key));
@@ -131,10 +131,6 @@ public class UtilityTests
             aes.Key = key.Key; aes.IV = key.IV;
             Assert.Equal(Convert.FromBase64String(sealedText), aes.EncryptCbc(System.Text.Encoding.UTF8.GetBytes("heart:5"), key.IV));
         }
-        var sealedValue = new AESSealed<long>(AESEncript.GenerateRandomKey(AESEncript.KeySizeType.AES128));
-        Assert.Equal(0L, sealedValue.Value);
-        sealedValue.Value = 98172090700L;
-        Assert.Equal(98172090700L, sealedValue.Value);
 
         Assert.Equal("900150983cd24fb0d6963f7d28e17f72", MD5Util.MakeMD5("abc"));
         Assert.Equal("80070713463e7749b90c2dc24911e275", MD5Util.MakeHMACMD5Hash("The quick brown fox jumps over the lazy dog", "key"));

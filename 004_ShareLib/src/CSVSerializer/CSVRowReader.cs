@@ -52,7 +52,7 @@ namespace ShareLib.CSVSerializer
         public bool ReadImpl(string name, ref string value)
         {
             var index = m_CSVColumeInfos.GetColumeIndex(name);
-            if (0 > index) return false;
+            if (0 > index || m_Row.Count <= index) return false;
 
             value = m_Row[index];
             return true;

@@ -120,8 +120,7 @@ namespace ShareLib.SharpZipLib
 
             zipMs.Position = 0;
 
-            // The payload is decoded as object, so the caller gets an untyped value to cast.
-            return protobuf.Deserialize<object>(zipMs);
+            return protobuf.Deserialize<T>(zipMs);
         }
 
         public byte[] GenericToByteZip<T>(T generic)

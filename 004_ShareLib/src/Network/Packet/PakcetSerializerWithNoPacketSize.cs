@@ -38,12 +38,12 @@ namespace ShareLib.Network.Packet
         }
         public void Deserialize<DATA_TYPE>(byte[] buffer, int offset, int length, out HEADER_TYPE header, out DATA_TYPE data)
         {
-            using (MemoryStream stream = new MemoryStream(buffer,offset,length))
+            // a copy of the frame from its start, so the key bytes count as in Serialize and the caller's buffer stays as it is
+            using (MemoryStream stream = new MemoryStream(length))
             {
-                header = headerSerializer.Deserialize(stream);
-                int calculatedOffset = (int)stream.Position + offset;
-                encripterStore.Decript(header.EncriptType, buffer, calculatedOffset, offset + length - calculatedOffset, header.EntriptKey);
-                data = dataSerialzier.Deserialize<DATA_TYPE>(stream);
+                stream.Write(buffer, offset, length);
+                stream.Position = 0;
+                Deserialize(stream, out header, out data);
             }
         }
     }

@@ -267,11 +267,15 @@ namespace ShareLib.Network.Tcp
                         throw new System.InvalidOperationException("ConnectionlessOriented.Connect, m_TcpConection is not released");
 
                     m_ConnectState = ConnectState.TRY_CONNECT;
-                    m_TryConnectAsyncResult = AsyncConnection.Create(CurrentHost, CurrentPort, m_DefaultConnectionBufferSize, m_DefaultSocketReceiveBufferSize,
+                    IAsyncResult tryConnectAsyncResult = AsyncConnection.Create(CurrentHost, CurrentPort, m_DefaultConnectionBufferSize, m_DefaultSocketReceiveBufferSize,
                         AsyncCallbackCreated,
                         AsyncCallbackSendReady,
                         AsyncCallbackReceived,
                         AsyncCallClosed);
+                    // a connect that completes at once has called AsyncCallbackCreated already (and may have connected again)
+                    if (ConnectState.TRY_CONNECT != m_ConnectState || m_TryConnectAsyncResult != null)
+                        return m_ConnectState;
+                    m_TryConnectAsyncResult = tryConnectAsyncResult;
 
                     if (m_TryConnectAsyncResult == null)
                     {
@@ -399,7 +403,8 @@ namespace ShareLib.Network.Tcp
         {
             lock (m_ConnectionLock)
             {
-                if (connectAsyncResult != m_TryConnectAsyncResult)
+                // a connect that completes at once calls back inside Connect, before its result is stored
+                if (connectAsyncResult != m_TryConnectAsyncResult && !(m_TryConnectAsyncResult == null && ConnectState.TRY_CONNECT == m_ConnectState))
                 {
                     if (client != null)
                     {
