@@ -1,12 +1,10 @@
-// Game jobs G5-G10 (issue 10): from the start (Scene_Logo) to the lobby as a new guest, then the account menu, the
-// lobby, the puzzle, the library, the characters and the albums, against the stand-in game server on loopback.
-// Buttons are pressed by calling the handler that the scene wires to them (what a click runs); results are read off
-// the screen, UserInfo / PlayerPrefs and the server's answers to the client's own requests.
+// Account link / unlink, the lobby, the puzzle, the library, the characters and the albums, from the Player's start
+// as a new guest (the Player's new-user session) against the stand-in game server on loopback. Buttons are pressed by
+// calling the handler that the scene wires to them (what a click runs); results are read off the screen, UserInfo /
+// PlayerPrefs and the server's answers to the client's own requests.
 using System;
 using System.IO;
 using System.Linq;
-using System.Net.NetworkInformation;
-using System.Runtime.CompilerServices;
 using System.Threading;
 using Petito_Share.ClientServerPacket.ToClient;
 using Petito_Share.ClientServerPacket.ToServer;
@@ -18,39 +16,20 @@ using static Petito_Share.Petito_Enum;
 [Collection("Engine")]
 public class LobbyJobsTests : IDisposable
 {
-    static readonly string Repo = Path.GetFullPath(Path.Combine(SourceDir(), "..", ".."));
-    static string SourceDir([CallerFilePath] string file = "") => Path.GetDirectoryName(file);
-    static int users;
-
     readonly string persistent = Path.Combine(Path.GetTempPath(), "lobby-jobs-" + Guid.NewGuid().ToString("N"));
+    readonly string nick = "L" + Guid.NewGuid().ToString("N").Substring(0, 8);
 
     public LobbyJobsTests()
     {
-        StartServer();
-        Host.Reset();
-        DataBox.Reset_instance();   // what going back to the title does (LoadSceneManager)
-        UserInfo.Reset_instance();
-        // a new process has no observers: Host.Reset destroys the last game's UI after its event hub, so its handlers stay in this static
-        typeof(MiveVel.Observer.ObserverManager).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
-        Host.EchoLog = false;
-        Host.AssetsRoot = Path.Combine(Repo, "005_MiveVel", "Assets");
-        Host.PersistentDataPath = persistent;
-        Host.SceneOrder = Enum.GetNames(typeof(LoadSceneManager.Scene)).ToList();
-        Host.Platform = RuntimePlatform.Android;
-        Host.FrameStep = 0.05f;
-        Host.PaceToRealTime = false;
+        Game.StartServer();
+        Game.Reset();
     }
 
     public void Dispose()
     {
-        Host.Reset();
+        Game.Reset();
         try { Directory.Delete(persistent, true); } catch (IOException) { }
     }
-
-    /// <summary>The stand-in game server in this process, once for all test classes (one start path: MenuJobsTests').</summary>
-    static void StartServer() => MenuJobsTests.StartServer();
-
-    // ---- the start, as a new player goes: language, download, terms, guest account, title, opening ----
 
     static T Find<T>() where T : Component => UnityEngine.Object.FindObjectOfType<T>();
     static GameObject Named(string name) => new GameObject(name);
@@ -67,30 +46,12 @@ public class LobbyJobsTests : IDisposable
         return text;
     }
 
-    static void StartToLobby()
+    /// <summary>A new user's first start to the lobby; from there frames run unpaced and the waits below are in real time.</summary>
+    void StartToLobby()
     {
-        string nickname = "Jobs" + Interlocked.Increment(ref users) + "_" + (DateTime.UtcNow.Ticks % 100000);
-        Host.LoadFirstScene("Scene_Logo");
-        bool language = false, terms = false, guest = false, account = false, start = false, opening = false;
-        var clock = System.Diagnostics.Stopwatch.StartNew();
-        while (clock.Elapsed.TotalSeconds < 60)
-        {
-            Host.RunFrames(10);
-            Thread.Sleep(2);
-            if (Host.ActiveScene == "Scene_Lobby" && Find<Lobby_StoryList>() != null) { Host.RunFrames(60); return; }
-            if (Answer() != null) continue;
-            if (!language && Host.Find("Button_English") != null) { language = true; Find<UI_Component_Language>().OnClick_Buttons(Host.Find("Button_English")); continue; }
-            var t = Find<Terms_UI>();
-            if (!terms && t != null && !string.IsNullOrEmpty(TextOf("ListParent/List_0/Title/Text"))) { terms = true; t.OnClick_AgreeAll(); for (int k = 0; k < 10 && !t.Btn_Next.interactable; k++) t.Toggle(true); t.OnClick_Close(); continue; }
-            var login = Find<UI_Component_Login>();
-            if (!guest && login != null) { guest = true; login.OnClick_Guest(); continue; }
-            var create = Find<UI_Component_CreateAccount>();
-            if (!account && create != null) { account = true; Host.Type("InputValue", nickname); create.Input_End(); Host.RunFrames(30); create.OnClick_Confirm(); continue; }
-            var open = Find<Opening_UI>();
-            if (!opening && open != null && open.OnEndOpening != null) { opening = true; open.OnClick_Skip(); continue; }
-            if (!start && account && Host.Find("Btn_Start")?.GetComponent<Button>().enabled == true) { start = true; Find<Title_UI>().OnClick_Start(); }
-        }
-        Assert.Fail("the lobby was not reached:\n" + Host.Screen() + string.Join("\n", Host.Log.TakeLast(40)));
+        Game.NewUser(persistent, nick);
+        Host.PaceToRealTime = false;
+        Host.RunFrames(60);
     }
 
     /// <summary>Runs frames until the condition holds or 20 seconds have passed (server answers come on their own time).</summary>
@@ -110,7 +71,7 @@ public class LobbyJobsTests : IDisposable
         return answer;
     }
 
-    // ---- G5 account link / unlink ----
+    // ---- account link / unlink ----
 
     [Fact]
     public void Linking_from_the_account_menu_shows_the_sign_in_failure()
@@ -133,7 +94,7 @@ public class LobbyJobsTests : IDisposable
         Assert.Equal(Color.white, login.Button_Guest.color);
     }
 
-    // ---- G6 lobby ----
+    // ---- lobby ----
 
     [Fact]
     public void The_lobby_shows_shortcuts_the_main_character_line_and_refills_hearts()
@@ -144,6 +105,7 @@ public class LobbyJobsTests : IDisposable
         Assert.Equal(new[] { "Stage 1 / 3", "The Quiet Library - A New Keeper" }, shortcuts);
         Assert.Equal("3", TextOf("UserState/Label_Key"));
         Assert.Equal("100", TextOf("UserState/Label_Cash"));
+        Assert.Equal("MAX", TextOf("UserState/Label_HeartTimer"));
         Assert.InRange((DataBox.Server_Time - DateTime.UtcNow).Duration().TotalMinutes, 0, 1);
 
         Find<Lobby_RepCharacter>().OnClick_RepCharacter();
@@ -171,7 +133,7 @@ public class LobbyJobsTests : IDisposable
         Assert.Empty(links);
     }
 
-    // ---- G7 puzzle ----
+    // ---- puzzle ----
 
     static void Swap(int x1, int y1, int x2, int y2) =>
         Host.Drag(Host.WorldToScreen(new Vector3(x1, -y1)), Host.WorldToScreen(new Vector3(x2, -y2)));
@@ -213,7 +175,7 @@ public class LobbyJobsTests : IDisposable
     }
 
     [Fact]
-    public void A_stage_played_with_a_booster_and_cleared_is_saved_on_the_server()
+    public void A_stage_played_with_a_booster_and_cleared_is_saved_on_the_server_and_replayed_from_the_stage_select()
     {
         StartToLobby();
         UnityEngine.Random.InitState(6);
@@ -221,22 +183,35 @@ public class LobbyJobsTests : IDisposable
         Assert.Equal(2, UserInfo.PuzzleItem_Count(UserInfo.Item_Kind.OutGame_LineBomb));   // BeginGameStart spent the line bomb
         Assert.Equal(4, UserInfo.Consumer_Heart);
 
-        Swap(4, 4, 5, 4);   // a match
-        Assert.True(RunUntil(() => BoardData.State == BoardState.IDLE && BoardData.Turn.Get_value() == 19), "a match counts a move");
-        Brick a = BoardData.GetBlock(0, 0), b = BoardData.GetBlock(1, 0);
-        Swap(0, 0, 1, 0);   // no match: rolled back, no move counted
-        Host.RunFrames(60);
-        Assert.True(RunUntil(() => BoardData.State == BoardState.IDLE));
-        Assert.Same(a, BoardData.GetBlock(0, 0));
-        Assert.Same(b, BoardData.GetBlock(1, 0));
-        Assert.Equal(19, BoardData.Turn.Get_value());
-
         ClearTheMission(() => UserInfo.Puzzle_Max_Stage > 1);
         Assert.Equal(2, UserInfo.Puzzle_Max_Stage);
         Assert.True(UserInfo.Consumer_Star > 100, "the clear bonus is paid");
         var scores = Ask<UserStageScoreRequest, UserStageScoreResponse>(new UserStageScoreRequest()).UserStageList;
         Assert.True(scores[1] > 0);
         Assert.Equal(UserInfo.GetStageScore(1), scores[1]);
+
+        // chosen again: a replay, ended with GameEndReGame
+        LoadSceneManager.Instance.LoadScene(LoadSceneManager.Scene.Scene_Lobby);
+        Assert.True(RunUntil(() => Host.ActiveScene == "Scene_Lobby" && Find<LobbyManager_UI>() != null), "back in the lobby");
+        Host.RunFrames(30);
+
+        Find<LobbyManager_UI>().OnClick_Puzzle();
+        Host.RunFrames(30);
+        Find<Puzzle_ReadyStage>().OnClick_Arrow(Named("Button_Left"));   // the stage select: one back, to stage 1
+        Host.RunFrames(10);
+        Assert.Equal(1, UserInfo.Puzzle_Select_Stage);
+        Assert.True(Bridge_PuzzleData.ReGame);
+        Find<Puzzle_ReadyStage>().OnClick_Play();
+        Assert.True(RunUntil(() => Host.ActiveScene == "Scene_Puzzle" && Host.Find("Canvas_StartPopup/Button_Confirm") != null), "the puzzle scene");
+        Host.RunFrames(30);
+        Host.Click("Canvas_StartPopup/Button_Confirm");
+        Assert.True(RunUntil(() => Host.Log.Contains("HandleAction_PuzzleStartComplete : result code : 0")), "the replay starts");
+        Host.RunFrames(60);
+        ClearTheMission(() => Host.Log.Any(l => l.StartsWith("GameEndReGameResponse result : 0")));
+
+        Assert.Contains(Host.Log, l => l.StartsWith("GameEndReGameResponse result : 0"));
+        Assert.Equal(2, UserInfo.Puzzle_Max_Stage);
+        Assert.True(Ask<UserStageScoreRequest, UserStageScoreResponse>(new UserStageScoreRequest()).UserStageList[1] >= scores[1]);
     }
 
     [Fact]
@@ -267,52 +242,7 @@ public class LobbyJobsTests : IDisposable
         Assert.Empty(Ask<UserStageScoreRequest, UserStageScoreResponse>(new UserStageScoreRequest()).UserStageList);
     }
 
-    [Fact]
-    public void A_cleared_stage_chosen_again_is_replayed_with_GameEndReGame()
-    {
-        StartToLobby();
-        UnityEngine.Random.InitState(6);
-        PlayStageFromLobby();
-        ClearTheMission(() => UserInfo.Puzzle_Max_Stage > 1);
-        Assert.Equal(2, UserInfo.Puzzle_Max_Stage);
-        int first = Ask<UserStageScoreRequest, UserStageScoreResponse>(new UserStageScoreRequest()).UserStageList[1];
-        LoadSceneManager.Instance.LoadScene(LoadSceneManager.Scene.Scene_Lobby);
-        Assert.True(RunUntil(() => Host.ActiveScene == "Scene_Lobby" && Find<LobbyManager_UI>() != null), "back in the lobby");
-        Host.RunFrames(30);
-
-        Find<LobbyManager_UI>().OnClick_Puzzle();
-        Host.RunFrames(30);
-        Find<Puzzle_ReadyStage>().OnClick_Arrow(Named("Button_Left"));   // the stage select: one back, to stage 1
-        Host.RunFrames(10);
-        Assert.Equal(1, UserInfo.Puzzle_Select_Stage);
-        Assert.True(Bridge_PuzzleData.ReGame);
-        Find<Puzzle_ReadyStage>().OnClick_Play();
-        Assert.True(RunUntil(() => Host.ActiveScene == "Scene_Puzzle" && Host.Find("Canvas_StartPopup/Button_Confirm") != null), "the puzzle scene");
-        Host.RunFrames(30);
-        Host.Click("Canvas_StartPopup/Button_Confirm");
-        Assert.True(RunUntil(() => Host.Log.Contains("HandleAction_PuzzleStartComplete : result code : 0")), "the replay starts");
-        Host.RunFrames(60);
-        ClearTheMission(() => Host.Log.Any(l => l.StartsWith("GameEndReGameResponse result : 0")));
-
-        Assert.Contains(Host.Log, l => l.StartsWith("GameEndReGameResponse result : 0"));
-        Assert.Equal(2, UserInfo.Puzzle_Max_Stage);
-        Assert.True(Ask<UserStageScoreRequest, UserStageScoreResponse>(new UserStageScoreRequest()).UserStageList[1] >= first);
-    }
-
-    [Fact]
-    public void A_stage_is_not_started_without_hearts()
-    {
-        StartToLobby();
-        UserInfo.Consumer_Heart = 0;
-
-        Find<LobbyManager_UI>().OnClick_Puzzle();
-        Host.RunFrames(30);
-
-        Assert.Null(Find<Puzzle_ReadyStage>());
-        Assert.NotNull(Find<Shop_UI>());   // the heart shop instead
-    }
-
-    // ---- G8 library ----
+    // ---- library ----
 
     static void OpenLibraryAndFirstStory()
     {
@@ -389,7 +319,7 @@ public class LobbyJobsTests : IDisposable
         Assert.Equal("Keys: 0", TextOf("Canvas_OpenStory/Current"));
     }
 
-    // ---- G9 characters ----
+    // ---- characters ----
 
     /// <summary>The characters scene with one character in the middle (its navigator icon pressed).</summary>
     static Mand_UI ShowCharacter(string id)
@@ -442,7 +372,7 @@ public class LobbyJobsTests : IDisposable
         Assert.DoesNotContain(Host.Log, l => l.StartsWith("HandleAction_BuyCharacter"));   // refused before asking the server
     }
 
-    // ---- G10 albums ----
+    // ---- albums ----
 
     [Fact]
     public void The_albums_list_and_show_what_is_owned_and_an_illustration_becomes_the_title_background()

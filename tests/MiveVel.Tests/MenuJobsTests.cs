@@ -1,14 +1,11 @@
-// Game jobs G11-G18 (issue 11) from the Player's start against the stand-in game server on loopback: mailbox,
-// daily reward, quests, shop, rewarded ads, settings, options, notices / tutorial / opening. Each test starts as a
-// new user (language, terms, guest account, title, opening) and reads what the job left on the screen, in
-// PlayerPrefs and in the server's user record. Buttons are pressed through the wiring of the placeholders; a
-// method the editor would wire to a button of a screen the placeholders don't wire is called as that button would.
+// Mailbox, daily reward, quests and achievements, shop, rewarded ads, settings, options, notices / tutorial / opening,
+// from the Player's start against the stand-in game server on loopback. Each test starts as a new user (the Player's
+// new-user session) and reads what the job left on the screen, in PlayerPrefs and in the server's user record. Buttons
+// are pressed through the wiring of the placeholders; a method the editor would wire to a button of a screen the
+// placeholders don't wire is called as that button would.
 using System;
 using System.IO;
 using System.Linq;
-using System.Net.Sockets;
-using System.Runtime.CompilerServices;
-using System.Threading;
 using GameServerStandIn;
 using UnityEngine;
 using Xunit;
@@ -18,82 +15,19 @@ using Object = UnityEngine.Object;
 [Collection("Engine")]
 public class MenuJobsTests : IDisposable
 {
-    static readonly string Repo = Path.GetFullPath(Path.Combine(SourceDir(), "..", ".."));
-    static string SourceDir([CallerFilePath] string file = "") => Path.GetDirectoryName(file);
-    static readonly object serverGate = new object();
-
     readonly string persistent = Path.Combine(Path.GetTempPath(), "menu-jobs-" + Guid.NewGuid().ToString("N"));
     readonly string nick = "M" + Guid.NewGuid().ToString("N").Substring(0, 8);
 
     public MenuJobsTests()
     {
-        StartServer();
-        Reset();
+        Game.StartServer();
+        Game.Reset();
     }
 
     public void Dispose()
     {
-        Reset();
+        Game.Reset();
         try { Directory.Delete(persistent, true); } catch (IOException) { }
-    }
-
-    static string assets = Path.Combine(Repo, "005_MiveVel", "Assets");
-
-    /// <summary>The stand-in server in this process (once for all tests), on the port the game's settings name. When
-    /// another program holds that port (a Player session), it runs on a free port and the game reads a copy of its
-    /// settings naming that port (the other assets are links to the project's).</summary>
-    internal static void StartServer()
-    {
-        lock (serverGate)
-        {
-            if (Program.Api != null) return;
-            int port = 18080;
-            if (PortOpen(port))
-            {
-                var l = new TcpListener(System.Net.IPAddress.Loopback, 0); l.Start(); port = ((System.Net.IPEndPoint)l.LocalEndpoint).Port; l.Stop();
-                assets = CopyAssetsForPort(port);
-            }
-            new Thread(() => Program.Main(new[] { "--port", port.ToString() })) { IsBackground = true }.Start();
-            // waits for the listening socket without connecting to it (a connection that arrives while HttpListener starts can crash it)
-            for (int i = 0; i < 100 && !System.Net.NetworkInformation.IPGlobalProperties.GetIPGlobalProperties().GetActiveTcpListeners().Any(e => e.Port == port); i++) Thread.Sleep(100);
-        }
-    }
-
-    static bool PortOpen(int port)
-    {
-        try { using (new TcpClient("127.0.0.1", port)) return true; } catch (SocketException) { return false; }
-    }
-
-#pragma warning disable SYSLIB0011
-    static string CopyAssetsForPort(int port)
-    {
-        string src = Path.Combine(Repo, "005_MiveVel", "Assets"), dst = Path.Combine(Path.GetTempPath(), "menu-jobs-assets-" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(Path.Combine(dst, "Resources"));
-        foreach (var dir in Directory.GetDirectories(src).Where(d => Path.GetFileName(d) != "Resources"))
-            Directory.CreateSymbolicLink(Path.Combine(dst, Path.GetFileName(dir)), dir);
-        foreach (var entry in Directory.GetFileSystemEntries(Path.Combine(src, "Resources")).Where(e => Path.GetFileName(e) != "dbp.bytes"))
-            Directory.CreateSymbolicLink(Path.Combine(dst, "Resources", Path.GetFileName(entry)), entry);
-        var bf = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-        string json;
-        using (var f = File.OpenRead(Path.Combine(src, "Resources", "dbp.bytes"))) json = (string)bf.Deserialize(f);
-        using (var f = File.Create(Path.Combine(dst, "Resources", "dbp.bytes"))) bf.Serialize(f, json.Replace(":18080/", ":" + port + "/"));
-        return dst;
-    }
-#pragma warning restore SYSLIB0011
-
-    /// <summary>A closed and reopened game: the engine forgets its objects, the game its statics; the files stay.</summary>
-    void Reset()
-    {
-        Host.Reset();
-        DataBox.Reset_instance();
-        UserInfo.Reset_instance();
-        Host.EchoLog = false;
-        Host.AssetsRoot = assets;
-        Host.PersistentDataPath = persistent;
-        Host.SceneOrder = Enum.GetNames(typeof(LoadSceneManager.Scene)).ToList();
-        Host.Platform = RuntimePlatform.Android;
-        Host.FrameStep = 0.05f;
-        Host.PaceToRealTime = true;
     }
 
     static void Until(Func<bool> condition, string what, int frames = 900)
@@ -104,43 +38,21 @@ public class MenuJobsTests : IDisposable
     static bool Shows(string text) => Host.Screen().Contains(text);
     static T Find<T>() where T : Object => Object.FindObjectOfType<T>();
 
-    /// <summary>The first start of a new user: language, the download, terms, a guest account, the title, the opening, the lobby.</summary>
+    /// <summary>A new user's first start (language, download, terms, guest account, title, opening) to the lobby.</summary>
     void FirstStartToLobby()
     {
-        Host.LoadFirstScene("Scene_Logo");
-        Until(() => Host.Find("Button_English") != null, "language choice");
-        Find<UI_Component_Language>().OnClick_Buttons(Host.Find("Button_English"));
-        Until(() => Host.Find("Button_Ok") != null, "download question");
-        Host.Click("Button_Ok");
-        Until(() => Find<Terms_UI>() != null && Host.Find("Btn_Next") != null, "terms");
-        Host.RunFrames(5);
-        var terms = Find<Terms_UI>();
-        terms.OnClick_AgreeAll();
-        terms.Toggle(true); terms.Toggle(true);
-        terms.OnClick_Close();
-        Until(() => Find<UI_Component_Login>() != null, "sign-in choice");
-        Host.RunFrames(5);
-        Find<UI_Component_Login>().OnClick_Guest();
-        Until(() => Host.Find("InputValue") != null, "nickname");
-        Host.Type("InputValue", nick);
-        Host.RunFrames(20);
-        Find<UI_Component_CreateAccount>().OnClick_Confirm();
-        TitleToLobby(true);
+        Game.NewUser(persistent, nick);
+        Host.RunFrames(60);
     }
 
-    /// <summary>From the title (after the load chain) into the lobby; the opening comes before the first lobby only.</summary>
-    void TitleToLobby(bool expectOpening)
+    /// <summary>From the title (after the load chain) into the lobby; no opening, it comes before the first lobby only.</summary>
+    static void TitleToLobby()
     {
         Until(() => Host.Log.Contains("Launching_STATE.FINISH_LAUNCHING") && Host.Find("Btn_Start") != null, "title ready", 1500);
         Host.RunFrames(5);
         Find<Title_UI>().OnClick_Start();
         Until(() => Host.Find("Canvas_Opening") != null || Host.ActiveScene == "Scene_Lobby", "opening or lobby");
-        Assert.Equal(expectOpening, Host.Find("Canvas_Opening") != null);
-        if (expectOpening)
-        {
-            Find<Opening_UI>().OnClick_Skip();
-            Host.Click("Button_Yes");
-        }
+        Assert.Null(Host.Find("Canvas_Opening"));
         Until(() => Host.ActiveScene == "Scene_Lobby" && Host.Find("Canvas_Lobby") != null && LobbyManager_UI.Instance != null, "lobby");
         Host.RunFrames(60);
     }
@@ -153,7 +65,7 @@ public class MenuJobsTests : IDisposable
         Host.Log.Clear();
         Host.Click("Item_gototitle");
         Until(() => Host.ActiveScene == "Scene_Update", "title scene");
-        TitleToLobby(false);
+        TitleToLobby();
     }
 
     UserRecord Record() => Program.Api.Store.Find(UserInfo.User_KEY, UserInfo.User_UUID);
@@ -170,9 +82,9 @@ public class MenuJobsTests : IDisposable
         Host.RunFrames(10);
     }
 
-    // ---------------------------------------------------------------- G11 mailbox
+    // ---------------------------------------------------------------- mailbox
     [Fact]
-    public void G11_Mailbox_lists_takes_mail_and_refuses_hearts_over_the_limit()
+    public void Mailbox_lists_takes_mail_and_refuses_hearts_over_the_limit()
     {
         FirstStartToLobby();
         Assert.True(Host.Find("Image_iconNewMail") != null, "the new-mail badge is on");
@@ -201,9 +113,9 @@ public class MenuJobsTests : IDisposable
         Until(() => Host.Find("Panel_NoMails") != null, "empty page");
     }
 
-    // ---------------------------------------------------------------- G12 daily reward
+    // ---------------------------------------------------------------- daily reward
     [Fact]
-    public void G12_Daily_reward_comes_as_mail_once_a_day()
+    public void Daily_reward_comes_as_mail_once_a_day()
     {
         FirstStartToLobby();
         Assert.True(TimeItemInfo.DailyReward_Available_Timer <= DateTime.Now, "daily reward offered at launch");
@@ -223,9 +135,9 @@ public class MenuJobsTests : IDisposable
         Assert.Equal(4, Record().Mail.Count);
     }
 
-    // ---------------------------------------------------------------- G13 quests and achievements
+    // ---------------------------------------------------------------- quests and achievements
     [Fact]
-    public void G13_Quest_rewards_for_finished_missions_and_the_chapter()
+    public void Quest_rewards_for_finished_missions_and_the_chapter()
     {
         FirstStartToLobby();
         Host.Click("Button_Quest");
@@ -259,9 +171,9 @@ public class MenuJobsTests : IDisposable
         Until(() => Shows("Received"), "chapter shown as received", 100);
     }
 
-    // ---------------------------------------------------------------- G14 shop
+    // ---------------------------------------------------------------- shop
     [Fact]
-    public void G14_Shop_sells_for_stars_and_real_money_stays_unpaid()
+    public void Shop_sells_for_stars_and_real_money_stays_unpaid()
     {
         FirstStartToLobby();
         Host.Click("Button_Shop");
@@ -306,9 +218,9 @@ public class MenuJobsTests : IDisposable
         Assert.Equal(80 - price, Record().Star);
     }
 
-    // ---------------------------------------------------------------- G15 rewarded ads
+    // ---------------------------------------------------------------- rewarded ads
     [Fact]
-    public void G15_Without_an_ad_the_heart_and_booster_offers_take_the_no_ad_path()
+    public void Without_an_ad_the_heart_and_booster_offers_take_the_no_ad_path()
     {
         FirstStartToLobby();
         // booster: the ready-stage offer of an ad item stays hidden
@@ -329,9 +241,9 @@ public class MenuJobsTests : IDisposable
         Assert.Equal(5, Record().AdLimits[UnityRewardTypes.HEART]);
     }
 
-    // ---------------------------------------------------------------- G16 settings
+    // ---------------------------------------------------------------- settings
     [Fact]
-    public void G16_Settings_nickname_volumes_push_and_deleting_the_account()
+    public void Settings_nickname_volumes_push_and_deleting_the_account()
     {
         FirstStartToLobby();
         Host.Click("Button_Option");
@@ -388,14 +300,14 @@ public class MenuJobsTests : IDisposable
         Assert.True(Host.QuitRequested);
         Assert.Null(Program.Api.Store.Find(key, uuid));
 
-        Reset();
-        Host.LoadFirstScene("Scene_Logo");
+        Game.Reset();
+        Game.Start(persistent);
         Until(() => Host.Find("Button_English") != null, "first run again: language choice");
     }
 
-    // ---------------------------------------------------------------- G17 options
+    // ---------------------------------------------------------------- options
     [Fact]
-    public void G17_Options_help_staff_roll_and_links()
+    public void Options_help_staff_roll_and_links()
     {
         FirstStartToLobby();
         Host.Click("Button_Option");
@@ -425,11 +337,11 @@ public class MenuJobsTests : IDisposable
         OkMessage("Not available yet.");
     }
 
-    // ---------------------------------------------------------------- G18 notices, tutorial, opening
+    // ---------------------------------------------------------------- notices, tutorial, opening
     [Fact]
-    public void G18_Notice_once_tutorial_on_first_entry_opening_before_the_first_lobby()
+    public void Notice_once_tutorial_on_first_entry_opening_before_the_first_lobby()
     {
-        FirstStartToLobby();    // the opening came before this first lobby (checked there)
+        FirstStartToLobby();    // the opening came before this first lobby (the session skips it)
         Until(() => Host.Find("Canvas_Notice/Button_Next") != null, "notice on entering the lobby");
         Host.SetToggle("Toggle_DontShowAgain", true);
         Host.Click("Canvas_Notice/Button_Next");

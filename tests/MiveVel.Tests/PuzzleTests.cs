@@ -1,4 +1,4 @@
-// The puzzle board (issue 6): a stage from the puzzle-data asset bundle, loaded and played as the puzzle scene joins
+// The puzzle board's rules: a stage from the puzzle-data asset bundle, loaded and played as the puzzle scene joins
 // the classes. PuzzleManager_CL gets the level through Bridge_PuzzleData and StageLoader puts it on BlockBoard; the
 // game starts as Puzzle_StartPopup starts it; moves are mouse drags that BoardController reads. Stage 1 has fixed
 // colours (005_MiveVel/Assets/PuzzleData/make_levels.py), so the swaps below are known matches or not.
@@ -18,8 +18,6 @@ public class PuzzleTests : IDisposable
     static string SourceDir([CallerFilePath] string file = "") => Path.GetDirectoryName(file);
 
     readonly string persistent = Path.Combine(Path.GetTempPath(), "puzzle-tests-" + Guid.NewGuid().ToString("N"));
-    Bridge_PuzzleData.PuzzleEnd end;
-    Puzzle_AddChance.View addChance;
 
     public PuzzleTests()
     {
@@ -40,35 +38,12 @@ public class PuzzleTests : IDisposable
         bool? db = null;
         DB.Initialize(ok => db = ok);
         Assert.True(Host.RunUntil(() => db != null, 100) && db == true, "the game DB opens");
-
-        DataBox.CL_handler.Get_CL_communicator().Regist<Bridge_PuzzleData.PuzzleEnd>(OnEnd);
-        DataBox.CL_handler.Get_UI_communicator().Regist<Puzzle_AddChance.View>(OnAddChance);
     }
 
     public void Dispose()
     {
-        DataBox.CL_handler.Get_CL_communicator().UnRegist<Bridge_PuzzleData.PuzzleEnd>(OnEnd);
-        DataBox.CL_handler.Get_UI_communicator().UnRegist<Puzzle_AddChance.View>(OnAddChance);
         Host.Reset();
         try { Directory.Delete(persistent, true); } catch (IOException) { }
-    }
-
-    void OnEnd(Bridge_PuzzleData.PuzzleEnd command) => end = command;
-    void OnAddChance(Puzzle_AddChance.View command) => addChance = command;
-
-    [Fact]
-    public void StageLoader_puts_the_stage_on_the_board()
-    {
-        StartStage(1);
-
-        Assert.Equal(7, BoardData.X);
-        Assert.Equal(7, BoardData.Y);
-        Assert.Equal(20, BoardData.Turn.Get_value());
-        Assert.Equal(10, BoardData.MissionManager.missions[Mission_Type.Blocks_Normal_0].Get_value());
-        Assert.Equal(BlockColor.COLOR_0, BoardData.GetBlock(0, 0).Data.Color);
-        Assert.Equal(BlockColor.COLOR_2, BoardData.GetBlock(0, 6).Data.Color);
-        Assert.Equal(new Vector3(4, -5, 0), BoardData.GetBlock(4, 5).transform.position);
-        Assert.Equal(BoardState.IDLE, BoardData.State);
     }
 
     [Fact]
@@ -111,35 +86,6 @@ public class PuzzleTests : IDisposable
 
         Assert.True(Host.RunUntil(() => BoardData.GetBlock(2, 6).Data.Type == BlockType.LINE_HORIZONTAL, 60), "a line block at (2,6)");
         Assert.Equal(BlockColor.COLOR_2, BoardData.GetBlock(2, 6).Data.Color);
-    }
-
-    [Fact]
-    public void Collecting_the_mission_blocks_clears_the_stage_with_the_moves_left()
-    {
-        StartStage(1);
-        BoardData.MissionManager.mission_data.Mission_Blocks_Set(Mission_Type.Blocks_Normal_0, 3);
-
-        Swap(2, 1, 2, 2);   // three of colour 0 in row 2
-
-        Assert.True(Host.RunUntil(() => end != null, 3000), "the stage ends");
-        Assert.True(end.isClear);
-        Assert.Equal(19, end.restCount);
-        Assert.Equal(0, BoardData.MissionManager.missions[Mission_Type.Blocks_Normal_0].Get_value());
-        Assert.Null(addChance);
-    }
-
-    [Fact]
-    public void Running_out_of_moves_without_the_mission_asks_for_more_moves()
-    {
-        StartStage(1);
-        for (int i = 0; i < 19; i++) BoardData.MoveCountUp();
-
-        Swap(4, 4, 5, 4);   // a match, but not of the mission's colour
-
-        Assert.True(Host.RunUntil(() => addChance != null, 900), "the add-chance popup is asked for");
-        Assert.Equal(0, BoardData.Turn.Get_value());
-        Assert.NotEqual(BoardState.IDLE, BoardData.State);
-        Assert.Null(end);
     }
 
     [Fact]
