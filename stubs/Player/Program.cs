@@ -28,7 +28,9 @@ type <name|path> <text>   type into an InputField      toggle <name|path> on|off
 press X Y | drag X Y | release   mouse at screen pixels (the puzzle board)
 presscell C R | dragcell C R     the same at board cell (column C, row R)
 screen                    the active scene, its active objects and texts
-quit";
+quit
+<name|path>[n]            the n-th (from 1) of several active objects with that name or path, in the order
+                          `screen` lists them, e.g. click Item_Child(Clone)[1]";
 
     static int Main(string[] args)
     {

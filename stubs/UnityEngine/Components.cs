@@ -68,7 +68,8 @@ namespace UnityEngine
         public bool IsName(string name) => state == name;
     }
 
-    /// <summary>Holds its parameters; the "current state" is the last trigger set (no state machine runs).</summary>
+    /// <summary>Holds its parameters; the "current state" is the last trigger set (no state machine runs). A trigger plays the
+    /// clip of that name: its clip events (from the placeholder line) run over simulated time at the Animator's speed.</summary>
     public sealed class Animator : Behaviour
     {
         internal readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
@@ -76,7 +77,8 @@ namespace UnityEngine
         internal string state = "";
         public float speed = 1f;
         public RuntimeAnimatorController runtimeAnimatorController;
-        public void SetTrigger(string name) { triggers.Add(name); state = name; }
+        internal ClipPlayer clips = new ClipPlayer();
+        public void SetTrigger(string name) { triggers.Add(name); state = name; clips.Play(name); }
         public void ResetTrigger(string name) => triggers.Remove(name);
         public void SetBool(string name, bool value) => bools[name] = value;
         public void Rebind() { triggers.Clear(); bools.Clear(); state = ""; }
@@ -86,9 +88,53 @@ namespace UnityEngine
     public sealed class Animation : Behaviour
     {
         internal string playing;
-        public bool Play(string animation) { playing = animation; return true; }
-        public void Stop() => playing = null;
-        public void Stop(string name) { if (playing == name) playing = null; }
+        internal ClipPlayer clips = new ClipPlayer();
+        public bool Play(string animation) { playing = animation; clips.Play(animation); return true; }
+        public void Stop() { playing = null; clips.Play(null); }
+        public void Stop(string name) { if (playing == name) Stop(); }
+    }
+
+    /// <summary>A clip event: at <see cref="time"/> seconds into the clip, SendMessage(method) to the object; or, for
+    /// "Child/Path.member=value", the clip sets that member of the child's first component that has it.</summary>
+    [Serializable]
+    internal sealed class ClipEvent { public string clip, method; public float time; }
+
+    /// <summary>The clip events of an Animator or Animation and the clip playing ("Entry": the one that plays when the object first runs).</summary>
+    [Serializable]
+    internal sealed class ClipPlayer
+    {
+        public List<ClipEvent> events = new List<ClipEvent>();
+        public string clip;
+        public float at;
+        public bool entered;
+        internal static readonly List<Behaviour> running = new List<Behaviour>();
+
+        internal void Play(string name) { clip = name; at = 0; entered = true; }
+
+        /// <summary>Each frame: the events of the playing clip whose time falls in this step, in time order.</summary>
+        internal static void Tick(float deltaTime)
+        {
+            running.RemoveAll(b => b.destroyed);
+            foreach (var b in running.ToArray())
+            {
+                var p = b is Animator a ? a.clips : ((Animation)b).clips;
+                if (!b.isActiveAndEnabled) continue;
+                if (!p.entered) p.Play("Entry");
+                var clip = p.clip; var from = p.at;
+                p.at += deltaTime * (b is Animator an ? an.speed : 1f);
+                foreach (var e in p.events.Where(e => e.clip == clip && e.time >= from && e.time < p.at).OrderBy(e => e.time).ToArray())
+                {
+                    if (p.clip != clip || !b.isActiveAndEnabled) break;   // an event started another clip or turned the object off
+                    int eq = e.method.IndexOf('='), dot = eq < 0 ? -1 : e.method.LastIndexOf('.', eq);
+                    if (eq < 0) { b.gameObject.SendMessage(e.method); continue; }
+                    var name = e.method.Substring(dot + 1, eq - dot - 1);
+                    var c = (dot < 0 ? b.transform : b.transform.Find(e.method.Substring(0, dot)))?.gameObject.components.FirstOrDefault(x => x.GetType().GetField(name) != null);
+                    if (c == null) { Debug.LogError($"Clip '{clip}' of '{b.name}': nothing has {e.method.Substring(0, eq)}"); continue; }
+                    var f = c.GetType().GetField(name);
+                    f.SetValue(c, Convert.ChangeType(e.method.Substring(eq + 1), f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+                }
+            }
+        }
     }
 
     /// <summary>Plays nothing; a clip "plays" for its length in simulated time (or until stopped when looping).</summary>

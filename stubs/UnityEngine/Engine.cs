@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine: the frame loop. Keeps the live objects and scripts, calls the MonoBehaviour
 // messages in Unity's order (Awake/OnEnable on add when active, Start before the first Update, Update,
-// coroutines, LateUpdate, end-of-frame coroutines, destruction at the end of the frame, then a pending scene load),
+// coroutines, clip events, LateUpdate, end-of-frame coroutines, destruction at the end of the frame, then a pending scene load),
 // and advances simulated time by a fixed step each frame.
 using System;
 using System.Collections;
@@ -33,13 +33,14 @@ namespace UnityEngine
         internal static void Reset()
         {
             foreach (var go in Roots()) DestroyNow(go);
-            objects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear();
+            objects.Clear(); behaviours.Clear(); coroutines.Clear(); ClipPlayer.running.Clear(); invokes.Clear(); destroyQueue.Clear();
             pendingSceneLoad = null; time = unscaledTime = 0; frameCount = 0; timeScale = 1f;
         }
 
         // ---- messages on add / activation ----
         internal static void ComponentAdded(Component c)
         {
+            if ((c is Animator || c is Animation) && !c.go.isPrefabAsset) ClipPlayer.running.Add((Behaviour)c);
             if (!(c is MonoBehaviour mb) || c.go.isPrefabAsset) return;
             behaviours.Add(mb);
             if (!c.go.building && c.go.activeInHierarchy) Wake(mb);
@@ -148,7 +149,7 @@ namespace UnityEngine
 
         internal static void StopCoroutines(Func<Coroutine, bool> which)
         {
-            foreach (var c in coroutines.Where(which).ToArray()) { c.done = true; coroutines.Remove(c); }
+            foreach (var c in coroutines.Where(which).ToArray()) { c.done = c.stopped = true; coroutines.Remove(c); }
         }
 
         static void Step(Coroutine co)
@@ -185,7 +186,7 @@ namespace UnityEngine
         static bool Ready(Coroutine co)
         {
             if (co.done || co.endOfFrame) return false;
-            if (co.waitCoroutine != null) return co.waitCoroutine.done;
+            if (co.waitCoroutine != null) return co.waitCoroutine.done && !co.waitCoroutine.stopped;   // one waiting on a stopped coroutine never resumes
             if (co.waitWWW != null) return co.waitWWW.isDone;
             if (co.waitUntil >= 0) return time >= co.waitUntil;
             if (co.waitUntilReal >= 0) return unscaledTime >= co.waitUntilReal;
@@ -222,6 +223,8 @@ namespace UnityEngine
 
             // coroutines: resume those whose wait is over (coroutines they start wait for the next round)
             foreach (var co in coroutines.ToArray()) if (Ready(co)) Step(co);
+
+            ClipPlayer.Tick(deltaTime);   // clip events: Unity's animation update, before LateUpdate
 
             foreach (var mb in behaviours.ToArray())
                 if (mb.started && !mb.destroyed && mb.isActiveAndEnabled) Messages.Call(mb, "LateUpdate", null, false);

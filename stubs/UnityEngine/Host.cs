@@ -40,7 +40,6 @@ namespace UnityEngine
         public static readonly List<string> Errors = new List<string>();
         public static readonly List<string> OpenedUrls = new List<string>();
         public static bool QuitRequested { get; internal set; }
-        public static int FrameCount => Engine.frameCount;
         public static float Time => (float)Engine.time;
 
         internal static void OnLog(LogType type, string text)
@@ -97,19 +96,22 @@ namespace UnityEngine
         // ---- finding ----
         public static string ActiveScene => SceneManager.GetActiveScene().name;
         public static IEnumerable<GameObject> ActiveObjects => Engine.LiveObjects().Where(g => g.activeInHierarchy);
-        public static string PathOf(GameObject go) => go.transform.Path;
 
-        /// <summary>An active object by path ("A/B/C", matching the end of the full path) or by name; the last made wins among equals.</summary>
+        /// <summary>An active object by path ("A/B/C", matching the end of the full path) or by name; the last made wins among equals.
+        /// "A/B[n]": the n-th (from 1) of the active objects with that path, in the order the screen lists them.</summary>
         public static GameObject Find(string nameOrPath)
         {
+            int open = nameOrPath.LastIndexOf('['), n = 0;
+            if (open > 0 && nameOrPath.EndsWith("]") && int.TryParse(nameOrPath.Substring(open + 1, nameOrPath.Length - open - 2), out n)) nameOrPath = nameOrPath.Substring(0, open);
             var parts = nameOrPath.Trim('/').Split('/');
-            return ActiveObjects.Reverse().FirstOrDefault(g =>
+            bool Matches(GameObject g)
             {
                 var t = g.transform;
                 for (int i = parts.Length - 1; i >= 0; i--, t = t.parent)
                     if (t == null || t.name != parts[i]) return false;
                 return true;
-            });
+            }
+            return n > 0 ? Engine.Roots().SelectMany(r => r.Descendants(false)).Where(Matches).ElementAtOrDefault(n - 1) : ActiveObjects.Reverse().FirstOrDefault(Matches);
         }
 
         static T Get<T>(string nameOrPath) where T : Component
@@ -168,7 +170,6 @@ namespace UnityEngine
         }
         /// <summary>Press at one screen point, move to another, release.</summary>
         public static void Drag(Vector2 from, Vector2 to, int frames = 3) { MouseDown(from); MouseMove(to, frames); MouseUp(); }
-        public static void PressKey(KeyCode key) { Input.keysDown.Add(key); RunFrames(1); }
 
         // ---- the screen ----
         /// <summary>The active scene, then each active object (indented by depth) with its Text, InputField, Toggle, Slider and Button state.</summary>

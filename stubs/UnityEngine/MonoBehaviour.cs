@@ -47,7 +47,7 @@ namespace UnityEngine
         internal IEnumerator root;
         internal string methodName;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
-        internal bool done, endOfFrame;
+        internal bool done, stopped, endOfFrame;
         internal int waitFrame = -1;
         internal double waitUntil = -1, waitUntilReal = -1;
         internal Coroutine waitCoroutine;

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: what scenes and prefabs would hold. Builds GameObjects from the plain-text
 // scene/prefab placeholder files (one GameObject a line: "<path>" or "<path>: Script1, Script2(List=a b c)", optionally followed by
-// " -> Target/Path.Method(arg)" for a listener the editor would have wired) and gives
+// " -> Target/Path.Method(arg)" for a listener the editor would have wired, and by " => Clip: Method@seconds Child/Path.field=value@seconds"
+// for the events of an Animator's or Animation's clip: a trigger or Play of that name, or "Entry", the clip that plays first) and gives
 // blank placeholders for the references and art that the editor would have filled in.
 using System;
 using System.Collections;
@@ -57,11 +58,13 @@ namespace UnityEngine
             var scripts = new List<(GameObject, Type)>();
             var values = new List<(GameObject, Type, string)>();   // "Script(List=a b c; Speed=2)": fields the editor filled
             var listeners = new List<(GameObject, string)>();
+            var clips = new List<(GameObject, string)>();
             foreach (var raw in File.ReadAllLines(file))
             {
                 var line = raw.Trim();
                 if (line.Length == 0 || line.StartsWith("#")) continue;
-                var arrows = line.Split(new[] { " -> " }, StringSplitOptions.None);
+                var clipSpecs = line.Split(new[] { " => " }, StringSplitOptions.None);
+                var arrows = clipSpecs[0].Split(new[] { " -> " }, StringSplitOptions.None);
                 line = arrows[0].Trim();
                 int colon = line.IndexOf(':');
                 var path = (colon < 0 ? line : line.Substring(0, colon)).Trim().Trim('/');
@@ -78,6 +81,7 @@ namespace UnityEngine
                     parent = go;
                 }
                 for (int i = 1; i < arrows.Length; i++) listeners.Add((parent, arrows[i].Trim()));
+                for (int i = 1; i < clipSpecs.Length; i++) clips.Add((parent, clipSpecs[i].Trim()));
                 if (colon < 0) continue;
                 foreach (var s in line.Substring(colon + 1).Split(',').Select(x => x.Trim()).Where(x => x.Length > 0))
                 {
@@ -93,6 +97,7 @@ namespace UnityEngine
             foreach (var (go, type, spec) in values) SetLists(go.components.First(type.IsInstanceOfType), spec, byPath);
             foreach (var c in added) FillFields(c, made);
             foreach (var (go, spec) in listeners) AddListener(go, spec, byPath, file);
+            foreach (var (go, spec) in clips) AddClipEvents(go, spec, file);
             // the file's objects and the placeholders made for their fields, parents before children
             return made.Where(g => g.transform.parent == null).SelectMany(g => g.Descendants(true)).ToList();
         }
@@ -122,6 +127,17 @@ namespace UnityEngine
                 else Debug.LogError($"{Path.GetFileName(file)}: listener argument '{arg}' is no literal and no object of the file");
             }
             ev.persistentCalls.Add(call);
+        }
+
+        /// <summary>"Clip: Method@0.5 Child.field=value@1": the events of the named clip of the object's Animation, else its Animator.</summary>
+        static void AddClipEvents(GameObject go, string spec, string file)
+        {
+            int colon = spec.IndexOf(':');
+            var player = go.components.OfType<Animation>().FirstOrDefault()?.clips ?? go.GetComponent<Animator>().clips;   // an Animator is made when missing
+            if (colon < 0) { Debug.LogError($"{Path.GetFileName(file)}: clip events '{spec}' on '{go.name}' need 'Clip: Method@seconds'"); return; }
+            foreach (var e in spec.Substring(colon + 1).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+                player.events.Add(new ClipEvent { clip = spec.Substring(0, colon).Trim(), method = e.Substring(0, e.LastIndexOf('@')),
+                    time = float.Parse(e.Substring(e.LastIndexOf('@') + 1), System.Globalization.CultureInfo.InvariantCulture) });
         }
 
         /// <summary>"Field=a b c; Other=x": a number, flag or text field's value; an object field: the object at that path in the
