@@ -303,12 +303,13 @@ INSERT INTO Tutorial_Script VALUES
  (9, 6, 'Sd', 1, 'mina', 'Mina', 'Your SD characters live in this album.', '-'),
  (10, 7, 'Quest', 1, 'mina', 'Mina', 'Finish missions to earn rewards.', '-');
 
--- Opening: lines by group (1, 2, ...), in uid order.
+-- Opening: lines by group (1, 2, ...), in uid order. Group 1 (the clip's OnPlay) is a cue without text; each OnBreak reads the next group.
 CREATE TABLE Opening_Script (uid INTEGER PRIMARY KEY, group_id INTEGER NOT NULL, name TEXT NOT NULL, text TEXT NOT NULL, voice TEXT NOT NULL, sound TEXT NOT NULL, bgm TEXT NOT NULL);
 INSERT INTO Opening_Script VALUES
- (1, 1, '-', 'Long ago, a library stood at the edge of town.', '-', '-', '-'),
- (2, 1, 'Mina', 'Its books were full of puzzles.', '-', '-', '-'),
- (3, 2, 'Mina', 'And now you are its keeper.', '-', '-', '-');
+ (1, 1, '-', '-', '-', '-', '-'),
+ (2, 2, '-', 'Long ago, a library stood at the edge of town.', '-', '-', '-'),
+ (3, 2, 'Mina', 'Its books were full of puzzles.', '-', '-', '-'),
+ (4, 3, 'Mina', 'And now you are its keeper.', '-', '-', '-');
 
 -- Staff roll: data_type 1 = image (asset in staff_roll.unity3d), else a line of text.
 CREATE TABLE staff_roll (uid INTEGER PRIMARY KEY, data_type INTEGER NOT NULL, value TEXT NOT NULL);
