@@ -23,7 +23,7 @@ wait <text>               run frames until the screen shows the text (at most 60
 waitlog <text>            run frames until a Debug.Log line with the text is printed (at most 600)
 click <name|path>         click a Button (its onClick listeners)
 call <name|path> <Method> [arg]   call a script method on the object, as an editor-wired button does
-                          (arg: an object name for a GameObject parameter, else text/number)
+                          (arg: an object name for a GameObject parameter, else text/number/enum name)
 type <name|path> <text>   type into an InputField      toggle <name|path> on|off      slider <name|path> <v>
 press X Y | drag X Y | release   mouse at screen pixels (the puzzle board)
 presscell C R | dragcell C R     the same at board cell (column C, row R)
@@ -89,7 +89,7 @@ quit
                 default: return Help;
             }
         }
-        catch (Exception e) when (e is InvalidOperationException or FormatException or IndexOutOfRangeException or MissingMethodException)
+        catch (Exception e) when (e is InvalidOperationException or FormatException or IndexOutOfRangeException or MissingMethodException or ArgumentException)
         {
             return "! " + e.Message;
         }
@@ -105,6 +105,7 @@ quit
             if (m == null) continue;
             var args = m.GetParameters().Select(p => p.ParameterType == typeof(GameObject)
                 ? Host.Find(methodAndArg[1]) ?? throw new InvalidOperationException($"No active object '{methodAndArg[1]}'")
+                : p.ParameterType.IsEnum ? Enum.Parse(p.ParameterType, methodAndArg[1])
                 : Convert.ChangeType(methodAndArg[1], p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
             try { m.Invoke(c, args); }
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException); } // as Unity logs a handler's exception
