@@ -270,7 +270,7 @@ public class LobbyJobsTests : IDisposable
         Find<DialogueTitle_UI>().OnClick_Next();
         var talk = Find<TalkPlayer>();
         var lines = new System.Collections.Generic.List<string>();
-        for (int i = 0; i < 10 && Host.Find("Canvas_DialogueTitle") == null; i++)
+        for (int i = 0; i < 10 && Host.Find("Canvas_Dialogue") != null; i++)
         {
             Host.RunFrames(60);
             lines.Add(TextOf("Canvas_Dialogue/talk/text"));
@@ -278,7 +278,7 @@ public class LobbyJobsTests : IDisposable
             Host.RunFrames(60);
         }
         Assert.Equal(new[] { "The library was quiet that morning.", "Oh! You must be the new keeper.", "Shall I show you around?", "Follow me, then!" }, lines);
-        Assert.NotNull(Host.Find("Canvas_DialogueTitle"));   // the end: the title card closes the story
+        Assert.Null(Host.Find("Canvas_DialogueTitle"));   // the end: the title card closes the story, back in the library
     }
 
     [Fact]
