@@ -21,10 +21,10 @@ INSERT INTO Text VALUES
  (42, 'Please try again.'), (43, 'Please update the game to continue.'),
  (44, 'Purchase complete.'), (45, 'Buy this item?'), (46, 'Not enough stars.'),
  (47, '{0} - {1}'), (67, 'This coupon is not valid.'), (68, 'Sent to your mailbox.'),
- (69, 'Buy stars in the shop?'), (83, 'Guest'), (84, 'Facebook'), (85, 'Google Play'),
- (86, 'Game Center'), (87, 'Linked account'), (88, 'Quit the game?'), (89, 'MAX'),
+ (69, 'Buy stars in the shop?'), (83, 'Phone'), (84, 'Email'), (85, 'Game Center'),
+ (86, 'Google Play'), (87, 'Guest'), (88, 'Quit the game?'), (89, 'MAX'),
  (90, '{0:D2}:{1:D2}'), (91, 'You signed in on another device.'), (93, 'Main character'),
- (94, 'Make main character'), (98, 'No character is selected.'), (101, 'Start'),
+ (94, 'Make main character'), (98, 'You have no illustrations yet.'), (101, 'Start'),
  (104, 'Not enough data.'), (114, 'Server error ({0}). Back to the title.'),
  (125, 'Please try again. ({0})'), (126, 'This stage cannot be played now.'),
  (128, 'Leave the stage and go back to the lobby?'), (129, 'Play this stage again?'),
@@ -35,8 +35,8 @@ INSERT INTO Text VALUES
  (158, 'The purchase failed.'), (159, '{0} was added to your inventory.'),
  (162, 'You cannot hold more hearts.'), (163, 'Use {0} key(s) to open this story?'),
  (164, 'Keys: {0}'), (166, '{0} was sent to your mailbox.'),
- (167, 'Line bomb: clears a whole line.'), (168, 'Area bomb: clears the blocks around it.'),
- (169, 'Rainbow: clears every block of one colour.'), (170, 'Rainbow is ready.'),
+ (167, 'Choose an item to use in this stage.'), (168, 'Line bomb: clears a whole line.'),
+ (169, 'Area bomb: clears the blocks around it.'), (170, 'Rainbow: clears every block of one colour.'),
  (172, 'Painted by {0}'), (177, 'No ad is available now.'), (178, 'Your hearts are full.'),
  (180, 'The ad could not be shown.'), (182, 'A new SD character joined!'),
  (185, 'Your nickname was changed.'), (189, 'Stage {0} / {1}'),
@@ -113,7 +113,8 @@ CREATE TABLE db_tip (uid INTEGER PRIMARY KEY, text TEXT NOT NULL);
 INSERT INTO db_tip VALUES (1, 'Loading the game data...'), (2, 'Almost there...');
 
 -- Characters. price_type 1 = real money (shop_uid), 2 = stars; reward_sub_chapter_id = the
--- character's story chapter (> 2000).
+-- character's story chapter (> 2000). Its buy button shows when chapter unlock_chapter_id + 1 is open,
+-- so unlock_story_id is the last story of unlock_chapter_id, with which that chapter opens.
 CREATE TABLE Character_List (
  uid INTEGER PRIMARY KEY, name TEXT NOT NULL, species TEXT NOT NULL,
  icon_name_select TEXT NOT NULL, icon_name_deselect TEXT NOT NULL,
@@ -126,9 +127,9 @@ INSERT INTO Character_List VALUES
  (1, 'Mina', 'Owl', 'char_1_on', 'char_1_off', 'sd_mina', 'sd_character.unity3d', 'mina', 'idle',
   'Mina greets you every day.', 'Mina keeps the library.', 0, 0, 0, 0, '-', 0, 0, 0, 1),
  (2, 'Toto', 'Fox', 'char_2_on', 'char_2_off', 'sd_toto', 'sd_character.unity3d', 'toto', 'idle',
-  'Toto has a lot to say.', 'Toto runs the shop.', 1, 2, 2, 50, '50', 0, 2001, 1, 1),
+  'Toto has a lot to say.', 'Toto runs the shop.', 1, 3, 2, 50, '50', 0, 2001, 1, 1),
  (3, 'Rue', 'Cat', 'char_3_on', 'char_3_off', 'sd_rue', 'sd_character.unity3d', 'rue', 'idle',
-  'Rue speaks softly.', 'Rue paints the pictures.', 2, 1, 1, 0, '$0.99', 13, 2002, 2, 1);
+  'Rue speaks softly.', 'Rue paints the pictures.', 1, 3, 1, 0, '$0.99', 13, 2002, 2, 1);
 
 -- Character voices and lines.
 CREATE TABLE Character_Scripts (

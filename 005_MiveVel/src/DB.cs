@@ -324,11 +324,6 @@ public static class DB
     #endregion
 
     #region Story
-    static string Story_Table(int chapter_id)
-    {
-        return chapter_id <= 1000 ? "Story_Main" : "Story_Sub";
-    }
-
     public static List<int> Get_ChapterIds(Story_Item_UI.Item_Type type)
     {
         var list = new List<int>();

@@ -5,6 +5,6 @@ public class ErrorCodeBook
 {
     public enum Note
     {
-        T000002_YourVersionIsOutOfdate_UpdateGame = 18,     // the same text as HttpManager_ErrorSupport's NOT_SUPPORT_THIS_VERSION
+        T000002_YourVersionIsOutOfdate_UpdateGame = 18,     // the same text as HttpManager_ErrorSupport's NOT_SUPPORT_SHARE_LOGIC_VERSION
     }
 }

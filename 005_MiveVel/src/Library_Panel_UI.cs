@@ -297,7 +297,7 @@ public class Library_Panel_UI : UI_Component_Base
 		GameObject obj = SmallFeature_Extensions.InstantiateFromResources(Const.Prefabs.SplendidNotice);
 		yield return null;
 
-		RewardItem item = new RewardItem(RewardTypes.MAIN_CHARACTER, uid, 1);
+		RewardItem item = new RewardItem(RewardTypes.SD_CHARACTER, uid, 1);
 		SplendidNotice_UI.SetContents sdcommand = new SplendidNotice_UI.SetContents(item, true, 0, () =>
 		{
 			ShowRewards();
