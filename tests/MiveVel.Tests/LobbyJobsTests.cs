@@ -339,7 +339,7 @@ public class LobbyJobsTests : IDisposable
     public void A_character_bought_with_stars_becomes_the_main_character_with_its_voices()
     {
         StartToLobby();
-        for (int story = 1; story <= 2; story++)   // the stories the character needs, opened as the library opens them
+        for (int story = 1; story <= 3; story++)   // the stories the character needs (chapter 2 opens), opened as the library opens them
             Assert.Equal(0, Ask<StoryOpenRequest, StoryOpenResponse>(new StoryOpenRequest { ChapterId = 1, StoryId = story, StoryType = StoryTypes.MAIN_STORY, Key = 4 - story, UseKey = 1 }).ResultNumber);
         var mand = ShowCharacter("2");
         Assert.Equal("Toto", mand.Label_MandName.text);
