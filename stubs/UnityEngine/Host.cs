@@ -171,7 +171,7 @@ namespace UnityEngine
         public static void PressKey(KeyCode key) { Input.keysDown.Add(key); RunFrames(1); }
 
         // ---- the screen ----
-        /// <summary>The active scene, then each active object (indented by depth) with its Text, InputField, Toggle, Slider and Button state.</summary>
+        /// <summary>The active scene, then each active object (indented by depth) with its Text, Image sprite, InputField, Toggle, Slider and Button state.</summary>
         public static string Screen()
         {
             var sb = new StringBuilder();
@@ -187,6 +187,7 @@ namespace UnityEngine
                 switch (c)
                 {
                     case Text t when t.enabled && t.text.Length > 0: notes.Add($"\"{t.text.Replace("\n", "\\n")}\""); break;
+                    case Image i when i.sprite != null && i.sprite.name != nameof(Image.sprite): notes.Add("sprite " + i.sprite.name); break;   // one the game chose, not the blank
                     case InputField f: notes.Add($"input \"{f.text}\""); break;
                     case Toggle t: notes.Add(t.isOn ? "[x]" : "[ ]"); break;
                     case Slider s: notes.Add($"slider {s.value:0.##}"); break;

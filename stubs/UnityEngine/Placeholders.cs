@@ -65,6 +65,8 @@ namespace UnityEngine
                 line = arrows[0].Trim();
                 int colon = line.IndexOf(':');
                 var path = (colon < 0 ? line : line.Substring(0, colon)).Trim().Trim('/');
+                bool inactive = path.EndsWith(" (inactive)");   // "<path> (inactive)": the object starts inactive, as unticked in the editor
+                if (inactive) path = path.Substring(0, path.Length - " (inactive)".Length).TrimEnd();
                 GameObject parent = null; string sofar = "";
                 foreach (var part in path.Split('/'))
                 {
@@ -77,6 +79,7 @@ namespace UnityEngine
                     }
                     parent = go;
                 }
+                if (inactive) parent.activeSelfField = false;
                 for (int i = 1; i < arrows.Length; i++) listeners.Add((parent, arrows[i].Trim()));
                 if (colon < 0) continue;
                 foreach (var s in line.Substring(colon + 1).Split(',').Select(x => x.Trim()).Where(x => x.Length > 0))
