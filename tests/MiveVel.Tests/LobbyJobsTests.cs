@@ -153,6 +153,9 @@ public class LobbyJobsTests : IDisposable
         Host.Click("Canvas_StartPopup/Button_Confirm");
         Assert.True(RunUntil(() => Host.Log.Contains("HandleAction_PuzzleStartComplete : result code : 0")), "the game starts");
         Host.RunFrames(60);
+        for (int i = 0; i < 10 && Host.Find("Canvas_Tutorial/TextPlayer") != null; i++) { Host.Click("Canvas_Tutorial/TextPlayer"); Host.RunFrames(60); }   // the first stage's tutorial
+        Swap(2, 2, 2, 1);   // its guided swap
+        Assert.True(RunUntil(() => BoardData.State == BoardState.IDLE && BoardData.Turn.Get_value() == 19), "the tutorial's swap is a move");
     }
 
     /// <summary>Leaves one colour-0 block to the mission and swaps down the board until a match of it ends the stage.</summary>
@@ -223,7 +226,7 @@ public class LobbyJobsTests : IDisposable
         Find<PuzzleBoard_UI>().Item_Select(UserInfo.Item_Kind.InGame_ShuffleBoard);
         Assert.True(RunUntil(() => UserInfo.PuzzleItem_Count(UserInfo.Item_Kind.InGame_ShuffleBoard) == 2), "the shuffle is spent on the server");
         Assert.True(RunUntil(() => BoardData.State == BoardState.IDLE), "the board is shuffled");
-        for (int i = 0; i < 19; i++) BoardData.MoveCountUp();
+        for (int i = 0; i < 18; i++) BoardData.MoveCountUp();
 
         SwapUntil(() => BoardData.State == BoardState.UI);   // the last move: a match, but the mission stays
         Assert.Equal(BoardState.UI, BoardData.State);   // more moves are offered
