@@ -29,7 +29,6 @@ public sealed class GameApi
     readonly HttpBasicSerializer responseSerializer;
     readonly PetitoPacketEncripterStore.EncriptRandomKeyGenerator saltGenerator = new(new Random());
     readonly Dictionary<string, Func<string, string>> pages = new(StringComparer.OrdinalIgnoreCase);
-    readonly HashSet<string> usedReceipts = new();
 
     public GameApi(ServerSettings settings)
     {
@@ -101,8 +100,6 @@ public sealed class GameApi
         UserPage<BuyShopStarRequest, BuyShopStarResponse>(BuyShopStar);
         UserPage<BuyShopRealMoneyRequest, BuyShopRealMoneyResponse>(BuyShopRealMoney);
     }
-
-    public IEnumerable<string> PageNames => pages.Keys;
 
     /// <summary>The users (tests read and set a record under Store.Gate).</summary>
     public UserStore Store => store;
@@ -187,11 +184,10 @@ public sealed class GameApi
         return new NickNameCheckResponse();
     }
 
+    /// <summary>No sign-in service can be asked here to check the token: the login is refused.</summary>
     LoginAccountWithLinkBenderResponse LoginAccountWithLinkBender(LoginAccountWithLinkBenderRequest q, DateTime now)
     {
-        UserRecord u = string.IsNullOrEmpty(q.BenderId) ? null : store.FindByLink(q.BenderId);
-        if (u == null) return new LoginAccountWithLinkBenderResponse { ResultNumber = (int)LoginAccountWithLinkBenderResponse.Results.NOT_EXIST_ACCOUNT_LINK };
-        return new LoginAccountWithLinkBenderResponse { UserKey = u.UserKey, UUID = u.Uuid, ServiceSerial = u.ServiceSerial };
+        return new LoginAccountWithLinkBenderResponse { ResultNumber = (int)LoginAccountWithLinkBenderResponse.Results.ACCOUNT_CERTIFY_FAILED };
     }
 
     ServerTimeResponse ServerTime(ServerTimeRequest q, DateTime now)
@@ -199,14 +195,10 @@ public sealed class GameApi
         return new ServerTimeResponse { ServerUtcDatetime = now, TimezoneAdjustInMins = TimeZoneInfo.Local.GetUtcOffset(now) };
     }
 
+    /// <summary>No sign-in service can be asked here to check the token: the link is refused.</summary>
     LinkBenderRegistResponse LinkBenderRegist(LinkBenderRegistRequest q, UserRecord u, DateTime now)
     {
-        if (q.BenderType == AcccountLinkBenderType.NONE || string.IsNullOrEmpty(q.BenderId))
-            return new LinkBenderRegistResponse { ResultNumber = (int)LinkBenderRegistResponse.Results.INVALID_INPUT_PARAMMETER };
-        UserRecord owner = store.FindByLink(q.BenderType, q.BenderId);
-        if (owner != null && owner != u) return new LinkBenderRegistResponse { ResultNumber = (int)LinkBenderRegistResponse.Results.DUPLICATED_ACCOUNT_LINK };
-        u.Links[q.BenderType] = q.BenderId;
-        return new LinkBenderRegistResponse();
+        return new LinkBenderRegistResponse { ResultNumber = (int)ErrorNumbers.ACCOUNT_CERTIFY_FAILED };
     }
 
     LinkBenderUnRegistResponse LinkBenderUnRegist(LinkBenderUnRegistRequest q, UserRecord u, DateTime now)
@@ -300,10 +292,11 @@ public sealed class GameApi
         };
         if (q.UnityReward == null || q.UnityReward.Count <= 0) return Reply(UserUnityRewardItemUpdateResponse.Results.INVALID_INPUT_PARAMMETER);
         UnityRewardTypes type = q.UnityReward.UnityRewardType;
-        if (!u.AdLimits.TryGetValue(type, out int left) || left <= 0) return Reply(UserUnityRewardItemUpdateResponse.Results.INVALID_AD_REWARD);
+        if (!u.AdLimits.TryGetValue(type, out int watched) || !settings.AdRewardMax.TryGetValue(type, out int max) || watched >= max)
+            return Reply(UserUnityRewardItemUpdateResponse.Results.INVALID_AD_REWARD);
         if (type == UnityRewardTypes.HEART && u.NextHeartAdTime > now) return Reply(UserUnityRewardItemUpdateResponse.Results.INVALID_HEART_ACUIRE_TIME);
 
-        u.AdLimits[type] = left - 1;
+        u.AdLimits[type] = watched + 1;
         switch (type)
         {
             case UnityRewardTypes.HEART:
@@ -323,7 +316,7 @@ public sealed class GameApi
         if (u.NextDailyRewardTime > now)
             return new UserDailyRewardResponse { ResultNumber = (int)UserDailyRewardResponse.Results.DAILY_REWARD_TIME_INVALID, NextRewardTime = Remaining(u.NextDailyRewardTime, now) };
         RewardItem reward = settings.DailyReward.ToRewardItem();
-        u.SendMail(reward, "", "", now.AddDays(30));
+        u.SendMail(reward, settings.DailyReward.SenderName, settings.DailyReward.Message, now.AddDays(settings.DailyReward.ExpireDays));
         u.NextDailyRewardTime = now.AddHours(settings.DailyRewardHours);
         return new UserDailyRewardResponse { RewardItem = reward, NextRewardTime = Remaining(u.NextDailyRewardTime, now) };
     }
@@ -410,7 +403,8 @@ public sealed class GameApi
     }
 
     /// <summary>A first clear of the next stage moves the last cleared stage on and pays the clear
-    /// bonus and the stage reward; any clear gives the heart back; a failure counts a game over.</summary>
+    /// bonus, a key and the stage reward, and starts the time-limited sale that the client offers
+    /// for its next stage; any clear gives the heart back; a failure counts a game over.</summary>
     GameEndResponse GameEnd(GameEndRequest q, UserRecord u, DateTime now)
     {
         GameEndResponse Reply(GameEndResponse.Results r) => new GameEndResponse
@@ -432,6 +426,13 @@ public sealed class GameApi
                 u.LastStage = q.Stage;
                 rewardStar = Math.Max(0, q.ClearBonusStar);
                 u.Star += rewardStar;
+                u.Key++;
+                var sale = settings.TimeLimitShops.FirstOrDefault(s => s.Stage == u.LastStage + 1);
+                if (sale != null)
+                {
+                    u.TimeLimitShopUid = sale.ShopUid;
+                    u.TimeLimitShopUntil = now + sale.Interval;
+                }
                 if (q.RewardItem.RewardType != RewardTypes.NONE && u.Grant(q.RewardItem, now)) reward = q.RewardItem;
             }
         }
@@ -584,23 +585,9 @@ public sealed class GameApi
         return new BuyShopStarResponse { Star = u.Star, RewardItemList = given, IsDirectAcquire = true, LastIndex = (int)u.MailLastIndex, Count = u.Mail.Count };
     }
 
-    /// <summary>No store can be asked here, so the purchase check that stays is the receipt's
-    /// own: a purchase without a receipt is refused, and a receipt is taken only once.</summary>
+    /// <summary>No store can be asked here to verify the receipt: the purchase is refused.</summary>
     BuyShopRealMoneyResponse BuyShopRealMoney(BuyShopRealMoneyRequest q, UserRecord u, DateTime now)
     {
-        ShopRealMoney shop = q.ShopRealMoney;
-        BuyShopRealMoneyResponse Fail(BuyShopRealMoneyResponse.Results r) => new BuyShopRealMoneyResponse { ResultNumber = (int)r, LastIndex = (int)u.MailLastIndex, Count = u.Mail.Count };
-        if (shop.ShopPriceType != ShopPriceTypes.REAL_MONEY) return Fail(BuyShopRealMoneyResponse.Results.INVALID_INPUT_PARAMMETER);
-        if (string.IsNullOrEmpty(shop.ReceiptToken)) return Fail(BuyShopRealMoneyResponse.Results.RECEIPT_INVALID);
-        if (usedReceipts.Contains(shop.ReceiptToken)) return Fail(BuyShopRealMoneyResponse.Results.RECEIPT_DUPLICATE);
-        if (shop.ShopProductType == ShopProductTypes.RECORD_PRODUCT && UserRecord.IsBitSet(u.ShopRecords, "SHOP_REOCRD", shop.Uid))
-            return Fail(BuyShopRealMoneyResponse.Results.SHOP_ALREAY_BUY_PRODUCT);
-        if (shop.ShopProductType == ShopProductTypes.RECORD_PRODUCT && !UserRecord.SetBit(u.ShopRecords, "SHOP_REOCRD", shop.Uid))
-            return Fail(BuyShopRealMoneyResponse.Results.INVALID_INPUT_PARAMMETER);
-
-        usedReceipts.Add(shop.ReceiptToken);
-        var given = shop.AcquireRewardList.Where(r => u.Grant(r, now)).ToList();
-        if (shop.Uid == u.TimeLimitShopUid && u.TimeLimitShopUntil > now) u.TimeLimitShopUntil = now;
-        return new BuyShopRealMoneyResponse { RewardItemList = given, IsDirectAcquire = true, LastIndex = (int)u.MailLastIndex, Count = u.Mail.Count };
+        return new BuyShopRealMoneyResponse { ResultNumber = (int)BuyShopRealMoneyResponse.Results.RECEIPT_INVALID, LastIndex = (int)u.MailLastIndex, Count = u.Mail.Count };
     }
 }

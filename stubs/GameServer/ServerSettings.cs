@@ -34,8 +34,13 @@ public sealed class ServerSettings
     public int BitChunks { get; set; } = 20;
     public int MailPageSize { get; set; } = 20;
 
+    /// <summary>Ads a user may watch of each kind, as the game data's unity_ad_reward_*_max.</summary>
+    public Dictionary<Petito_Enum.UnityRewardTypes, int> AdRewardMax { get; set; } = new();
+    /// <summary>The time-limited sales that the client offers after a first clear, as the game data's Shop_TimeLimit.</summary>
+    public List<TimeLimitShopSetting> TimeLimitShops { get; set; } = new();
+
     public NewUserSettings NewUser { get; set; } = new NewUserSettings();
-    public RewardSetting DailyReward { get; set; } = new RewardSetting { RewardType = Petito_Enum.RewardTypes.HEART, ItemCount = 1 };
+    public MailSetting DailyReward { get; set; } = new MailSetting { RewardType = Petito_Enum.RewardTypes.HEART, ItemCount = 1 };
 
     [JsonIgnore] public string Folder { get; private set; } = "";
     [JsonIgnore] public string WwwRoot => Path.GetFullPath(Path.Combine(Folder, WwwFolder));
@@ -71,6 +76,14 @@ public sealed class ServerSettings
         public string SenderName { get; set; } = "";
         public string Message { get; set; } = "";
         public int ExpireDays { get; set; } = 30;
+    }
+
+    public sealed class TimeLimitShopSetting
+    {
+        /// <summary>The stage that the client looks the sale up by: the one after the cleared stage.</summary>
+        public int Stage { get; set; }
+        public int ShopUid { get; set; }
+        public TimeSpan Interval { get; set; }
     }
 
     static readonly JsonSerializerOptions JsonOptions = new()

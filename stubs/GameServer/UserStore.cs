@@ -51,6 +51,7 @@ public sealed class UserRecord
     public readonly List<MailRecord> Mail = new();
     public long MailLastIndex;
 
+    /// <summary>Ads watched of each kind (the client's UnityRewardLimitList counts up to the game data's maximum).</summary>
     public readonly Dictionary<UnityRewardTypes, int> AdLimits = new();
     public DateTime NextHeartAdTime = DateTime.MinValue;
     public DateTime NextDailyRewardTime = DateTime.MinValue;
@@ -206,11 +207,6 @@ public sealed class UserStore
     public UserRecord FindByLink(AcccountLinkBenderType type, string benderId)
     {
         return users.Values.FirstOrDefault(u => u.Links.TryGetValue(type, out string id) && id == benderId);
-    }
-
-    public UserRecord FindByLink(string benderId)
-    {
-        return users.Values.FirstOrDefault(u => u.Links.ContainsValue(benderId));
     }
 
     public bool NickNameTaken(string nickName)

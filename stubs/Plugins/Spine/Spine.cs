@@ -1,8 +1,6 @@
 // Stand-in for the Spine runtime (Spine, Spine.Unity): state only. A SkeletonGraphic keeps its
-// data asset and an AnimationState that records the animation set on each track; nothing is
-// loaded, animated or drawn.
-using System.Collections.Generic;
-
+// data asset and an AnimationState that hands back a track entry for the animation set; nothing
+// is loaded, animated or drawn.
 namespace Spine
 {
     public class SkeletonData
@@ -35,19 +33,9 @@ namespace Spine
 
     public class AnimationState
     {
-        readonly Dictionary<int, TrackEntry> tracks = new Dictionary<int, TrackEntry>();
-
         public TrackEntry SetAnimation(int trackIndex, string animationName, bool loop)
         {
-            var entry = new TrackEntry(trackIndex, new Animation(animationName), loop);
-            tracks[trackIndex] = entry;
-            return entry;
-        }
-
-        public TrackEntry GetCurrent(int trackIndex)
-        {
-            TrackEntry entry;
-            return tracks.TryGetValue(trackIndex, out entry) ? entry : null;
+            return new TrackEntry(trackIndex, new Animation(animationName), loop);
         }
     }
 }

@@ -1,10 +1,7 @@
 // Stand-in for Unity IAP (UnityEngine.Purchasing). There is no store: Initialize succeeds at once
 // and hands the listener a controller; a purchase answers unpaid (OnPurchaseFailed with
-// PaymentDeclined). Only test code may set UnityPurchasing.TestOnlyPurchasesPaid, which makes a
-// purchase answer paid through ProcessPurchase with a Google Play-shaped receipt.
-using System;
+// PaymentDeclined).
 using System.Collections.Generic;
-using System.Text.Json;
 
 namespace UnityEngine.Purchasing
 {
@@ -110,16 +107,11 @@ namespace UnityEngine.Purchasing
 
         public ProductDefinition definition { get; private set; }
         public ProductMetadata metadata { get; private set; }
-        public string receipt { get; internal set; }
+        public string receipt { get; private set; }
     }
 
     public class PurchaseEventArgs
     {
-        internal PurchaseEventArgs(Product purchasedProduct)
-        {
-            this.purchasedProduct = purchasedProduct;
-        }
-
         public Product purchasedProduct { get; private set; }
     }
 
@@ -143,12 +135,6 @@ namespace UnityEngine.Purchasing
 
     public static class UnityPurchasing
     {
-        /// <summary>
-        /// Test code only: when true, a purchase answers paid (ProcessPurchase with a receipt)
-        /// instead of unpaid (OnPurchaseFailed). The game itself never sets it.
-        /// </summary>
-        public static bool TestOnlyPurchasesPaid;
-
         public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
         {
             listener.OnInitialized(new StoreController(listener, builder.products), new ExtensionProvider());
@@ -177,48 +163,11 @@ namespace UnityEngine.Purchasing
                     listener.OnPurchaseFailed(new Product(new ProductDefinition(productId, ProductType.Consumable)), PurchaseFailureReason.ProductUnavailable);
                     return;
                 }
-                var product = new Product(definition);
-                if (!TestOnlyPurchasesPaid)
-                {
-                    listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined);
-                    return;
-                }
-                product.receipt = Receipt(definition.id);
-                listener.ProcessPurchase(new PurchaseEventArgs(product));
+                listener.OnPurchaseFailed(new Product(definition), PurchaseFailureReason.PaymentDeclined);
             }
 
             public void ConfirmPendingPurchase(Product product)
             {
-            }
-
-            static string Receipt(string productId)
-            {
-                string orderId = "TEST." + Guid.NewGuid().ToString("N");
-                string json = JsonSerializer.Serialize(new Dictionary<string, object>
-                {
-                    { "orderId", orderId },
-                    { "productId", productId },
-                    { "purchaseState", 0 },
-                    { "purchaseToken", "test-token-" + Guid.NewGuid().ToString("N") }
-                });
-                string skuDetails = JsonSerializer.Serialize(new Dictionary<string, object>
-                {
-                    { "productId", productId },
-                    { "type", "inapp" },
-                    { "price_currency_code", "USD" }
-                });
-                string payload = JsonSerializer.Serialize(new Dictionary<string, string>
-                {
-                    { "json", json },
-                    { "signature", string.Empty },
-                    { "skuDetails", skuDetails }
-                });
-                return JsonSerializer.Serialize(new Dictionary<string, string>
-                {
-                    { "Store", "GooglePlay" },
-                    { "TransactionID", orderId },
-                    { "Payload", payload }
-                });
             }
         }
     }
