@@ -220,25 +220,29 @@ public class MenuJobsTests : IDisposable
 
     // ---------------------------------------------------------------- rewarded ads
     [Fact]
-    public void Without_an_ad_the_heart_and_booster_offers_take_the_no_ad_path()
+    public void The_heart_and_booster_ad_offers_fail_without_an_ad_and_count_nothing()
     {
         FirstStartToLobby();
-        // booster: the ready-stage offer of an ad item stays hidden
+        // booster: the ready-stage offer of an ad item; the ad fails and nothing is counted
         Find<LobbyManager_UI>().OnClick_Puzzle();
         Until(() => Find<Puzzle_ReadyStage>() != null, "ready stage");
         Host.RunFrames(20);
-        Assert.False(Shows("Watch an ad"), "no ad offer for a booster");
+        Assert.True(Shows("Watch an ad: get 0 item(s)"), "the ad offer for a booster, none watched");
+        Host.Click("Btn_AD");
+        OkMessage("The ad could not be shown.");
+        Assert.Equal(0, Record().AdLimits[UnityRewardTypes.CONSUMABLE_ITEM]);
         Find<Puzzle_ReadyStage>().OnClick_Close();
         Host.RunFrames(20);
 
-        // heart: with no heart and no ad, the heart shop opens instead of the ad offer
+        // heart: with no heart, the ad offer; the ad fails and no heart is given
         Change(u => u.Heart = 0);
         BackToTitleAndIn();
         Find<LobbyManager_UI>().OnClick_Puzzle();
-        Until(() => Find<Shop_UI>() != null, "heart shop instead of an ad");
-        Assert.Null(Find<NoHeart_UI>());
-        Assert.Equal(Const.ShopType.Heart, Shop_UI.Current_Shop);
-        Assert.Equal(5, Record().AdLimits[UnityRewardTypes.HEART]);
+        Until(() => Find<NoHeart_UI>() != null, "the ad offer for a heart");
+        Host.Click("Btn_Ad");
+        Host.RunFrames(20);
+        Assert.Equal(0, UserInfo.Consumer_Heart);
+        Assert.Equal(0, Record().AdLimits[UnityRewardTypes.HEART]);
     }
 
     // ---------------------------------------------------------------- settings

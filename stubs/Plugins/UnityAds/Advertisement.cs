@@ -1,4 +1,4 @@
-// Stand-in for Unity Ads (UnityEngine.Advertisements). There is no ad service: no ad is ever
+// Stand-in for Unity Ads (UnityEngine.Advertisements). There is no ad to show: once initialised it reports
 // ready, and Show answers ShowResult.Failed through the options' callback.
 using System;
 
@@ -18,18 +18,21 @@ namespace UnityEngine.Advertisements
 
     public static class Advertisement
     {
+        static bool initialized;
+
         public static void Initialize(string gameId)
         {
+            initialized = true;
         }
 
         public static bool IsReady()
         {
-            return false;
+            return initialized;
         }
 
         public static bool IsReady(string placementId)
         {
-            return false;
+            return initialized;
         }
 
         public static void Show(string placementId, ShowOptions showOptions)
