@@ -74,11 +74,11 @@ static class Game
     /// <summary>The Player's start on a persistent-data folder (a fresh one is a new user).</summary>
     internal static void Start(string persistent) => Player.Start(persistent, assets);
 
-    /// <summary>A Player command; fails on a refused one (the session's first Btn_Next is refused: not every term is agreed yet).</summary>
+    /// <summary>A Player command; fails on a refused one.</summary>
     internal static string Do(string line)
     {
         var answer = Player.Do(line);
-        Assert.False(answer.StartsWith("!") && line != "click Btn_Next", line + " -> " + answer + "\n" + Host.Screen() + string.Join("\n", Host.Log.TakeLast(30)));
+        Assert.False(answer.StartsWith("!"), line + " -> " + answer + "\n" + Host.Screen() + string.Join("\n", Host.Log.TakeLast(30)));
         return answer;
     }
 

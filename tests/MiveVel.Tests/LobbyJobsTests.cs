@@ -270,7 +270,8 @@ public class LobbyJobsTests : IDisposable
         Assert.Equal(1, books.Single(b => b.StoryType == StoryTypes.MAIN_STORY).OpenStoryId);
         Assert.Equal("A New Keeper", TextOf("Canvas_DialogueTitle/subtitle"));
 
-        Find<DialogueTitle_UI>().OnClick_Next();
+        Assert.True(RunUntil(() => Host.Find("Canvas_DialogueTitle/Button_Next").GetComponent<Button>().interactable), "Next comes with the title card's clip");
+        Game.Do("click Canvas_DialogueTitle/Button_Next");
         var talk = Find<TalkPlayer>();
         var lines = new System.Collections.Generic.List<string>();
         for (int i = 0; i < 10 && Host.Find("Canvas_Dialogue") != null; i++)

@@ -8,6 +8,7 @@ using System.IO;
 using System.Linq;
 using GameServerStandIn;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 using static Petito_Share.Petito_Enum;
 using Object = UnityEngine.Object;
@@ -124,8 +125,9 @@ public class MenuJobsTests : IDisposable
         Until(() => Shows("Heart") && Record().Mail.Count == 4, "today's reward in the mailbox");
         Assert.Equal(RewardTypes.HEART, Record().Mail.Last().Reward.RewardType);
         Assert.True(Host.Find("Image_iconNewMail") != null);
-        Find<DailyReward_UI>().OnClick_Skip();
-        Host.RunFrames(20);
+        Until(() => Host.Find("Canvas_DailyReward/Button_Skip").GetComponent<Button>().interactable, "skip comes at the clip's end");
+        Game.Do("click Canvas_DailyReward/Button_Skip");
+        Until(() => Host.Find("Canvas_DailyReward") == null, "the popup closes");
 
         // the same day the next offer is a day away when the game loads the user again, and a second take is refused
         BackToTitleAndIn();
@@ -345,7 +347,19 @@ public class MenuJobsTests : IDisposable
     [Fact]
     public void Notice_once_tutorial_on_first_entry_opening_before_the_first_lobby()
     {
-        FirstStartToLobby();    // the opening came before this first lobby (the session skips it)
+        Game.NewUser(persistent, nick, "click Button_Skip");   // the opening before the first lobby, read with Next
+        var seen = new System.Collections.Generic.List<string>();
+        for (int i = 0; i < 20 && Host.Find("Canvas_Opening") != null; i++)
+        {
+            Host.RunFrames(30);
+            if (Host.Find("Canvas_Opening") == null) break;
+            seen.Add(Host.Find("Canvas_Opening/TalkText")?.GetComponent<Text>().text);
+            Game.Do("click Canvas_Opening/Button_Next");
+            seen.Add(Host.Find("Canvas_Opening/TalkText")?.GetComponent<Text>().text);
+        }
+        var opening = new[] { "Long ago, a library stood at the edge of town.", "Its books were full of puzzles.", "And now you are its keeper." };
+        Assert.Equal(opening, seen.Where(opening.Contains).Distinct());
+        Until(() => Host.ActiveScene == "Scene_Lobby", "the opening ends in the lobby");
         Until(() => Host.Find("Canvas_Notice/Button_Next") != null, "notice on entering the lobby");
         Host.SetToggle("Toggle_DontShowAgain", true);
         Host.Click("Canvas_Notice/Button_Next");
