@@ -14,6 +14,8 @@ public class PuzzleSprite : MonoBehaviour
         AssetBundle_Manager.instance.LoadAssetBundle_OfName((bool IsSuccess) =>
         {
             sprites.Clear();
+            if (BlockBoard.Instance != null)   // bricks drawn before the bundle was loaded
+                foreach (var b in BlockBoard.Instance.GetComponentsInChildren<Brick>()) if (b.Data != null) b.RefreshSprite();
         }, true, Const.AssetBundles.Puzzle_Texture.GetDescription());
     }
 

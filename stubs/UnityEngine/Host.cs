@@ -189,6 +189,7 @@ namespace UnityEngine
                 {
                     case Text t when t.enabled && t.text.Length > 0: notes.Add($"\"{t.text.Replace("\n", "\\n")}\""); break;
                     case Image i when i.sprite != null && i.sprite.name != nameof(Image.sprite): notes.Add("sprite " + i.sprite.name); break;   // one the game chose, not the blank
+                    case SpriteRenderer r when r.enabled && r.sprite != null && r.sprite.name != nameof(SpriteRenderer.sprite): notes.Add("sprite " + r.sprite.name); break;   // the board's blocks
                     case InputField f: notes.Add($"input \"{f.text}\""); break;
                     case Toggle t: notes.Add(t.isOn ? "[x]" : "[ ]"); break;
                     case Slider s: notes.Add($"slider {s.value:0.##}"); break;
