@@ -165,9 +165,11 @@ public class LobbyJobsTests : IDisposable
         SwapUntil(ended);
     }
 
-    /// <summary>Swaps each block with the one below, top to bottom, until the condition holds (a swap that matches nothing rolls back).</summary>
+    /// <summary>Swaps each block with the one below, top to bottom, until the condition holds (a swap that matches nothing rolls back);
+    /// up to three rounds, as the refills are random.</summary>
     static void SwapUntil(Func<bool> ended)
     {
+        for (int round = 0; round < 3 && !ended(); round++)
         for (int y = 0; y < 6 && !ended(); y++)
             for (int x = 0; x < 7 && !ended(); x++)
             {
