@@ -91,3 +91,25 @@ static class Game
             Do(line);
     }
 }
+
+/// <summary>A game test: the stand-in server, a fresh persistent-data folder and a nickname not taken yet; the game is
+/// closed and the folder removed after the test.</summary>
+public abstract class GameTest : IDisposable
+{
+    protected readonly string persistent;
+    protected readonly string nick;
+
+    protected GameTest(string name)
+    {
+        persistent = Path.Combine(Path.GetTempPath(), name + "-" + Guid.NewGuid().ToString("N"));
+        nick = char.ToUpperInvariant(name[0]) + Guid.NewGuid().ToString("N").Substring(0, 8);
+        Game.StartServer();
+        Game.Reset();
+    }
+
+    public void Dispose()
+    {
+        Game.Reset();
+        try { Directory.Delete(persistent, true); } catch (IOException) { }
+    }
+}

@@ -14,22 +14,9 @@ using Xunit;
 using static Petito_Share.Petito_Enum;
 
 [Collection("Engine")]
-public class LobbyJobsTests : IDisposable
+public class LobbyJobsTests : GameTest
 {
-    readonly string persistent = Path.Combine(Path.GetTempPath(), "lobby-jobs-" + Guid.NewGuid().ToString("N"));
-    readonly string nick = "L" + Guid.NewGuid().ToString("N").Substring(0, 8);
-
-    public LobbyJobsTests()
-    {
-        Game.StartServer();
-        Game.Reset();
-    }
-
-    public void Dispose()
-    {
-        Game.Reset();
-        try { Directory.Delete(persistent, true); } catch (IOException) { }
-    }
+    public LobbyJobsTests() : base("lobby-jobs") { }
 
     static T Find<T>() where T : Component => UnityEngine.Object.FindObjectOfType<T>();
     static GameObject Named(string name) => new GameObject(name);

@@ -14,22 +14,9 @@ using static Petito_Share.Petito_Enum;
 using Object = UnityEngine.Object;
 
 [Collection("Engine")]
-public class MenuJobsTests : IDisposable
+public class MenuJobsTests : GameTest
 {
-    readonly string persistent = Path.Combine(Path.GetTempPath(), "menu-jobs-" + Guid.NewGuid().ToString("N"));
-    readonly string nick = "M" + Guid.NewGuid().ToString("N").Substring(0, 8);
-
-    public MenuJobsTests()
-    {
-        Game.StartServer();
-        Game.Reset();
-    }
-
-    public void Dispose()
-    {
-        Game.Reset();
-        try { Directory.Delete(persistent, true); } catch (IOException) { }
-    }
+    public MenuJobsTests() : base("menu-jobs") { }
 
     static void Until(Func<bool> condition, string what, int frames = 900)
     {

@@ -9,22 +9,9 @@ using UnityEngine.UI;
 using Xunit;
 
 [Collection("Engine")]
-public class StartTests : IDisposable
+public class StartTests : GameTest
 {
-    readonly string persistent = Path.Combine(Path.GetTempPath(), "start-" + Guid.NewGuid().ToString("N"));
-    readonly string nick = "S" + Guid.NewGuid().ToString("N").Substring(0, 8);
-
-    public StartTests()
-    {
-        Game.StartServer();
-        Game.Reset();
-    }
-
-    public void Dispose()
-    {
-        Game.Reset();
-        try { Directory.Delete(persistent, true); } catch (IOException) { }
-    }
+    public StartTests() : base("start") { }
 
     void NewUserUntil(string stop) => Game.NewUser(persistent, nick, stop);
     static string Do(string line) => Game.Do(line);
