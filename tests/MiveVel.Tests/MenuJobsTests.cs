@@ -167,6 +167,7 @@ public class MenuJobsTests : GameTest
         FirstStartToLobby();
         Host.Click("Button_Shop");
         Until(() => Host.Find("Parent_star/11") != null, "star shop");
+        Assert.Null(Host.Find("Message_Button_Yes"));   // the ask box is closed till an item is chosen
 
         // real money: the store answers unpaid, the code's failure path runs and nothing is given
         Host.Click("Parent_star/11/item_Button");
