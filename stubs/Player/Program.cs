@@ -89,7 +89,7 @@ quit
                 default: return Help;
             }
         }
-        catch (Exception e) when (e is InvalidOperationException or FormatException or IndexOutOfRangeException or MissingMethodException or ArgumentException)
+        catch (Exception e) when (e is InvalidOperationException or FormatException or IndexOutOfRangeException or MissingMethodException or ArgumentException or InvalidCastException)
         {
             return "! " + e.Message;
         }

@@ -181,7 +181,11 @@ namespace UnityEngine
             }
         }
 
-        static void Finish(Coroutine co) { co.done = true; coroutines.Remove(co); }
+        static void Finish(Coroutine co)
+        {
+            co.done = true; coroutines.Remove(co);
+            foreach (var w in coroutines.Where(w => w.waitCoroutine == co).ToArray()) Step(w);   // as in Unity, one waiting on it resumes now
+        }
 
         static bool Ready(Coroutine co)
         {

@@ -338,7 +338,8 @@ public class MenuJobsTests : GameTest
         var seen = new System.Collections.Generic.List<string>();
         for (int i = 0; i < 20 && Host.Find("Canvas_Opening") != null; i++)
         {
-            Host.RunFrames(30);
+            if (i == 0) Until(() => Host.Log.Contains("show end"), "the first line written");   // Next in the frame in which a line ends
+            else Host.RunFrames(30);
             if (Host.Find("Canvas_Opening") == null) break;
             seen.Add(Host.Find("Canvas_Opening/TalkText")?.GetComponent<Text>().text);
             Game.Do("click Canvas_Opening/Button_Next");
