@@ -93,7 +93,7 @@ public class LobbyJobsTests : GameTest
         Assert.Equal("3", TextOf("UserState/Label_Key"));
         Assert.Equal("100", TextOf("UserState/Label_Cash"));
         Assert.Equal("MAX", TextOf("UserState/Label_HeartTimer"));
-        Assert.InRange((DataBox.Server_Time - DateTime.UtcNow).Duration().TotalMinutes, 0, 1);
+        Assert.True(RunUntil(() => (DataBox.Server_Time - DateTime.UtcNow).Duration().TotalMinutes < 1), "the server time");   // an HTTP answer, in real time
 
         Find<Lobby_RepCharacter>().OnClick_RepCharacter();
         Host.RunFrames(2);
