@@ -51,7 +51,7 @@ INSERT INTO Text VALUES
  (227, 'No account information.'), (228, 'Your account was deleted.'),
  (229, 'Your account is linked.'), (230, 'Your account is unlinked.'),
  (231, 'Skip the opening?'), (235, 'Unlimited hearts are active.'),
- (236, 'Watch an ad: get {0} item(s)'), (237, 'You got {0}!'),
+ (236, 'Watch an ad for an item ({0}/5)'), (237, 'You got {0}!'),
  (238, 'Line bomb'), (239, 'Area bomb'), (240, 'Rainbow'), (245, 'Clear the missions'),
  (246, 'Buy this character to open it.'), (251, '{0} day(s)'), (252, '{0} hour(s)'),
  (253, '{0} minute(s)'), (254, 'Expires in {0}'),
@@ -65,7 +65,7 @@ INSERT INTO Text VALUES
  (283, 'The offer wall is not available.'), (284, 'Permission was denied.'),
  (285, 'Please allow the permission in the settings.'), (287, 'You have a saved game.'),
  (288, 'Continue the saved game?'), (290, 'Agree to link your account?'),
- (291, 'Your account was restored. Back to the title.'), (293, 'Clear stage {0} first.');
+ (291, 'Your account was restored. Back to the title.'), (293, 'Play stage {0}?');
 
 -- Settings by id (DB.Get_DBSetting).
 CREATE TABLE Setting (id TEXT PRIMARY KEY, value TEXT NOT NULL);
@@ -87,7 +87,7 @@ INSERT INTO Setting VALUES
  ('puzzle_add_chance_star_max', '30'), ('change_nickname_cost', '10'),
  ('google_signin_client_id', 'none'), ('mission_denine_limit_count', '3'),
  ('nickname_limit_length', '12'), ('unity_ad_reward_heart_max', '3'),
- ('unity_ad_reward_consumable_item_max', '3'), ('unity_ad_reward_last_boom_max', '3'),
+ ('unity_ad_reward_consumable_item_max', '5'), ('unity_ad_reward_last_boom_max', '5'),
  ('coupon_enable', 'y'), ('tapjoy_offerwall', 'offerwall'),
  ('url_coupon', 'http://127.0.0.1:18080/res/coupon.html'),
  ('moregame_aos', 'http://127.0.0.1:18080/res/moregame.html'),

@@ -123,8 +123,9 @@ public class Custom_MessageBox : MonoBehaviour
                 Debug.Log("TYPE_CONFIRM_IS_CALLBACK");
                 if (del_Result != null)
                 {
-                    del_Result();
+                    Action result = del_Result;
                     del_Result = null;
+                    result();
                 }
                 break;
             case MESSAGE_TYPE.TYPE_YESorNO:

@@ -21,7 +21,7 @@ public class PuzzleSprite : MonoBehaviour
 
     public Sprite GetBlockSprite(BlockColor color)
     {
-        return GetSprite(Common.ImageBlock_Normal[(int)color]);
+        return color == BlockColor.NONE ? null : GetSprite(Common.ImageBlock_Normal[(int)color]);
     }
 
     public Sprite GetBlockSprite(BrickData data)
@@ -97,6 +97,7 @@ public class PuzzleSprite : MonoBehaviour
     private Sprite GetSprite(string name)
     {
         Sprite sprite;
+        if (!AssetBundle_Manager.instance.IsExistAssetBundle(Const.AssetBundles.Puzzle_Texture)) return null;   // the load's callback redraws the bricks
         if (!sprites.TryGetValue(name, out sprite))
         {
             sprite = AssetBundle_Manager.instance.LoadAsset_Sprite(Const.AssetBundles.Puzzle_Texture, name);

@@ -216,7 +216,7 @@ public class MenuJobsTests : GameTest
         Find<LobbyManager_UI>().OnClick_Puzzle();
         Until(() => Find<Puzzle_ReadyStage>() != null, "ready stage");
         Host.RunFrames(20);
-        Assert.True(Shows("Watch an ad: get 0 item(s)"), "the ad offer for a booster, none watched");
+        Assert.True(Shows("Watch an ad for an item (0/5)"), "the ad offer for a booster, none watched");
         Host.Click("Btn_AD");
         OkMessage("The ad could not be shown.");
         Assert.Equal(0, Record().AdLimits[UnityRewardTypes.CONSUMABLE_ITEM]);
@@ -228,8 +228,10 @@ public class MenuJobsTests : GameTest
         BackToTitleAndIn();
         Find<LobbyManager_UI>().OnClick_Puzzle();
         Until(() => Find<NoHeart_UI>() != null, "the ad offer for a heart");
+        Host.RunFrames(5);
         Host.Click("Btn_Ad");
-        Host.RunFrames(20);
+        OkMessage("The ad could not be shown.");   // OK closes the message and the no-heart popup under it
+        Until(() => Find<NoHeart_UI>() == null, "the no-heart popup closes");
         Assert.Equal(0, UserInfo.Consumer_Heart);
         Assert.Equal(0, Record().AdLimits[UnityRewardTypes.HEART]);
     }
