@@ -97,9 +97,9 @@ public class PuzzleSprite : MonoBehaviour
     private Sprite GetSprite(string name)
     {
         Sprite sprite;
-        if (!AssetBundle_Manager.instance.IsExistAssetBundle(Const.AssetBundles.Puzzle_Texture)) return null;   // the load's callback redraws the bricks
         if (!sprites.TryGetValue(name, out sprite))
         {
+            if (!AssetBundle_Manager.instance.IsExistAssetBundle(Const.AssetBundles.Puzzle_Texture)) return null;   // the load's callback redraws the bricks
             sprite = AssetBundle_Manager.instance.LoadAsset_Sprite(Const.AssetBundles.Puzzle_Texture, name);
             sprites.Add(name, sprite);
         }

@@ -190,7 +190,7 @@ namespace UnityEngine
         static bool Ready(Coroutine co)
         {
             if (co.done || co.endOfFrame) return false;
-            if (co.waitCoroutine != null) return co.waitCoroutine.done && !co.waitCoroutine.stopped;   // one waiting on a stopped coroutine never resumes
+            if (co.waitCoroutine != null) return false;   // Finish resumes it when the awaited one ends; one waiting on a stopped coroutine never resumes
             if (co.waitWWW != null) return co.waitWWW.isDone;
             if (co.waitUntil >= 0) return time >= co.waitUntil;
             if (co.waitUntilReal >= 0) return unscaledTime >= co.waitUntilReal;
