@@ -308,7 +308,7 @@ INSERT INTO Tutorial_Script VALUES
 CREATE TABLE Opening_Script (uid INTEGER PRIMARY KEY, group_id INTEGER NOT NULL, name TEXT NOT NULL, text TEXT NOT NULL, voice TEXT NOT NULL, sound TEXT NOT NULL, bgm TEXT NOT NULL);
 INSERT INTO Opening_Script VALUES
  (1, 1, '-', '-', '-', '-', '-'),
- (2, 2, '-', 'Long ago, a library stood at the edge of town.', '-', '-', '-'),
+ (2, 2, '', 'Long ago, a library stood at the edge of town.', '-', '-', '-'),
  (3, 2, 'Mina', 'Its books were full of puzzles.', '-', '-', '-'),
  (4, 3, 'Mina', 'And now you are its keeper.', '-', '-', '-');
 

@@ -327,6 +327,7 @@ public class Mand_UI : UI_Component_Base {
 					if (!UserInfo.Check_Cash_Enough (request.UnlockStar)) {
 						DataBox.Message_NoneTitle (DB.Get_DBText (46));
 						SoundManager.instance.Effect_Play (SoundManager.SE_.Fail);
+						LoadSceneManager.Instance.Loading_Off ();
 						return;
 					}
 					Debug.Log ("SEND");

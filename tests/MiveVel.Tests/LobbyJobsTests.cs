@@ -234,6 +234,38 @@ public class LobbyJobsTests : GameTest
         Assert.Empty(Ask<UserStageScoreRequest, UserStageScoreResponse>(new UserStageScoreRequest()).UserStageList);
     }
 
+    /// <summary>Closes the first-clear reward notice and runs frames until the clear popup's SD comes on.</summary>
+    static void ToClearPopup() =>
+        Assert.True(RunUntil(() => { Find<SplendidNotice_UI>()?.OnClick_Close(); return Host.Log.Contains("@@ SD_Animation"); }), "the clear popup");
+
+    [Fact]
+    public void The_last_stage_cleared_shows_its_clear_popup_with_no_next_stage()
+    {
+        StartToLobby();
+        UnityEngine.Random.InitState(6);
+        PlayStageFromLobby();
+        ClearTheMission(() => UserInfo.Puzzle_Max_Stage > 1);
+        foreach (var (stage, colour) in new[] { (2, Puzzle_Data.Mission_Type.Blocks_Normal_1), (3, Puzzle_Data.Mission_Type.Blocks_Normal_3) })
+        {
+            ToClearPopup();
+            Host.Log.Clear();
+            Find<Puzzle_StageClear>().OnClick_Next_Puzzle();
+            Host.RunFrames(30);
+            Find<Puzzle_ReadyStage>().OnClick_Play();
+            Assert.True(RunUntil(() => Host.Find("Canvas_StartPopup/Button_Confirm") != null), "the start popup of stage " + stage);
+            Host.RunFrames(30);
+            Host.Click("Canvas_StartPopup/Button_Confirm");
+            Assert.True(RunUntil(() => Host.Log.Contains("HandleAction_PuzzleStartComplete : result code : 0")), "stage " + stage + " starts");
+            Host.RunFrames(60);
+            BoardData.MissionManager.Force_Mission_Clear();
+            BoardData.MissionManager.mission_data.Mission_Blocks_Set(colour, 1);
+            SwapUntil(() => UserInfo.Puzzle_Max_Stage > stage);
+        }
+        ToClearPopup();
+        Assert.False(Find<Puzzle_StageClear>().Button_NextStage.interactable);
+        Assert.Equal("Coming soon", TextOf("Button_NextStage/Text"));
+    }
+
     // ---- library ----
 
     static void OpenLibraryAndFirstStory()
@@ -362,6 +394,7 @@ public class LobbyJobsTests : GameTest
 
         Assert.Equal("Not enough stars.", Answer());
         Assert.False(UserInfo.User_Characters.IsEnable(2));
+        Assert.Null(Host.Find("LoadSceneManager/Panel_Loading"));   // the refusal leaves no loading cover
         Assert.DoesNotContain(Host.Log, l => l.StartsWith("HandleAction_BuyCharacter"));   // refused before asking the server
     }
 

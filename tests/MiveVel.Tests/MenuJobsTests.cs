@@ -341,7 +341,11 @@ public class MenuJobsTests : GameTest
         var seen = new System.Collections.Generic.List<string>();
         for (int i = 0; i < 20 && Host.Find("Canvas_Opening") != null; i++)
         {
-            if (i == 0) Until(() => Host.Log.Contains("show end"), "the first line written");   // Next in the frame in which a line ends
+            if (i == 0)
+            {
+                Until(() => Host.Log.Contains("show end"), "the first line written");   // Next in the frame in which a line ends
+                Assert.Equal("", Host.Find("Canvas_Opening/TalkSpeaker").GetComponent<Text>().text);   // the narrator: no speaker
+            }
             else Host.RunFrames(30);
             if (Host.Find("Canvas_Opening") == null) break;
             seen.Add(Host.Find("Canvas_Opening/TalkText")?.GetComponent<Text>().text);
