@@ -266,14 +266,45 @@ public class LobbyJobsTests : GameTest
         Assert.Equal("Coming soon", TextOf("Button_NextStage/Text"));
     }
 
+    /// <summary>Clicks the tutorial's line or finger, whichever shows, until the condition holds.</summary>
+    static void FollowTutorial(Func<bool> until)
+    {
+        for (int i = 0; i < 10 && !until(); i++)
+        {
+            Assert.True(RunUntil(() => until() || Host.Find("Canvas_Tutorial/TextPlayer") != null || Host.Find("Canvas_Tutorial/Finger") != null), "the tutorial's next step");
+            Host.RunFrames(30);
+            if (!until()) Host.Click(Host.Find("Canvas_Tutorial/TextPlayer") != null ? "Canvas_Tutorial/TextPlayer" : "Canvas_Tutorial/Finger");
+        }
+        Assert.True(until(), "the tutorial's end");
+    }
+
+    [Fact]
+    public void The_tutorial_leads_to_the_first_stage_and_after_its_clear_to_the_first_story()
+    {
+        StartToLobby();
+        FollowTutorial(() => Host.Find("Canvas_StartPopup/Button_Confirm") != null);   // the lobby's Puzzle, then Play
+        Host.RunFrames(30);
+        Host.Click("Canvas_StartPopup/Button_Confirm");
+        Assert.True(RunUntil(() => Host.Log.Contains("HandleAction_PuzzleStartComplete : result code : 0")), "the game starts");
+        Host.RunFrames(60);
+        FollowTutorial(() => Host.Find("Canvas_Tutorial/TextPlayer") == null);
+        Swap(2, 2, 2, 1);   // its guided swap
+        ClearTheMission(() => UserInfo.Puzzle_Max_Stage > 1);
+        ToClearPopup();
+
+        FollowTutorial(() => Host.Log.Contains("DialogueTitle_UI.Handle_Title"));   // to the library, the first story, Open
+        Assert.Equal("A New Keeper", TextOf("Canvas_DialogueTitle/subtitle"));
+        Assert.Equal("Scene_Library", Host.ActiveScene);
+    }
+
     // ---- library ----
 
     static void OpenLibraryAndFirstStory()
     {
         Find<LobbyManager_UI>().OnClick_Library();
-        Assert.True(RunUntil(() => Host.ActiveScene == "Scene_Library" && Host.Find("Item_Parent") != null && Host.Find("Item_Parent").transform.childCount > 0), "the library");
+        Assert.True(RunUntil(() => Host.ActiveScene == "Scene_Library" && Host.Find("Panel_Contents") != null && Host.Find("Panel_Contents").transform.childCount > 0), "the library");
         Host.RunFrames(30);
-        Host.Find("Item_Parent").transform.GetChild(0).GetComponent<Story_Item_UI>().OnClick_Story_Item();   // the first story
+        Host.Find("Panel_Contents").transform.GetChild(0).GetComponent<Story_Item_UI>().OnClick_Story_Item();   // the first story
         Host.RunFrames(10);
     }
 
@@ -313,7 +344,7 @@ public class LobbyJobsTests : GameTest
         OpenLibraryAndFirstStory();
         Find<OpenStory_UI>().OnClick_Open();
         Assert.True(RunUntil(() => Host.Log.Count(l => l.StartsWith("devlog / HandleResponse_OpenStory")) == 1), "story 1");
-        Host.Find("Item_Parent").transform.GetChild(1).GetComponent<Story_Item_UI>().OnClick_Story_Item();   // story 2 opens the sub chapter's sale
+        Host.Find("Panel_Contents").transform.GetChild(1).GetComponent<Story_Item_UI>().OnClick_Story_Item();   // story 2 opens the sub chapter's sale
         Host.RunFrames(10);
         Find<OpenStory_UI>().OnClick_Open();
         Assert.True(RunUntil(() => Host.Log.Count(l => l.StartsWith("devlog / HandleResponse_OpenStory")) == 2), "story 2");
@@ -323,7 +354,7 @@ public class LobbyJobsTests : GameTest
         Find<BuyStory_UI>().OnClick();
         Assert.True(RunUntil(() => UserInfo.Consumer_Star == 70), "bought for 30 stars: " + UserInfo.Consumer_Star);
         Host.RunFrames(30);
-        Host.Find("Item_Parent").transform.GetChild(0).GetComponent<Story_Item_UI>().OnClick_Story_Item();
+        Host.Find("Panel_Contents").transform.GetChild(0).GetComponent<Story_Item_UI>().OnClick_Story_Item();
         Host.RunFrames(10);
         Find<OpenStory_UI>().OnClick_Open();
         Assert.True(RunUntil(() => Host.Log.Count(l => l.StartsWith("devlog / HandleResponse_OpenStory")) == 3), "sub story 1");
