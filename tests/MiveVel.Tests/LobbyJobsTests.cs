@@ -235,8 +235,12 @@ public class LobbyJobsTests : GameTest
     }
 
     /// <summary>Closes the first-clear reward notice and runs frames until the clear popup's SD comes on.</summary>
-    static void ToClearPopup() =>
-        Assert.True(RunUntil(() => { Find<SplendidNotice_UI>()?.OnClick_Close(); return Host.Log.Contains("@@ SD_Animation"); }), "the clear popup");
+    static void ToClearPopup()
+    {
+        Assert.True(RunUntil(() => Find<SplendidNotice_UI>() != null), "the reward notice");
+        Find<SplendidNotice_UI>().OnClick_Close();
+        Assert.True(RunUntil(() => Host.Log.Contains("@@ SD_Animation")), "the clear popup");
+    }
 
     [Fact]
     public void The_last_stage_cleared_shows_its_clear_popup_with_no_next_stage()
