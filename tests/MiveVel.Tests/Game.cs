@@ -68,6 +68,7 @@ static class Game
         DataBox.Reset_instance();
         UserInfo.Reset_instance();
         typeof(MiveVel.Observer.ObserverManager).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+        typeof(UI_Component_Base).GetField("IsDisposeUnable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);   // set by the last game's quit
         Host.EchoLog = false;
     }
 
