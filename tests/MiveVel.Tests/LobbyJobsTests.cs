@@ -135,20 +135,27 @@ public class LobbyJobsTests : GameTest
         lineBomb.isOn = true;
         ready.OnClick_Item(lineBomb);
         ready.OnClick_Play();
-        Assert.True(RunUntil(() => Host.ActiveScene == "Scene_Puzzle" && Host.Find("Canvas_StartPopup/Button_Confirm") != null), "the puzzle scene");
-        Host.RunFrames(30);
-        Host.Click("Canvas_StartPopup/Button_Confirm");
-        Assert.True(RunUntil(() => Host.Log.Contains("HandleAction_PuzzleStartComplete : result code : 0")), "the game starts");
-        Host.RunFrames(60);
+        ConfirmStart("the game");
         for (int i = 0; i < 10 && Host.Find("Canvas_Tutorial/TextPlayer") != null; i++) { Host.Click("Canvas_Tutorial/TextPlayer"); Host.RunFrames(60); }   // the first stage's tutorial
         Swap(2, 2, 2, 1);   // its guided swap
         Assert.True(RunUntil(() => BoardData.State == BoardState.IDLE && BoardData.Turn.Get_value() == 19), "the tutorial's swap is a move");
     }
 
-    /// <summary>Leaves one colour-0 block to the mission and swaps down the board until a match of it ends the stage.</summary>
-    static void ClearTheMission(Func<bool> ended)
+    /// <summary>The puzzle scene's start popup: Confirm, then runs frames until the server has started the game.</summary>
+    static void ConfirmStart(string game)
     {
-        BoardData.MissionManager.mission_data.Mission_Blocks_Set(Puzzle_Data.Mission_Type.Blocks_Normal_0, 1);
+        Assert.True(RunUntil(() => Host.ActiveScene == "Scene_Puzzle" && Host.Find("Canvas_StartPopup/Button_Confirm") != null), "the start popup of " + game);
+        Host.RunFrames(30);
+        Host.Click("Canvas_StartPopup/Button_Confirm");
+        Assert.True(RunUntil(() => Host.Log.Contains("HandleAction_PuzzleStartComplete : result code : 0")), game + " starts");
+        Host.RunFrames(60);
+    }
+
+    /// <summary>Leaves the mission one block of the given colour (colour 0: stage 1's) and swaps down the board until a match of it ends the stage.</summary>
+    static void ClearTheMission(Func<bool> ended, Puzzle_Data.Mission_Type colour = Puzzle_Data.Mission_Type.Blocks_Normal_0)
+    {
+        BoardData.MissionManager.Force_Mission_Clear();
+        BoardData.MissionManager.mission_data.Mission_Blocks_Set(colour, 1);
         SwapUntil(ended);
     }
 
@@ -194,11 +201,7 @@ public class LobbyJobsTests : GameTest
         Assert.Equal(1, UserInfo.Puzzle_Select_Stage);
         Assert.True(Bridge_PuzzleData.ReGame);
         Find<Puzzle_ReadyStage>().OnClick_Play();
-        Assert.True(RunUntil(() => Host.ActiveScene == "Scene_Puzzle" && Host.Find("Canvas_StartPopup/Button_Confirm") != null), "the puzzle scene");
-        Host.RunFrames(30);
-        Host.Click("Canvas_StartPopup/Button_Confirm");
-        Assert.True(RunUntil(() => Host.Log.Contains("HandleAction_PuzzleStartComplete : result code : 0")), "the replay starts");
-        Host.RunFrames(60);
+        ConfirmStart("the replay");
         ClearTheMission(() => Host.Log.Any(l => l.StartsWith("GameEndReGameResponse result : 0")));
 
         Assert.Contains(Host.Log, l => l.StartsWith("GameEndReGameResponse result : 0"));
@@ -256,14 +259,8 @@ public class LobbyJobsTests : GameTest
             Find<Puzzle_StageClear>().OnClick_Next_Puzzle();
             Host.RunFrames(30);
             Find<Puzzle_ReadyStage>().OnClick_Play();
-            Assert.True(RunUntil(() => Host.Find("Canvas_StartPopup/Button_Confirm") != null), "the start popup of stage " + stage);
-            Host.RunFrames(30);
-            Host.Click("Canvas_StartPopup/Button_Confirm");
-            Assert.True(RunUntil(() => Host.Log.Contains("HandleAction_PuzzleStartComplete : result code : 0")), "stage " + stage + " starts");
-            Host.RunFrames(60);
-            BoardData.MissionManager.Force_Mission_Clear();
-            BoardData.MissionManager.mission_data.Mission_Blocks_Set(colour, 1);
-            SwapUntil(() => UserInfo.Puzzle_Max_Stage > stage);
+            ConfirmStart("stage " + stage);
+            ClearTheMission(() => UserInfo.Puzzle_Max_Stage > stage, colour);
         }
         ToClearPopup();
         Assert.False(Find<Puzzle_StageClear>().Button_NextStage.interactable);
@@ -287,10 +284,7 @@ public class LobbyJobsTests : GameTest
     {
         StartToLobby();
         FollowTutorial(() => Host.Find("Canvas_StartPopup/Button_Confirm") != null);   // the lobby's Puzzle, then Play
-        Host.RunFrames(30);
-        Host.Click("Canvas_StartPopup/Button_Confirm");
-        Assert.True(RunUntil(() => Host.Log.Contains("HandleAction_PuzzleStartComplete : result code : 0")), "the game starts");
-        Host.RunFrames(60);
+        ConfirmStart("the game");
         FollowTutorial(() => Host.Find("Canvas_Tutorial/TextPlayer") == null);
         Swap(2, 2, 2, 1);   // its guided swap
         ClearTheMission(() => UserInfo.Puzzle_Max_Stage > 1);
