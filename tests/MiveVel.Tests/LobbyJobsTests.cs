@@ -141,7 +141,7 @@ public class LobbyJobsTests : GameTest
         Assert.True(RunUntil(() => BoardData.State == BoardState.IDLE && BoardData.Turn.Get_value() == 19), "the tutorial's swap is a move");
     }
 
-    /// <summary>The puzzle scene's start popup: Confirm, then runs frames until the server has started the game.</summary>
+    /// <summary>The puzzle scene's start popup: Confirm, then runs frames until the server has started the game, with the force-clear button hidden.</summary>
     static void ConfirmStart(string game)
     {
         Assert.True(RunUntil(() => Host.ActiveScene == "Scene_Puzzle" && Host.Find("Canvas_StartPopup/Button_Confirm") != null), "the start popup of " + game);
@@ -149,6 +149,7 @@ public class LobbyJobsTests : GameTest
         Host.Click("Canvas_StartPopup/Button_Confirm");
         Assert.True(RunUntil(() => Host.Log.Contains("HandleAction_PuzzleStartComplete : result code : 0")), game + " starts");
         Host.RunFrames(60);
+        Assert.Null(Host.Find("Canvas_PuzzleUI/Button_ForceClear"));   // PuzzleBoard_UI hides it from players
     }
 
     /// <summary>Leaves the mission one block of the given colour (colour 0: stage 1's) and swaps down the board until a match of it ends the stage.</summary>
