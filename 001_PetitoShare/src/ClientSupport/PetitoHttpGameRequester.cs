@@ -161,7 +161,7 @@ namespace Petito_Share.ClientSupport
                 isWeakReferenceHandler = false;
             }
 
-            Request(requestPacket, responseDeliveryObject, responseHandler, errorHandler, GlobalConsts.DEFAULT_HTTP_REQUEST_TIMEOUT_WITH_CLINET, 2, isWeakReferenceHandler);
+            Request(requestPacket, responseDeliveryObject, responseHandler, errorHandler, _defaultTimeout, _defaultReTryCount, isWeakReferenceHandler);
         }
 
         /// <summary>면접 복귀 문제때문에 delivery데이터를 별도로 넘겨주지 않았을 때 request 보낼객체 자체가 델리버리 데이터로 sender로 사용</summary>
@@ -184,7 +184,7 @@ namespace Petito_Share.ClientSupport
                 isWeakReferenceHandler = false;
             }
 
-            Request(requestPacket, requestPacket, responseHandler, errorHandler, GlobalConsts.DEFAULT_HTTP_REQUEST_TIMEOUT_WITH_CLINET, 2, isWeakReferenceHandler); // request의 deliveryObject로 requestPacket을 사용
+            Request(requestPacket, requestPacket, responseHandler, errorHandler, _defaultTimeout, _defaultReTryCount, isWeakReferenceHandler); // request의 deliveryObject로 requestPacket을 사용
         }
 
 
