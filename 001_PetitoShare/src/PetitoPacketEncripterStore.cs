@@ -34,7 +34,7 @@ namespace Petito_Share {
 			}
 			public byte Next() {
 				lock (random) {
-					return (byte)random.Next(0, byte.MaxValue);
+					return (byte)random.Next(0, byte.MaxValue + 1);
 				}
 			}
 		}
