@@ -46,7 +46,7 @@ public class Util {
 
 	// Email のフォーマットチェック.
 	public static Boolean IsValidEmailAddress(string address) {
-		return Regex.IsMatch(address, @"^[_a-zA-Z0-9-]+((\.[_a-zA-Z0-9-]+)*|(\+[_a-zA-Z0-9-]+)*)*@[a-zA-Z0-9-]+(\.[a-zA-Z0-9-]+)*(\.[a-zA-Z]{2,4})$");
+		return Regex.IsMatch(address, @"^[_a-zA-Z0-9-]+([.+][_a-zA-Z0-9-]+)*@[a-zA-Z0-9-]+(\.[a-zA-Z0-9-]+)*(\.[a-zA-Z]{2,4})$");
 	}
 
 	//------------------
@@ -224,10 +224,14 @@ public class Util {
 		public static void XmlWrite(string file, object data) {
 			// 書き込む
 			StreamWriter sw = new StreamWriter(file);
-			XmlSerializer xs = new XmlSerializer(data.GetType());
-			xs.Serialize(sw, data);
-			sw.Close();
-			sw.Dispose();
+			try {
+				XmlSerializer xs = new XmlSerializer(data.GetType());
+				xs.Serialize(sw, data);
+			}
+			finally {
+				sw.Close();
+				sw.Dispose();
+			}
 		}
 
 		public static T XmlRead<T>(string file) where T : class {
@@ -236,10 +240,14 @@ public class Util {
 			if (File.Exists(file)) {
 				// 読み込む
 				StreamReader sr = new StreamReader(file);
-				XmlSerializer xs = new XmlSerializer(typeof(T));
-				ret = xs.Deserialize(sr);
-				sr.Close();
-				sr.Dispose();
+				try {
+					XmlSerializer xs = new XmlSerializer(typeof(T));
+					ret = xs.Deserialize(sr);
+				}
+				finally {
+					sr.Close();
+					sr.Dispose();
+				}
 			}
 
 			return (T)ret;
@@ -248,10 +256,14 @@ public class Util {
 			if (File.Exists(file)) {
 				// 読み込む
 				StreamReader sr = new StreamReader(file);
-				XmlSerializer xs = new XmlSerializer(typeof(T));
-				data = xs.Deserialize(sr);
-				sr.Close();
-				sr.Dispose();
+				try {
+					XmlSerializer xs = new XmlSerializer(typeof(T));
+					data = xs.Deserialize(sr);
+				}
+				finally {
+					sr.Close();
+					sr.Dispose();
+				}
 			}
 		}
 	}
