@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
+using System.Globalization;
 
 
 namespace ShareLib.CSVSerializer
@@ -74,7 +75,7 @@ namespace ShareLib.CSVSerializer
 
         public override bool Write(string name, double value)
         {
-            return WriteImpl(name, value.ToString());
+            return WriteImpl(name, value.ToString(CultureInfo.InvariantCulture));
         }
 
         public override bool Write(string name, TimeSpan value)
