@@ -129,7 +129,7 @@ namespace ShareLib.CSVSerializer
             var reader = new StreamReader(stream, Encoding.UTF8);
 
             var csvLineList = CSVUtil.ParsingCSVToLineList(reader.ReadToEnd());
-            if (1 >= csvLineList.Count) return null;
+            if (1 >= csvLineList.Count) return new Dictionary<KEY_TYPE, DATA_OBJECT>();
 
             var csvColumeNameList = CSVUtil.ParsingCSVLineToColumeList(csvLineList[0]);
             if(null != columeNameExtractor)
