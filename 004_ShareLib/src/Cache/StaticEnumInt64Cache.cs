@@ -42,7 +42,7 @@ namespace ShareLib.Cache
                 throw new ArgumentException($"StaticEnumInt64Cache, not enum type : {typeof(ENUM_TYPE).ToString()}");
             }
 
-            Dictionary<long, ENUM_TYPE> table = Enum.GetValues(typeof(ENUM_TYPE)).Cast<ENUM_TYPE>().ToDictionary(enumValue => Convert.ToInt64(enumValue), enumValue => enumValue);
+            Dictionary<long, ENUM_TYPE> table = Enum.GetValues(typeof(ENUM_TYPE)).Cast<ENUM_TYPE>().Distinct().ToDictionary(enumValue => Convert.ToInt64(enumValue), enumValue => enumValue);
             return table;
         }
 
@@ -53,7 +53,7 @@ namespace ShareLib.Cache
                 throw new ArgumentException($"StaticEnumNameCache, not enum type : {typeof(ENUM_TYPE).ToString()}");
             }
 
-            Dictionary<ENUM_TYPE, long> table = Enum.GetValues(typeof(ENUM_TYPE)).Cast<ENUM_TYPE>().ToDictionary(enumValue => enumValue, enumValue => Convert.ToInt64(enumValue));
+            Dictionary<ENUM_TYPE, long> table = Enum.GetValues(typeof(ENUM_TYPE)).Cast<ENUM_TYPE>().Distinct().ToDictionary(enumValue => enumValue, enumValue => Convert.ToInt64(enumValue));
             return table;
         }
     }
