@@ -35,7 +35,7 @@ namespace ShareLib.Cache
                 throw new ArgumentException($"StaticEnumNameCache, not enum type : {typeof(ENUM_TYPE).ToString()}");
             }
 
-            Dictionary<ENUM_TYPE, string> table = Enum.GetValues(typeof(ENUM_TYPE)).Cast<ENUM_TYPE>().ToDictionary(enumValue => enumValue, enumValue => enumValue.ToString());
+            Dictionary<ENUM_TYPE, string> table = Enum.GetValues(typeof(ENUM_TYPE)).Cast<ENUM_TYPE>().Distinct().ToDictionary(enumValue => enumValue, enumValue => enumValue.ToString());
             return table;
         }
 
@@ -46,7 +46,7 @@ namespace ShareLib.Cache
                 throw new ArgumentException($"StaticEnumNameCache, not enum type : {typeof(ENUM_TYPE).ToString()}");
             }
 
-            Dictionary<string, ENUM_TYPE> table = Enum.GetValues(typeof(ENUM_TYPE)).Cast<ENUM_TYPE>().ToDictionary(enumValue => enumValue.ToString(), enumValue => enumValue);
+            Dictionary<string, ENUM_TYPE> table = Enum.GetNames(typeof(ENUM_TYPE)).ToDictionary(name => name, name => (ENUM_TYPE)Enum.Parse(typeof(ENUM_TYPE), name));
             return table;
         }
     }
