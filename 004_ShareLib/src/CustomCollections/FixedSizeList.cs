@@ -147,8 +147,8 @@ namespace ShareLib.CustomCollections
             if (0 > count)
                 throw new ArgumentOutOfRangeException("FixedSizeList.CopyTo, count is minus");
 
-            if (!(index < this.currentCount))
-                throw new ArgumentException("FixedSizeList.CopyTo, index is over or equal then current count");
+            if (index > this.currentCount)
+                throw new ArgumentException("FixedSizeList.CopyTo, index is over then current count");
 
             if (index + count > this.currentCount)
                 throw new ArgumentException("FixedSizeList.CopyTo, copy count is over from list");
@@ -228,6 +228,9 @@ namespace ShareLib.CustomCollections
         {
             if (0 > index)
                 throw new ArgumentOutOfRangeException("FixedSizeList.InsertImpl, index is minus");
+
+            if (index > this.currentCount)
+                throw new ArgumentOutOfRangeException("FixedSizeList.InsertImpl, index is over from current count");
 
             if (!(this.currentCount < this.limitCapecity))
                 throw new InvalidOperationException("FixedSizeList.InsertImpl, alreay use max count");
