@@ -74,11 +74,12 @@ namespace ShareLib.Encript
                 rm.IV = aesKey.IV;
 
                 var plainByteAry = Encoding.UTF8.GetBytes(plainStr);
-                var encryptor = rm.CreateEncryptor();
+                using (var encryptor = rm.CreateEncryptor())
+                {
+                    byte[] encryptedAry = encryptor.TransformFinalBlock(plainByteAry, 0, plainByteAry.Length);
 
-                byte[] encryptedAry = encryptor.TransformFinalBlock(plainByteAry, 0, plainByteAry.Length);
-
-                return Convert.ToBase64String(encryptedAry);
+                    return Convert.ToBase64String(encryptedAry);
+                }
             }
         }
 
@@ -95,11 +96,12 @@ namespace ShareLib.Encript
                 rm.Key = aesKey.Key;
                 rm.IV = aesKey.IV;
 
-                var decryptor = rm.CreateDecryptor();
+                using (var decryptor = rm.CreateDecryptor())
+                {
+                    var encryptedAry = Convert.FromBase64CharArray(encriptedStr.ToCharArray(), 0, encriptedStr.Length);
 
-                var encryptedAry = Convert.FromBase64CharArray(encriptedStr.ToCharArray(), 0, encriptedStr.Length);
-
-                return Encoding.UTF8.GetString(decryptor.TransformFinalBlock(encryptedAry, 0, encryptedAry.Length));
+                    return Encoding.UTF8.GetString(decryptor.TransformFinalBlock(encryptedAry, 0, encryptedAry.Length));
+                }
             }
         }
 
