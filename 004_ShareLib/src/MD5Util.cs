@@ -18,10 +18,12 @@ namespace ShareLib
             byte[] data = utf.GetBytes(source);
 
             // 해쉬 알고리즘 형식 등록
-            MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
-
-            // md5 해쉬를 생성하여 이를 byte[]로 반환 받는다.
-            byte[] hashBytes = md5.ComputeHash(data);
+            byte[] hashBytes;
+            using (MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider())
+            {
+                // md5 해쉬를 생성하여 이를 byte[]로 반환 받는다.
+                hashBytes = md5.ComputeHash(data);
+            }
 
             // byte[]를 16진 문자형으로...
             string hashedString = "";
@@ -39,9 +41,11 @@ namespace ShareLib
             var sourceData = Encoding.ASCII.GetBytes(source);
             var secretKeyData = Encoding.ASCII.GetBytes(secretKey);
 
-            var hmacMD5 = new HMACMD5(secretKeyData);
-
-            var hashBytes = hmacMD5.ComputeHash(sourceData);
+            byte[] hashBytes;
+            using (var hmacMD5 = new HMACMD5(secretKeyData))
+            {
+                hashBytes = hmacMD5.ComputeHash(sourceData);
+            }
 
             var hashStr = new StringBuilder();
 
