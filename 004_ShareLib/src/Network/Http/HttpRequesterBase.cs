@@ -8,7 +8,7 @@ namespace ShareLib.Network.Http {
     public const string METHOD_POST = "POST";
 
     public const string CONTENTS_TYPE_PLAIN_TEXT = "";
-    public const string CONTENTS_TYPE_JSON = "application/json charset=UTF-8";
+    public const string CONTENTS_TYPE_JSON = "application/json; charset=UTF-8";
     public const string CONTENTS_TYPE_APPLICATION_URL_ENCODED = "application/x-www-form-urlencoded; charset=UTF-8";
 
     public enum ResponseState {
@@ -266,6 +266,8 @@ namespace ShareLib.Network.Http {
             }
           }
           catch (WebException e) {
+            if (e.Response != null)
+              e.Response.Close();
             requester.responseCallback.Invoke(ConvertWebExceptionStatusToResponseState(e.Status), e.Message);
             requester.isWorking = false;
           }
