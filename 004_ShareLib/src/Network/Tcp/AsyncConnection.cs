@@ -9,6 +9,7 @@
 using System;
 using System.Net;
 using System.Net.Sockets;
+using System.Threading;
 
 namespace ShareLib.Network.Tcp
 {
@@ -58,10 +59,12 @@ namespace ShareLib.Network.Tcp
             }
             catch (SocketException)
             {
+                _sending = false;
                 ret = null;
             }
             catch (ObjectDisposedException)
             {
+                _sending = false;
                 ret = null;
             }
 
@@ -177,6 +180,7 @@ namespace ShareLib.Network.Tcp
         public static IAsyncResult Create(string host, int port, int conectionBufferSize, int socketReceiveBufferSize, CallbackCreated createdResult, CallbackSendReady sendReadyHandler, CallbackReceived receivedHandler, CallClosed closedHandler)
         {
             IPAddress[] addressList = null;
+            ManualResetEvent resolved = new ManualResetEvent(false);
             try
             {
                 IAsyncResult result = Dns.BeginGetHostAddresses(host, (temp) =>
@@ -189,11 +193,15 @@ namespace ShareLib.Network.Tcp
                     {
                         addressList = null;
                     }
+                    finally
+                    {
+                        resolved.Set();
+                    }
                 }, host);
 
                 // Blocks the calling thread for up to 1000 ms while DNS resolves; on timeout no
                 // socket is created and null is returned.
-                if (false == result.AsyncWaitHandle.WaitOne(1000))
+                if (false == resolved.WaitOne(1000))
                 {
                     Log.Logger.Instance.Write(Log.LogTypes.WARNING, 0, "AsyncConnection.Create, BeginGetHostAddresses AsyncWaitHandle Timeout");
                     return null;
