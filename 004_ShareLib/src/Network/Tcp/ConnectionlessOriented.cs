@@ -142,7 +142,10 @@ namespace ShareLib.Network.Tcp
         {
             lock (m_ConnectionLock)
             {
-                m_SendQueue.AddFirst(packet);
+                if (0 < m_ReserveRemovePacketCount && m_SendQueue.First != null)
+                    m_SendQueue.AddAfter(m_SendQueue.First, packet);
+                else
+                    m_SendQueue.AddFirst(packet);
                 StartSend();
                 return true;
             }
@@ -210,6 +213,8 @@ namespace ShareLib.Network.Tcp
                 m_TimeTaskManager.Clear();
 
                 ReleaseConnection();
+                if (ConnectState.COOL_DOWN == m_ConnectState)
+                    m_ConnectState = ConnectState.NONE;
             }
         }
 
@@ -221,6 +226,12 @@ namespace ShareLib.Network.Tcp
                 CurrentPort = port;
 
                 ReleaseConnection();
+                if (ConnectState.TRY_CONNECT == m_ConnectState)
+                {
+                    m_TryConnectAsyncResult = null;
+                    m_TimeTaskManager.RemoveAtKeyObject((long)TimeTaskType.CANCEL_TRY_CONNECT);
+                    m_ConnectState = ConnectState.NONE;
+                }
             }
         }
 
