@@ -29,11 +29,13 @@ namespace ShareLib.TimeUtil
         {
             var dt = timer.GetDeltaTime();
 
-            // The count is read once before the loop, so objects added during a pass are first
+            // The list is copied before the loop, so objects added during a pass are first
             // updated on the next call.
-            for (int i = 0, iEnd = updateList.Count; i < iEnd; i++)
+            var snapshot = updateList.ToArray();
+            for (int i = 0, iEnd = snapshot.Length; i < iEnd; i++)
             {
-                updateList[i].Update(dt);
+                if (updateList.Contains(snapshot[i]))
+                    snapshot[i].Update(dt);
             }
         }
 
