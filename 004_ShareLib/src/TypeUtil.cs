@@ -117,7 +117,7 @@ namespace ShareLib
                     {
                         return TypeEnum.DATETIME;
                     }
-                    else if (null != type.Namespace && false == type.Namespace.StartsWith("System."))
+                    else if (null != type.Namespace && "System" != type.Namespace && false == type.Namespace.StartsWith("System."))
                     {
                         if (false == type.IsClass
                             && false == type.IsGenericType
@@ -141,7 +141,7 @@ namespace ShareLib
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         public static bool IsCustomValueType(Type type)
         {
-            return type.IsValueType && !type.IsPrimitive && null != type.Namespace && !type.Namespace.StartsWith("System.");
+            return type.IsValueType && !type.IsPrimitive && null != type.Namespace && "System" != type.Namespace && !type.Namespace.StartsWith("System.");
         }
     }
 }
