@@ -269,6 +269,7 @@ public class AssetBundle_Downloader : MonoBehaviour
 
         if (current_State == UPDATE_STATE.Network_unstable)
         {
+            www_UpdateList.Dispose();
             yield break;
         }
 
@@ -490,6 +491,7 @@ public class AssetBundle_Downloader : MonoBehaviour
 
             if(current_State == UPDATE_STATE.Network_unstable)
             {
+                www_BundleAsset.Dispose();
                 yield break;
             }
 
@@ -578,10 +580,13 @@ public class AssetBundle_Downloader : MonoBehaviour
 
         //이전에 다른 요청을을 하나가있으면, 캔슬되어야함.
         if (Return_AssetDownload_Result != null)
-            action(false);
+        {
+            StopCoroutine("Process_Download_JustOne");
+            Return_AssetDownload_Result(false);
+        }
 
-        Return_AssetDownload_Result = action;
-        StartCoroutine(Process_Download_JustOne(path));
+        Return_AssetDownload_Result = result => { Return_AssetDownload_Result = null; action(result); };
+        StartCoroutine("Process_Download_JustOne", path);
     }
 
     private IEnumerator Process_Download_JustOne(string path)
@@ -589,9 +594,9 @@ public class AssetBundle_Downloader : MonoBehaviour
         current_State = UPDATE_STATE.Updating;
 
 
-        path = string.Format("{0}?key={1}", path, UnityEngine.Random.Range(0, 1000));
+        string url = string.Format("{0}?key={1}", path, UnityEngine.Random.Range(0, 1000));
 
-        WWW www_BundleAsset = new WWW(path);
+        WWW www_BundleAsset = new WWW(url);
 
         float timer = 0.0f;
         float prev_progress = 0.0f;
@@ -610,6 +615,7 @@ public class AssetBundle_Downloader : MonoBehaviour
                 timer += Time.deltaTime;
                 if (timer >= Timeout_value)
                 {
+                    www_BundleAsset.Dispose();
                     Return_AssetDownload_Result(false);
                     yield break;
                 }
@@ -620,11 +626,14 @@ public class AssetBundle_Downloader : MonoBehaviour
         if (string.IsNullOrEmpty(www_BundleAsset.error) == false)
         {
             Debug.Log(www_BundleAsset.url);
+            www_BundleAsset.Dispose();
             Return_AssetDownload_Result(false);
             yield break;
         }
 
-        string SavePath = Local_Path(path);
+        byte[] bytes = www_BundleAsset.bytes;
+        www_BundleAsset.Dispose();
+        string SavePath = Local_Path(Path.GetFileName(path));
 
         try
         {
@@ -633,7 +642,7 @@ public class AssetBundle_Downloader : MonoBehaviour
                 try
                 {
                     fs.Seek(0, SeekOrigin.Begin);
-                    fs.Write(www_BundleAsset.bytes, 0, www_BundleAsset.bytes.Length);
+                    fs.Write(bytes, 0, bytes.Length);
                 }
                 catch (IOException)
                 {
