@@ -345,6 +345,8 @@ public class AssetBundle_Manager : MonoBehaviour
             }
         }
 
+        tmp_www_AssetBundle.Dispose();
+
         Dict_ResultReturn.Remove(bundle_name);
     }
 
