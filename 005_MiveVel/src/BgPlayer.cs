@@ -37,7 +37,7 @@ public class BgPlayer : MonoBehaviour
 
                 this.bg.color = Color.black;
 
-                AssetBundle_Manager.instance.LoadAssetBundle_OfName(LoadedBackground, true, bgName);
+                AssetBundle_Manager.instance.LoadAssetBundle_OfName(ok => { if (currentBg == bg) LoadedBackground(ok); }, true, bgName);
             }
         }
         else Debug.Log("BgPlayer SetBackground : SAME");
