@@ -159,7 +159,20 @@ public class BoardData
 
         int max = Mathf.Clamp(EnabledBlockColorIndex.Count + (BonusBlock / 5), EnabledBlockColorIndex.Count, 7);
         
-        return UnityEngine.Random.Range(0, max-1);
+        int index = UnityEngine.Random.Range(0, max);
+        if (index < EnabledBlockColorIndex.Count)
+        {
+            return EnabledBlockColorIndex[index];
+        }
+        index -= EnabledBlockColorIndex.Count;
+        for (int c = 0; c < 7; c++)
+        {
+            if (!EnabledBlockColorIndex.Contains(c) && index-- == 0)
+            {
+                return c;
+            }
+        }
+        return EnabledBlockColorIndex[UnityEngine.Random.Range(0, EnabledBlockColorIndex.Count)];
     }
 
     public static int GetRandomColor(int x, int y)
