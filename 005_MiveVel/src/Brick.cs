@@ -46,7 +46,7 @@ public class Brick : Unit
         this.blockRenderer.transform.localScale = Vector2.one;
         this.coverRenderer.transform.localScale = Vector2.one;
         this.blockRenderer.transform.localEulerAngles = Vector2.zero;
-        this.whiteRenderer.transform.localEulerAngles = Vector2.one;
+        this.whiteRenderer.transform.localEulerAngles = Vector2.zero;
         this.Hint(false);
         this.Bright(0);
     }
