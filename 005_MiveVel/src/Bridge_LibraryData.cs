@@ -37,7 +37,8 @@ public class Bridge_LibraryData : CL_Component_Base
         request.UseKey = command.storyInfo.cost;
         request.DelayInterval = command.storyInfo.delay_interval;
 
-        HttpManager.Instance.RunRequest_User<StoryOpenRequest, StoryOpenResponse>(request, HandleResponse_OpenStory);
+        Action<bool, int> openAction = command.action;
+        HttpManager.Instance.RunRequest_User<StoryOpenRequest, StoryOpenResponse>(request, (res, req) => { action_return = openAction; HandleResponse_OpenStory(res, req); });
         Debug.Log("devlog / request.ChapterId : " + request.ChapterId);
         Debug.Log("devlog / request.StoryId : " + request.StoryId);
         Debug.Log("devlog / request.StoryType : " + request.StoryType);
@@ -56,7 +57,8 @@ public class Bridge_LibraryData : CL_Component_Base
         request.UseStar = command.storyInfo.cost;
         request.Star = UserInfo.Consumer_Star;
 
-        HttpManager.Instance.RunRequest_User<BuySubStoryRequest, BuySubStoryResponse>(request, HandleResponse_BuySubStory);
+        Action<bool, int> buyAction = command.action;
+        HttpManager.Instance.RunRequest_User<BuySubStoryRequest, BuySubStoryResponse>(request, (res, req) => { action_return = buyAction; HandleResponse_BuySubStory(res, req); });
 
         Debug.Log("devlog / request.OpenSubId : " + request.OpenSubId);
         Debug.Log("devlog / request.UseStar : " + request.UseStar);
