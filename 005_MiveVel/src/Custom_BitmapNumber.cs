@@ -53,7 +53,7 @@ public class Custom_BitmapNumber : MonoBehaviour
 
     public void Set_Number(long num_old)
     {
-        Set_Number((int)num_old);
+        Set_Number((int)System.Math.Max(System.Math.Min(num_old, int.MaxValue), int.MinValue));
     }
 
     public void Set_Number(string num_old)
