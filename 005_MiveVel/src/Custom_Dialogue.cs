@@ -10,6 +10,7 @@ public class Custom_Dialogue : MonoBehaviour
     private List<string> text;
     private Action action;
     private bool IsPrinting;
+    private Coroutine printing;
 
     public void Set_Text(SQLiteQuery qr, string FieldName, Action _action)
     {
@@ -26,7 +27,7 @@ public class Custom_Dialogue : MonoBehaviour
     {
         action = _action;
         this.text = _text;
-        StartCoroutine(Moving_Panel(false, Dialogue_Start));
+        StartCoroutine(Moving_Panel(true, Dialogue_Start));
     }
 
     public void Button_Click()
@@ -46,7 +47,11 @@ public class Custom_Dialogue : MonoBehaviour
         }
 
         //Printing the text with a typewriter effect.
-        StartCoroutine(Print_InOrder(text[0]));
+        if (printing != null)
+        {
+            StopCoroutine(printing);
+        }
+        printing = StartCoroutine(Print_InOrder(text[0]));
         text.RemoveAt(0);
 
         SmallFeature_Extensions.Reset_Height(Text_Contents);
@@ -90,7 +95,7 @@ public class Custom_Dialogue : MonoBehaviour
         }
         else
         {
-            pos_target = new Vector2(Camera.main.pixelRect.x, 0.0f);
+            pos_target = new Vector2(Camera.main.pixelRect.width, 0.0f);
         }
         while (t < 1.0f)
         {
