@@ -42,7 +42,7 @@ public class Custom_ProgressBar : MonoBehaviour
     {
         if (val > 1.0f || val < 0.0f)
         {
-            val = 1.0f;
+            val = val < 0.0f ? 0.0f : 1.0f;
         }
         val = Complete_width * val;
         Bar_Scale.x = val;
