@@ -41,7 +41,7 @@ public class Custom_Scroll : MonoBehaviour
         _ScrollRect = GetComponent<ScrollRect>();
         if (Content == null)
         {
-            Content = _ScrollRect.content.transform.GetChild(0).gameObject;
+            Content = _ScrollRect.content.transform.childCount > 0 ? _ScrollRect.content.transform.GetChild(0).gameObject : null;
             if (Content == null)
             {
                 return;
@@ -56,14 +56,14 @@ public class Custom_Scroll : MonoBehaviour
         Vector2 scrollSize = new Vector2();
         if (IsHorizontal)
         {
-            scrollSize.x = ContentsCount / CountPerLine * (Content_lengthX + SpaceX) + InnerSpaceX * 2.0f - (SpaceX);
+            scrollSize.x = (ContentsCount + CountPerLine - 1) / CountPerLine * (Content_lengthX + SpaceX) + InnerSpaceX * 2.0f - (SpaceX);
             scrollSize.y = CountPerLine * (Content_lengthY + SpaceY) + InnerSpaceY * 2.0f;
 
             start_x = (scrollSize.x - Content_lengthX) * 0.5f - SpaceX;
             start_y = (Content_lengthY + SpaceY) * (CountPerLine - 1) * 0.5f;
 
             _ScrollRect.content.sizeDelta = scrollSize;
-            _ScrollRect.GetComponent<RectTransform>().sizeDelta = new Vector2((Content_lengthY + SpaceY) * CountViewColRow, scrollSize.y);
+            _ScrollRect.GetComponent<RectTransform>().sizeDelta = new Vector2((Content_lengthX + SpaceX) * CountViewColRow, scrollSize.y);
             for (int idx = 0; idx < ContentsCount; idx++)
             {
                 _ScrollRect.content.GetChild(idx).GetComponent<RectTransform>().anchoredPosition
@@ -73,13 +73,13 @@ public class Custom_Scroll : MonoBehaviour
         else
         {
             scrollSize.x = CountPerLine * (Content_lengthX + SpaceX) + InnerSpaceX * 2.0f;
-            scrollSize.y = ContentsCount / CountPerLine * (Content_lengthY + SpaceY) + InnerSpaceY * 2.0f - (SpaceY);
+            scrollSize.y = (ContentsCount + CountPerLine - 1) / CountPerLine * (Content_lengthY + SpaceY) + InnerSpaceY * 2.0f - (SpaceY);
 
             start_x = (Content_lengthX + SpaceX) * (CountPerLine - 1) * 0.5f;
             start_y = scrollSize.y * 0.5f- Content_lengthY +InnerSpaceX;
 
             _ScrollRect.content.sizeDelta = scrollSize;
-            _ScrollRect.GetComponent<RectTransform>().sizeDelta = new Vector2(scrollSize.x, (Content_lengthX + SpaceX) * CountViewColRow);
+            _ScrollRect.GetComponent<RectTransform>().sizeDelta = new Vector2(scrollSize.x, (Content_lengthY + SpaceY) * CountViewColRow);
             for (int idx = 0; idx < ContentsCount; idx++)
             {
                 _ScrollRect.content.GetChild(idx).GetComponent<RectTransform>().anchoredPosition
