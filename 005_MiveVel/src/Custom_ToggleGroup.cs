@@ -10,7 +10,10 @@ public class Custom_ToggleGroup : MonoBehaviour
         for (int idx = 0; idx < child_count; idx++)
         {
             GameObject temp = new GameObject(string.Format("Toggle {0}", idx + 1));
-            temp.AddComponent<Toggle>();
+            temp.transform.SetParent(transform, false);
+            Toggle toggle = temp.AddComponent<Toggle>();
+            if (IsRadioButton)
+                toggle.group = GetComponent<ToggleGroup>();
         }
     }
 
