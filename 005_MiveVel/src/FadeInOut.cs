@@ -43,6 +43,7 @@ public class FadeInOut : MonoBehaviour
     {
         if (IsAwakeandPlay)
         {
+            Check_Contents();
             Set_Color(Origin_Alpha);
             Init_and_Play();
         }
@@ -108,6 +109,7 @@ public class FadeInOut : MonoBehaviour
     public void Init_Set_and_Play(float delay, float fadeIn, float standBy, float fadeOut, float origin, float target, System.Action callback)
     {
         Origin_Alpha = origin;
+        Check_Contents();
         Set_Color(Origin_Alpha);
 
         Current_and_Play(delay, fadeIn, standBy, fadeOut, target, callback);
