@@ -51,7 +51,9 @@ namespace Google.Impl {
       byte[] out_string, UIntPtr out_size) {
        return GoogleSignInImpl.GoogleSignIn_GetImageUrl(
         userPtr, out_string, out_size); });
-     user.ImageUrl = new Uri(urlString);
+     if (!string.IsNullOrEmpty(urlString)) {
+      user.ImageUrl = new Uri(urlString);
+     }
      user.UserId = OutParamsToString(delegate(
       byte[] out_string, UIntPtr out_size) {
        return GoogleSignInImpl.GoogleSignIn_GetUserId(
