@@ -1,5 +1,5 @@
 /*
- * Supplies a MonoBehaviour for sign-in callbacks. While playing, each read of Instance builds a
+ * Supplies a MonoBehaviour for sign-in callbacks. While playing, the first read of Instance builds a
  * new GameObject that survives scene loads and attaches this component to it. Outside play mode it
  * constructs the component directly.
  */
@@ -16,6 +16,11 @@ namespace Google.Impl
         {
             get
             {
+                if (instance != null)
+                {
+                    return instance;
+                }
+
                 if (Application.isPlaying)
                 {
                     GameObject go = new GameObject("GoogleSignInHelperObject");
