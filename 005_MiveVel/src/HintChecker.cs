@@ -302,6 +302,7 @@ public class HintChecker
             else if (match34)
             {
                 data.Score = 300;
+                data.Score += b.BlockScore();
                 data.Score += b3.BlockScore();
                 data.Score += b4.BlockScore();
                 
