@@ -138,7 +138,14 @@ public class HttpManager : MonoBehaviour
             Action<HttpRequesterBase.ResponseState, string> error =
                 actionError == null
                 ? HandleAction_Error
-                : (Action<HttpRequesterBase.ResponseState, string>)actionError;
+                : (Action<HttpRequesterBase.ResponseState, string>)((r, m) =>
+                {
+                    LoadSceneManager.Instance.Loading_Off();
+                    busy = false;
+                    connecting = false;
+                    complete = true;
+                    actionError(r, m);
+                });
 
             Start_Request();
             GameRequester.RequestUser(packet, (Action<RESPONSE_PACKET, REQUEST_PACKET>)actionObject, error, true);
@@ -189,10 +196,11 @@ public class HttpManager : MonoBehaviour
             };
 
             actionObject = action;
-            Action<HttpRequesterBase.ResponseState, string> error =
-                actionError == null
-                ? HandleAction_Error
-                : (Action<HttpRequesterBase.ResponseState, string>)actionError;
+            Action<HttpRequesterBase.ResponseState, string> error = (r, m) =>
+            {
+                busy = false;
+                if (actionError == null) HandleAction_Error(r, m); else actionError(r, m);
+            };
 
             Start_Request();
             GameRequester.RequestNormal(packet, (Action<RESPONSE_PACKET, REQUEST_PACKET>)actionObject, error, true);
