@@ -129,7 +129,7 @@ public class IllustAlbum_Scroll_UI : UI_Component_Base
         {
             Buttons.SetTrigger("right");
         }
-        else if (currentIndex == Item_Parent.childCount - 1)
+        else if (currentIndex == (info_list != null ? info_list.Count : Item_Parent.childCount) - 1)
         {
             Buttons.SetTrigger("left");
         }
