@@ -72,12 +72,15 @@ public class ImageDownloader : MonoBehaviour
 
         if (tmp_www.error == null)
         {
-            action_result(tmp_www.texture.toSprite(), RESULT.SUCESS);
+            Sprite sprite = tmp_www.texture.toSprite();
+            tmp_www.Dispose();
+            action_result(sprite, RESULT.SUCESS);
             action_result = null;
             yield break;
         }
         else
         {
+            tmp_www.Dispose();
             action_result(null, RESULT.LOCAL_NOT_FOUND);
             action_result = null;
         }
@@ -98,6 +101,7 @@ public class ImageDownloader : MonoBehaviour
 
             if (timer > 30)
             {
+                www_image.Dispose();
                 action_result(null, RESULT.SERVER_TIME_OUT);
                 action_result = null;
                 yield break;
@@ -108,6 +112,7 @@ public class ImageDownloader : MonoBehaviour
 
         if (!string.IsNullOrEmpty(www_image.error))
         {
+            www_image.Dispose();
             action_result(null, RESULT.SERVER_NOT_FOUND);
             action_result = null;
             yield break;
@@ -117,6 +122,7 @@ public class ImageDownloader : MonoBehaviour
         action_result = null;
 
         SaveHere(filepath, www_image.bytes);
+        www_image.Dispose();
     }
 
     private bool SaveHere(string filepath, byte[] data)
