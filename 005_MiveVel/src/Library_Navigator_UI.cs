@@ -90,6 +90,7 @@ public class Library_Navigator_Ui : UI_Component_Base
 				}
 
 				var count = UserInfo.User_Story_UnlockChapter - 1;
+				currentIndex = count;
 				Reset_Chapter_Number(count);
 
 				Title.text = DB.Get_ChapterInfo(UserInfo.User_Story_UnlockChapter).title;
