@@ -83,6 +83,7 @@ public class LobbyManager_CL : CL_Component_Base
                 var Story_q = DBManager.Instance.GET_data(Story_Info);
 
                 if (!Story_q.Step()) {
+                    Story_q.Release();
                     Story_Info = string.Format("select * from story_main where chapter_id = '{0}' and story_id='{1}'", MainStory.Chapter + 1, 1);
                     Story_q = DBManager.Instance.GET_data(Story_Info);
                     ChapterName = DBManager.Instance.GET_value("storyset", "chapter_id", (MainStory.Chapter + 1).ToString(), "title");
@@ -125,8 +126,8 @@ public class LobbyManager_CL : CL_Component_Base
                             });
                         }
                     }
-                    Story_q.Release();
                 }
+                Story_q.Release();
             }
         }
         command.action(list);
@@ -198,6 +199,7 @@ public class LobbyManager_CL : CL_Component_Base
             if (startTime.Day != ElapsedTime.Day) {
                 Debug.Log("Daily_Reward_Enable.Scene_Timer : " + startTime.ToString("yy MM dd hh:mm:ss") + " -> " + ElapsedTime.ToString("yy MM dd hh:mm:ss"));
                 Call_DailyEnable?.Invoke();
+                startTime = ElapsedTime;
             }
 
             yield return new WaitForSecondsRealtime(1f);
