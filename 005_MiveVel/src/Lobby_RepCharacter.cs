@@ -94,6 +94,10 @@ public class Lobby_RepCharacter : UI_Component_Base
 
     public void OnClick_RepCharacter()
     {
+        if (scripts.Count <= 0)
+        {
+            return;
+        }
         if (play != null)
         {
             StopCoroutine(play);
