@@ -6,7 +6,7 @@ public class LocalNotification
 
     public static void SendNotification(int id, int delayMs, string title, string message)
     {
-        AndroidJavaObject javaObject = new AndroidJavaObject(fullClassName);
+        using (AndroidJavaObject javaObject = new AndroidJavaObject(fullClassName))
         if (javaObject != null)
         {
             javaObject.Call("AddNotification", id, title, message, delayMs);
@@ -15,7 +15,7 @@ public class LocalNotification
 
     public static void CancelNotification(int id)
     {
-        AndroidJavaObject javaObject = new AndroidJavaObject(fullClassName);
+        using (AndroidJavaObject javaObject = new AndroidJavaObject(fullClassName))
         if (javaObject != null)
         {
             javaObject.Call("CancelNotification", id);
