@@ -28,9 +28,11 @@ public class MandManager_CL : CL_Component_Base {
 
     public override void Handle_Regist(EventCommunicator communicator) {
         communicator.Regist<Get_MandList>(Handle);
+        communicator.Regist<IsUsing_VoiceList>(Handle);
     }
     public override void Handle_Dispose(EventCommunicator communicator) {
         communicator.UnRegist<Get_MandList>(Handle);
+        communicator.UnRegist<IsUsing_VoiceList>(Handle);
     }
 
 
