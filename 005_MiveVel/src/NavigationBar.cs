@@ -18,7 +18,7 @@ public class NavigationBar : MonoBehaviour
 
         float x2 = 0;
 
-        for (int i = 0; i < Item_Parent.childCount; i++)
+        for (int i = 1; i < Item_Parent.childCount; i++)
         {
             if (!Item_Parent.GetChild(i).gameObject.activeSelf)
             {
