@@ -47,6 +47,7 @@ public class Notice_CL : CL_Component_Base
 		{
 			timer = timer + Time.deltaTime;
 			if (30 < timer) {
+				www_notice.Dispose();
 				Action_NoticeDatas(null);
 				yield break;
 			}
@@ -55,17 +56,21 @@ public class Notice_CL : CL_Component_Base
 
 		if(www_notice.error != null)
 		{
+			www_notice.Dispose();
 			Action_NoticeDatas(null);
 			yield break;
 		}	
 		
+		string notice_text = www_notice.text;
+		www_notice.Dispose();
+
 		List<Notice_Data> List_Notice = new List<Notice_Data>();
 		
 		try 
 		{
 			XmlDocument xmlDoc = new XmlDocument();
 			xmlDoc.XmlResolver = null;
-			xmlDoc.LoadXml(www_notice.text);
+			xmlDoc.LoadXml(notice_text);
 
 			string list_name = "_list";
 			switch(DataBox.Get_DeviceCode())
@@ -111,7 +116,7 @@ public class Notice_CL : CL_Component_Base
 			}
 
 		}
-		catch(XmlException e)
+		catch(System.Exception e)
 		{
 			Debug.LogWarning("Notice XmlException! Can't we done work for make notice list.");
 			
@@ -163,6 +168,7 @@ public class Notice_CL : CL_Component_Base
 		{
 			timer = timer + Time.deltaTime;
 			if (30 < timer) {
+				www_image.Dispose();
 				action_result(null);
 				yield break;
 			}
@@ -171,11 +177,14 @@ public class Notice_CL : CL_Component_Base
 
 		if(!string.IsNullOrEmpty(www_image.error))
 		{
+			www_image.Dispose();
 			action_result(null);
 			yield break;
 		}
 
-		action_result(www_image.texture.toSprite());
+		Sprite sprite = www_image.texture.toSprite();
+		www_image.Dispose();
+		action_result(sprite);
 	}
 
 	private void Handle(Notice_DontShowAgain command)
