@@ -106,8 +106,8 @@ public class Option_UI : UI_Component_PopUp
 
                 break;
             case "cs":
-                string url = String.Format(DB.Get_DBSetting(Const.GameSetting_Key.Contact_page_new.GetDescription()), UserInfo.User_SVKey, UserInfo.User_Nickname, Application.version, SystemInfo.operatingSystem);
-                Application.OpenURL(Uri.EscapeUriString(url));
+                string url = String.Format(DB.Get_DBSetting(Const.GameSetting_Key.Contact_page_new.GetDescription()), Uri.EscapeDataString(Convert.ToString(UserInfo.User_SVKey)), Uri.EscapeDataString(UserInfo.User_Nickname ?? string.Empty), Uri.EscapeDataString(Application.version ?? string.Empty), Uri.EscapeDataString(SystemInfo.operatingSystem ?? string.Empty));
+                Application.OpenURL(url);
                 break;
             case "prologue":
                 SmallFeature_Extensions.InstantiateFromResources(Const.Prefabs.Opening);
