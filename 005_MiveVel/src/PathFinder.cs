@@ -130,7 +130,7 @@ public class PathFinder
         if (y <= 0)
         {
             Brick newBlock = BoardData.CreateNewBlock(block.X);
-            newBlock.X = 0;
+            newBlock.X = x;
             newBlock.Y = 0;
             
             return newBlock;
