@@ -110,6 +110,7 @@ public class PuzzleBoard_Dialogue : UI_Component_Base
 		Panel_Image.raycastTarget = true;
 		Button_Screen.enabled = true;
 		Set_Dialogue(command.inner_text, command.lucky);
+		CancelInvoke("OnClick_Close");
 		Invoke("OnClick_Close", command.end_time);
 		DataBox.PopUp_Add(false, Exit_Proccess);
 	}
