@@ -43,6 +43,7 @@ public class PuzzleBoard_UI : UI_Component_Base
 
     UserInfo.Item_Kind Current_EnableItem;
     bool Once;
+    Sequence RedRect_Seq;
 
     public override void Handle_Regist(EventCommunicator communicator)
     {
@@ -79,6 +80,12 @@ public class PuzzleBoard_UI : UI_Component_Base
         communicator.UnRegist<OnTouchBlock>(Handle);
 
         ObserverManager.instance.PropertyChanged -= Puzzle_ValueChanged;
+
+        if (RedRect_Seq != null)
+        {
+            RedRect_Seq.Kill();
+            RedRect_Seq = null;
+        }
     }
 
     void Reset_Background()
@@ -342,6 +349,12 @@ public class PuzzleBoard_UI : UI_Component_Base
     {
         if (!IsSuccess)
         {
+            Once = false;
+            if (Current_EnableItem == UserInfo.Item_Kind.InGame_ShuffleBoard)
+            {
+                ItemChoice_BoardShuffle.SetActive(false);
+                BoardData.State = BoardState.IDLE;
+            }
             return;
         }
 
@@ -431,7 +444,12 @@ public class PuzzleBoard_UI : UI_Component_Base
                         SoundManager.instance.Effect_Play(SoundManager.SE_Puzzle.Last_FiveChance.GetDescription());
 
                         Move_Count.Reset_Resources("Image/Number/Red");
+                        if (RedRect_Seq != null)
+                        {
+                            RedRect_Seq.Kill();
+                        }
                         var seq = DOTween.Sequence();
+                        RedRect_Seq = seq;
                         seq.Append(Move_Count_RedRect.DOFade(1, Const.Default_Animation_Time * 1.5f));
                         seq.Append(Move_Count_RedRect.DOFade(0, Const.Default_Animation_Time * 1.5f));
                         seq.SetLoops(-1);

@@ -180,5 +180,14 @@ namespace DG.Tweening
             t.isPlaying = true;
             return t;
         }
+
+        public static void Kill(this Tween t, bool complete = false)
+        {
+            if (complete && t.loops >= 0)
+            {
+                t.Goto(t.FullDuration);
+            }
+            TweenManager.Kill(t);
+        }
     }
 }
