@@ -42,7 +42,7 @@ public class PuzzleTutorial : MonoBehaviour
         SetTutorial();
         control = true;
         stage.gameObject.SetActive(true);
-        stage.GetComponent<Animator>().SetTrigger(string.Format("Play_{0}", UserInfo.Puzzle_Max_Stage));
+        stage.GetComponent<Animator>().SetTrigger(string.Format("Play_{0}", UserInfo.Puzzle_Select_Stage));
         transform.position = new Vector3(Camera.main.transform.position.x, Camera.main.transform.position.y, 90f);
     }
 
@@ -50,7 +50,7 @@ public class PuzzleTutorial : MonoBehaviour
     void SetTutorial()
     {
         BoardData.State = BoardState.UI;
-        switch (UserInfo.Puzzle_Max_Stage)
+        switch (UserInfo.Puzzle_Select_Stage)
         {
             case 1:
                 b1 = BoardData.GetBlock(2, 2);
