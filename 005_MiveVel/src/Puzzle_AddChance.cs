@@ -209,6 +209,8 @@ public class Puzzle_AddChance : UI_Component_Base
     void HandleAction_Addmove(GameContinueResponse response, GameContinueRequest request)
 	{
 		Debug.Log(string.Format("HandleResponse_GameContinueResponse : result({0:D})", (GameContinueResponse.Results)response.ResultNumber));
+		if ((GameContinueResponse.Results)response.ResultNumber != GameContinueResponse.Results.SUCCESS)
+			isOnceAdd = false;
 		switch ((GameContinueResponse.Results)response.ResultNumber)
 		{
 			case GameContinueResponse.Results.UNKOWN_FAILED:
@@ -272,7 +274,7 @@ public class Puzzle_AddChance : UI_Component_Base
 		}
 
         Debug.Log("LastBoom_Count : "+LastBoom_Count);
-        if (LastBoom_Count >= 5)
+        if (LastBoom_Count >= Lastboom_Limit)
             return;
 
         ShowOptions options = new ShowOptions();
@@ -307,8 +309,8 @@ public class Puzzle_AddChance : UI_Component_Base
 					Debug.Log("AD Failed");
 					DataBox.Message_NoneTitle(DB.Get_DBText(180), delegate()
                     {
-						transform.parent.GetComponent<Animator>().SetBool("AddChance", false);
-						GetComponent<Image>().enabled = false;
+						transform.parent.GetComponent<Animator>().SetBool("AddChance", true);
+						GetComponent<Image>().enabled = true;
 						Check_Condition();
 					});
 					break;
