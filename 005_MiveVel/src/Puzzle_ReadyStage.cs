@@ -446,7 +446,10 @@ public class Puzzle_ReadyStage : UI_Component_PopUp
 		{
             Button_Play.interactable = false;
             if (!UserInfo.Check_Heart_Enough())
+            {
+                Button_Play.interactable = true;
                 return;
+            }
             if (UserInfo.Puzzle_Select_Stage < UserInfo.Puzzle_Max_Stage)
             {
                 UserInfo.User_StageFailCount = 0;
@@ -522,6 +525,7 @@ public class Puzzle_ReadyStage : UI_Component_PopUp
         }
         
         UserInfo.AD_Once = true;
+        owlServer = false;
         ShowOptions options = new ShowOptions();
         options.resultCallback = HandleShowResult;
         Advertisement.Show(rewarded_video_id, options);
