@@ -96,7 +96,7 @@ public class Puzzle_SelectStage : UI_Component_PopUp
 
 	void CurrentScroll_Pos()
 	{
-		float temp = 0.01f * SaveStage - 0.025f;
+		float temp = 0.01f * ((SaveStage - 1) % 100 + 1) - 0.025f;
 		if(temp < 0)
 		{
 			temp = 0;
@@ -159,11 +159,11 @@ public class Puzzle_SelectStage : UI_Component_PopUp
 			case "Button_now":
 				int tap_num = 0;
 
-				if(SaveStage > 100 && SaveStage < 200)
+				if(SaveStage > 100 && SaveStage <= 200)
 				{
 					tap_num = 100;
 				}
-				else if(SaveStage > 200 && SaveStage < 300)
+				else if(SaveStage > 200 && SaveStage <= 300)
 				{
 					tap_num = 200;
 				}
@@ -196,7 +196,15 @@ public class Puzzle_SelectStage : UI_Component_PopUp
 					OnClick_Close();
 				}, () =>
 				{
-					SetCurrent_Pos(SaveStage ,SaveStageTrans);
+					if(SaveStageTrans != null && SaveStageTrans.name == SaveStage.ToString())
+					{
+						SetCurrent_Pos(SaveStage ,SaveStageTrans);
+					}
+					else
+					{
+						MagicCircle.gameObject.SetActive(false);
+						SD.gameObject.SetActive(false);
+					}
 				});
 		}
 	}
