@@ -13,6 +13,7 @@ using UnityEngine;
 public class Quest_CL : CL_Component_Base
 {
     bool IsReady;
+    bool IsFailed;
 
     List<DB.QuestGruop> group_info;
 
@@ -95,6 +96,7 @@ public class Quest_CL : CL_Component_Base
     {
         if (!IsSuccess)
         {
+            IsFailed = true;
             if (action_group_count != null)
                 action_group_count.Invoke(0);
             return;
@@ -106,6 +108,7 @@ public class Quest_CL : CL_Component_Base
     {
         if (!IsSuccess)
         {
+            IsFailed = true;
             if (action_group_count != null)
                 action_group_count.Invoke(0);
             return;
@@ -117,6 +120,7 @@ public class Quest_CL : CL_Component_Base
     {
         if (!IsSuccess)
         {
+            IsFailed = true;
             if (action_group_count != null)
                 action_group_count.Invoke(0);
             return;
@@ -135,6 +139,10 @@ public class Quest_CL : CL_Component_Base
         {
             Debug.Log("HandleAction_GetAchievementGroup : Possible ");
             command.action.Invoke(group_info.Count);
+        }
+        else if (IsFailed)
+        {
+            command.action.Invoke(0);
         }
         else
         {
