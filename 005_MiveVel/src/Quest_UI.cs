@@ -61,6 +61,7 @@ public class Quest_UI : UI_Component_PopUp
 	void Set_PageMax(int count) {
 		if (count <= 0) {
 			OnClick_Close ();
+			return;
 		}
 
 		Count_Chapters = count;
@@ -102,6 +103,8 @@ public class Quest_UI : UI_Component_PopUp
 
 		// reward, comlplete 처리.
 		Text_ChapterReward_value.text = group.Value.info.reward_item [0].ItemCount.ToString();
+		Image_Slider_ChapterHandle.DORewind ();
+		Image_Slider_ChapterHandle.DOKill ();
 		if (!group.Value.IsComplete) {
 			// 보상 버튼 활성화 여부.
 			Btn_ChapterReward.interactable = this.Slider_ChapterProgress.value >= 1;

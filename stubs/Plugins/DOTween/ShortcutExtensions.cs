@@ -1,6 +1,6 @@
 // Stand-in for DOTween's shortcut extensions (DG.Tweening.ShortcutExtensions and the UI ones):
 // the DO* methods on Transform, RectTransform and Graphic that the client calls, and DOKill /
-// DORestart on a component. Each tween takes the component as its target.
+// DORewind / DORestart on a component. Each tween takes the component as its target.
 using DG.Tweening.Core;
 using UnityEngine;
 using UnityEngine.UI;
@@ -128,6 +128,18 @@ namespace DG.Tweening
                     t.Goto(t.FullDuration);
                 }
                 TweenManager.Kill(t);
+                count++;
+            }
+            return count;
+        }
+
+        public static int DORewind(this Component target, bool includeDelay = true)
+        {
+            int count = 0;
+            foreach (Tween t in TweenManager.ByTarget(target))
+            {
+                t.Rewind();
+                t.isPlaying = false;
                 count++;
             }
             return count;
