@@ -37,8 +37,8 @@ public class SalePackage_UI : UI_Component_PopUp
         if (qr.Step())
         {
             uid = qr.GetInteger("shop_uid");
-            qr.Release();
         }
+        qr.Release();
 
         data = DB.Get_ShopData(uid);
         LoadImage();
@@ -57,7 +57,7 @@ public class SalePackage_UI : UI_Component_PopUp
                     img.color = Color.white;
                     img.sprite = spr; 
                     img.SetNativeSize();
-                    ImageLoaded = true;
+                    ImageLoaded = spr != null;
                     Show_Window();
                     Debug.Log("ImageLoaded");
                     }, data.file_name));
@@ -79,6 +79,7 @@ public class SalePackage_UI : UI_Component_PopUp
             timer += Time.deltaTime;
             if (timer > 10f)
             {
+                www_image.Dispose();
                 action_result(null);
                 yield break;
             }
@@ -87,10 +88,12 @@ public class SalePackage_UI : UI_Component_PopUp
 
         if (string.IsNullOrEmpty(www_image.error) == false)
         {
+            www_image.Dispose();
             action_result(null);
             yield break;
         }
         action_result(www_image.texture.toSprite());
+        www_image.Dispose();
 
     }
 
