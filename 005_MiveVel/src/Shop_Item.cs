@@ -82,7 +82,7 @@ public class Shop_Item : MonoBehaviour
 			//패키지 이미지 적용
 			case Const.ShopType.Package:
                 if (ImageLoaded)
-                { Destroy(item_Icon.mainTexture); }
+                { Destroy(item_Icon.mainTexture); ImageLoaded = false; }
                 item_Icon.sprite = null;
                 string path = DataBox.language_code + "/Banner/" + data.file_name + ".png";
                 item_Icon.GetComponent<ImageDownloader>().Load_Image((spr, result) => 
