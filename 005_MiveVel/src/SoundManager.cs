@@ -365,10 +365,11 @@ public class SoundManager : MonoBehaviour
 	}
 
 	private string LastPlayedBgmName = "002_Main";
+	private bool BG_Stopping = false;
 	public void BG_Play(string bgm, bool keepContinue = true)
 	{
 		Debug.Log("BG_Play : " + bgm);
-		if (AS_BGM[Current_Audio_bgm].clip != null && AS_BGM[Current_Audio_bgm].clip.name.Contains(bgm))
+		if (!BG_Stopping && AS_BGM[Current_Audio_bgm].clip != null && AS_BGM[Current_Audio_bgm].clip.name.Contains(bgm))
 		{
 			Debug.Log("This BGM is aleady playing : " + bgm);
 			return;
@@ -416,6 +417,7 @@ public class SoundManager : MonoBehaviour
 				AS_BGM[Current_Audio_bgm].Play();
 
 				LastPlayedBgmName = clip.name;
+				BG_Stopping = false;
 
 				StartCoroutine(BG_Volume(AS_BGM[Current_Audio_bgm], (0.7f * sound_Info.volume_BG)));
 
@@ -431,6 +433,7 @@ public class SoundManager : MonoBehaviour
 		Debug.Log("BG_Stop");
 		if (AS_BGM[Current_Audio_bgm].clip != null)
 		{
+			BG_Stopping = true;
 			StartCoroutine(BG_End(AS_BGM[Current_Audio_bgm], AS_BGM[Current_Audio_bgm].clip));
 		}
 	}
