@@ -84,6 +84,11 @@ public class TextSplitter
                     }
                 }
             }
+
+            if (matched < 2)
+            {
+                result.Add(current.ToString());
+            }
         }
 
         return result;
