@@ -947,7 +947,7 @@ public class Tile_Puzzle : MonoBehaviour {
                 Debug.Log("Remove_Ball : I die! " + Position_X + ", " + Position_Y);
 				removes.Add (current_ball);
                 PuzzleManager.Instance.MissionManager.Mission_BlockRemove(current_ball.getType_Normal());
-                if (DecreaseTileHp()) { Set_Sprite(); }
+                if (current_ball.Block_kind != Block.Block_Kind.NoneBlock && current_ball.Block_kind != Block.Block_Kind.Box && DecreaseTileHp()) { Set_Sprite(); }
 				if (GetBallKind() != Block.Block_Kind.Box && GetBallKind() != Block.Block_Kind.NoneBlock ) 
 				{
 					PuzzleManager.Instance.Check_AdjustMatch_Influence(Position_X, Position_Y);  
