@@ -15,9 +15,13 @@ public abstract class UI_Component_SubPopUp : UI_Component_Base
 
         LoadSceneManager.Instance.Loading_On();
 
-        var block = new GameObject("block").transform;
-        block.SetParent(Panel_root.parent);
+        var block = new GameObject("block", typeof(RectTransform)).GetComponent<RectTransform>();
+        block.SetParent(Panel_root.parent, false);
         block.localScale = Vector3.one;
+        block.anchorMin = Vector2.zero;
+        block.anchorMax = Vector2.one;
+        block.offsetMin = Vector2.zero;
+        block.offsetMax = Vector2.zero;
         block.SetSiblingIndex(Panel_root.GetSiblingIndex());
         block.gameObject.AddComponent<Image>().color = Color.clear;
 

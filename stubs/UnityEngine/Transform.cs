@@ -87,6 +87,18 @@ namespace UnityEngine
         public Vector2 anchorMin { get => anchorMinV; set => anchorMinV = value; }
         public Vector2 anchorMax { get => anchorMaxV; set => anchorMaxV = value; }
         public Vector2 pivot { get => pivotV; set => pivotV = value; }
+        /// <summary>The lower left corner relative to the lower left anchor; setting it moves that corner only.</summary>
+        public Vector2 offsetMin
+        {
+            get => anchoredPosition - new Vector2(sizeDeltaV.x * pivotV.x, sizeDeltaV.y * pivotV.y);
+            set { var d = value - offsetMin; sizeDeltaV -= d; anchoredPosition += new Vector2(d.x * (1 - pivotV.x), d.y * (1 - pivotV.y)); }
+        }
+        /// <summary>The upper right corner relative to the upper right anchor; setting it moves that corner only.</summary>
+        public Vector2 offsetMax
+        {
+            get => anchoredPosition + new Vector2(sizeDeltaV.x * (1 - pivotV.x), sizeDeltaV.y * (1 - pivotV.y));
+            set { var d = value - offsetMax; sizeDeltaV += d; anchoredPosition += new Vector2(d.x * pivotV.x, d.y * pivotV.y); }
+        }
         public Rect rect => new Rect(-pivotV.x * sizeDeltaV.x, -pivotV.y * sizeDeltaV.y, sizeDeltaV.x, sizeDeltaV.y);
         public void SetSizeWithCurrentAnchors(Axis axis, float size)
         {
