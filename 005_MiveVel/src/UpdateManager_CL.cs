@@ -679,10 +679,13 @@ public class UpdateManager_CL : CL_Component_Base
 
             //Note. Localizing_code    
             case VersionChecker.Version_State.Localizing_code_Fail:
+                if (string.IsNullOrEmpty(Localizing_system_code))
+                    Localizing_system_code = DataBox.LoadLocal_Prefs<string>(Const.User_Key.Localizing_CodeKey.GetDescription());
                 DataBox.language_code = Localizing_system_code;
 
                 DataBox.url_Server_Localizing = SmallFeature_Extensions.Path_Combine(DataBox.url_Server_Resources, Localizing_system_code);
                 Debug.Log("DataBox.url_Server_Localizing : " + DataBox.url_Server_Localizing);
+                Launching_State_Update(Launching_STATE.CONTENTS_CHECK);
                 break;
 
             case VersionChecker.Version_State.Localizing_code_Success:
@@ -788,7 +791,7 @@ public class UpdateManager_CL : CL_Component_Base
     {
         float percent = count / (float)all;
         Debug.Log("Language_Progress_AllCountAssetBundle : all(" + all + ") / count(" + count +") : " + percent);
-        Update_Count.Set_value(string.Format("{0}{1}", count, all));
+        Update_Count.Set_value(string.Format("{0}/{1}", count, all));
     }
 
     private void Progress_currentFileName(string filename)
