@@ -389,6 +389,7 @@ public class UserInfo
     public static void SetStageScores(Dictionary<Int32, Int32> scores)
     {
         stageScores = scores;
+        stageTotalScore = 0;
         foreach (KeyValuePair<Int32, Int32> _score in scores)
         {
             stageTotalScore += _score.Value;
