@@ -63,7 +63,7 @@ public class UserState_UI : UI_Component_Base
             Debug.Log ("StartCoroutine(\"Reset_Heart_Timer\")");
         }
 		// activate/dactivate
-		Heart_Limit.gameObject.SetActive (TimeItemInfo.Limitless_Heart_Expire_Timer <= System.DateTime.Now);
+		Heart_Limit.gameObject.SetActive (TimeItemInfo.Limitless_Heart_Expire_Timer <= System.DateTime.Now && UserInfo.Consumer_Heart >= 5);
 		Heart_Limitless.gameObject.SetActive (TimeItemInfo.Limitless_Heart_Expire_Timer > System.DateTime.Now);
     }
 
@@ -102,7 +102,7 @@ public class UserState_UI : UI_Component_Base
 			Heart_Limitless.gameObject.SetActive (true);
 
 			TimeSpan t_time = TimeSpan.FromSeconds((TimeItemInfo.Limitless_Heart_Expire_Timer - System.DateTime.Now).TotalSeconds);
-			string str_time = string.Format("{0:D2}:{1:D2}", t_time.Minutes, t_time.Seconds);
+			string str_time = string.Format("{0:D2}:{1:D2}:{2:D2}", (int)t_time.TotalHours, t_time.Minutes, t_time.Seconds);
 			Label_HeartTimer.text = str_time;
 			// 타이머 멈추고, 무한 이미지가 시간이 뜨고
 			// 하트 는 최대치 도달이 무한하트로
