@@ -155,7 +155,7 @@ public class VersionChecker : MonoBehaviour
         xmldoc_Server.LoadXml(www.text);
 
         XmlNodeList nlst_node = xmldoc_Server.SelectNodes("//server");
-        if (nlst_node == null)
+        if (nlst_node == null || nlst_node.Count == 0)
         {
             Action_Result(Version_State.WWW_Error, "Not found 'server' node.");
             yield break;
@@ -221,7 +221,7 @@ public class VersionChecker : MonoBehaviour
         // Looks for an element named after the caller's version, e.g. version "1.0.3" selects
         // //client_1.0.3, whose value attribute must then equal that same version string exactly.
         XmlNodeList nlst_node = xmldoc_Server.SelectNodes(string.Format("//client_{0}", Current_client_version));
-        if (nlst_node == null)
+        if (nlst_node == null || nlst_node.Count == 0)
         {
             nlst_node = xmldoc_Server.SelectNodes("//client_url");
             // The callback gets the value attribute of the first client_url element instead of a
@@ -337,7 +337,7 @@ public class VersionChecker : MonoBehaviour
         // The value attribute of the first path element is returned as the contents path, and an
         // empty attribute gives Contents_Path_Fail.
         XmlNodeList nlst_node = xmldoc_Server.SelectNodes("//path");
-        if (nlst_node == null)
+        if (nlst_node == null || nlst_node.Count == 0)
         {
             Action_Result(Version_State.WWW_Error, "Not found 'path' node.");
             yield break;
@@ -450,7 +450,7 @@ public class VersionChecker : MonoBehaviour
         xmldoc_Server.LoadXml(www.text);
 
         XmlNodeList nlst_node = xmldoc_Server.SelectNodes("//policies");
-        if (nlst_node == null)
+        if (nlst_node == null || nlst_node.Count == 0)
         {
             Action_Result(Version_State.WWW_Error, "Not found 'policies' node.");
             yield break;
