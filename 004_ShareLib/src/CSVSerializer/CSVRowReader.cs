@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
+using System.Globalization;
 
 
 namespace ShareLib.CSVSerializer
@@ -172,7 +173,7 @@ namespace ShareLib.CSVSerializer
                 return false;
             }
 
-            value = double.Parse(temp);
+            value = double.Parse(temp, CultureInfo.InvariantCulture);
             return true;
         }
 
@@ -188,7 +189,7 @@ namespace ShareLib.CSVSerializer
                 return false;
             }
 
-            value = double.Parse(temp);
+            value = double.Parse(temp, CultureInfo.InvariantCulture);
             return true;
         }
 
