@@ -87,7 +87,7 @@ public class Notice_UI : UI_Component_PopUp
         if (imageLoaded)
             Destroy(content_Texture.mainTexture);
 
-        imageLoaded = true;
+        imageLoaded = spr != null;
 
         content_Texture.color = Color.white;
         content_Texture.sprite = spr;
