@@ -160,8 +160,8 @@ public class DBManager : MonoBehaviour
         if (qr.Step())
         {
             findStr = qr.GetString(findValue);
-            qr.Release();
         }
+        qr.Release();
 
         return findStr;
     }
