@@ -56,9 +56,8 @@ public class BuyStory_UI : UI_Component_PopUp
 			Check_Condition.SetActive(!storyFailed);
 			Line_Cost.SetActive(cashEnough);
 			Button_Condition.SetActive(storyFailed? false : cashEnough);
-
-			data.Release();
 		}
+		data.Release();
 	}
 	
 	public override void OnClick_Close()
