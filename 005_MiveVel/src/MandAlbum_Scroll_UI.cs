@@ -148,9 +148,8 @@ public class MandAlbum_Scroll_UI : UI_Component_Base
 
             if (voice_name != "-")
                 SoundManager.instance.Voice_Play(voice_name);
-
-            command.Release();
         }
+        command.Release();
     }
 
     List<Dictionary<string, string>> current_list;
