@@ -436,8 +436,8 @@ public class Bridge_PuzzleData : CL_Component_Base
                     TimeItemInfo.TimeLimit_Purchase_Id = da.GetInteger("shop_uid");
 
                     SmallFeature_Extensions.InstantiateFromResources(Const.Prefabs.SalePackage);
-                    da.Release();
                 }
+                da.Release();
 
                 int value = QuestData.Get_CurrentCountByQuestType(Const.QuestType.PuzzleClear);
                 Firebase_Manager.Instance.GameServices_PostLeaderBoard(Firebase_Manager.LEADERBOARD.Puzzle_stage,(value + 1));
