@@ -27,9 +27,8 @@ public class MandAlbum_Book_Item : MonoBehaviour
 
                 New.SetActive(UserInfo.Get_New_Sd().Contains(Id.ToString()));
             }
-            query.Release();
-
         }
+        query.Release();
     }
 
     public void OnClick_Item()
