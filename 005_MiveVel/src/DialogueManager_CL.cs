@@ -151,9 +151,8 @@ public class DialogueManager_CL : CL_Component_Base
 			if (q.Step()) {
 				IllustTitle.text = q.GetString("painting_name");
 				IllusterName.text = string.Format(DB.Get_DBText(172), q.GetString("painter_name"));
-
-				q.Release();
 			}
+			q.Release();
 
             string filepath = DB.Get_Illust_Filepath(illustId.ToString());
 
