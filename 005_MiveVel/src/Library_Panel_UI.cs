@@ -206,8 +206,8 @@ public class Library_Panel_UI : UI_Component_Base
 		SQLiteQuery cursor = DBManager.Instance.GET_data(SelSubChapterSql);
 		if(cursor.Step()){
 			availableSubChapterName = cursor.GetString("title");
-			cursor.Release();
 		}
+		cursor.Release();
 	}
 
 	private void Handle(Popup_Reward command)
