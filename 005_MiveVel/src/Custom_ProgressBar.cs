@@ -14,7 +14,7 @@ public class Custom_ProgressBar : MonoBehaviour
 
     void Start()
     {
-        Slide_bar = transform.GetChild(0).GetComponent<Image>();
+        Slide_bar = transform.childCount > 0 ? transform.GetChild(0).GetComponent<Image>() : null;
         if (Slide_bar == null)
         {
             GameObject go = new GameObject("Slide_bar");
