@@ -139,6 +139,7 @@ public class VersionChecker : MonoBehaviour
         // limit is reached reports Network_Unstable.
         if (sum >= Time_out_value)
         {
+            www.Dispose();
             Action_Result(Version_State.Network_Unstable, null);
             yield break;
         }
@@ -205,6 +206,7 @@ public class VersionChecker : MonoBehaviour
 
         if (sum >= Time_out_value)
         {
+            www.Dispose();
             Action_Result(Version_State.Network_Unstable, null);
             yield break;
         }
@@ -321,6 +323,7 @@ public class VersionChecker : MonoBehaviour
 
         if (sum >= Time_out_value)
         {
+            www.Dispose();
             Action_Result(Version_State.Network_Unstable, null);
             yield break;
         }
@@ -376,6 +379,7 @@ public class VersionChecker : MonoBehaviour
 
         if (sum >= Time_out_value)
         {
+            www.Dispose();
             Action_Result(Version_State.Network_Unstable, null);
             yield break;
         }
@@ -436,6 +440,7 @@ public class VersionChecker : MonoBehaviour
 
         if (sum >= Time_out_value)
         {
+            www.Dispose();
             Action_Result(Version_State.Network_Unstable, null);
             yield break;
         }
@@ -496,6 +501,7 @@ public class VersionChecker : MonoBehaviour
 
         if (sum >= Time_out_value)
         {
+            www.Dispose();
             Action_Result(Version_State.Network_Unstable, null);
             yield break;
         }
@@ -540,6 +546,7 @@ public class VersionChecker : MonoBehaviour
 
         if (sum >= Time_out_value)
         {
+            www.Dispose();
             Action_Result(Version_State.Network_Unstable, null);
             yield break;
         }
