@@ -195,9 +195,9 @@ public class Title_UI : UI_Component_Base
         SoundManager.instance.Effect_Play(SoundManager.SE_.Click.GetDescription());
         var text = DB.Get_DBSetting(Const.GameSetting_Key.Contact_page_new.GetDescription());
 
-        text = string.Format(text, UserInfo.User_SVKey, UserInfo.User_Nickname, Application.version, SystemInfo.operatingSystem);
+        text = string.Format(text, Uri.EscapeDataString(UserInfo.User_SVKey ?? string.Empty), Uri.EscapeDataString(UserInfo.User_Nickname ?? string.Empty), Uri.EscapeDataString(Application.version ?? string.Empty), Uri.EscapeDataString(SystemInfo.operatingSystem ?? string.Empty));
 
-        Application.OpenURL(Uri.EscapeUriString(text));
+        Application.OpenURL(text);
     }
     public void OnClick_MoreGame()
     {
