@@ -277,6 +277,7 @@ public class Puzzle_AddChance : UI_Component_Base
         if (LastBoom_Count >= Lastboom_Limit)
             return;
 
+        owlServer = false;
         ShowOptions options = new ShowOptions();
 		options.resultCallback = HandleShowResult;
 		Advertisement.Show(rewarded_video_id, options);
