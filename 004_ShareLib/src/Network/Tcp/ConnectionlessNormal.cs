@@ -157,6 +157,8 @@ namespace ShareLib.Network.Tcp
                 CurrentHost = host;
                 CurrentPort = port;
                 ReleaseConnection();
+                m_TryConnectAsyncResult = null;
+                m_TimeTaskManager.RemoveAtKeyObject((int)TimeTaskType.CANCEL_TRY_CONNECT);
             }
         }
         public bool IsConnected
@@ -329,9 +331,9 @@ namespace ShareLib.Network.Tcp
             lock ( m_ConnectionLock )
             {
                 // a connect that completes at once calls back before Connect has stored its result;
-                // only a connect whose wait was cancelled (no CANCEL_TRY_CONNECT task left) is stale
-                if (!ReferenceEquals(connectAsyncResult, m_TryConnectAsyncResult) && m_TryConnectAsyncResult == null
-                    && !m_TimeTaskManager.IsExistTask((int)TimeTaskType.CANCEL_TRY_CONNECT))
+                // any other connect than the one tried now (cancelled, or left by ChangeHost) is stale
+                if (!ReferenceEquals(connectAsyncResult, m_TryConnectAsyncResult)
+                    && !(m_TryConnectAsyncResult == null && m_TimeTaskManager.IsExistTask((int)TimeTaskType.CANCEL_TRY_CONNECT)))
                 {
                     if(client != null)
                     {
