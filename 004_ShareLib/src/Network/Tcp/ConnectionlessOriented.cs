@@ -200,6 +200,7 @@ namespace ShareLib.Network.Tcp
             lock (m_ConnectionLock)
             {
                 m_SendQueue.Clear();
+                m_ReserveRemovePacketCount = 0;
             }
         }
 
