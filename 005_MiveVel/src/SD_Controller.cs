@@ -18,7 +18,7 @@ public class SD_Controller : MonoBehaviour
 		// Prev_sd_name is used only in the log line after loading.
 		this.Prev_sd_name = this.Current_sd_name;
 		this.Current_sd_name = _sd_name;
-		AssetBundle_Manager.instance.LoadAssetBundle_OfName(new AssetBundle_Manager.Delegate_Return(this.Assetbundle_loaded), true, this.sd_bundlename);
+		AssetBundle_Manager.instance.LoadAssetBundle_OfName(ok => { if (this.sd_bundlename == bundle_name) this.Assetbundle_loaded(ok); }, true, this.sd_bundlename);
 	}
 
 	private void Assetbundle_loaded(bool IsSucess)
