@@ -83,6 +83,7 @@ public class MandManager_CL : CL_Component_Base {
         while (q.Step()) {
             mand_list.Add(q.GetInteger("uid"));
         }
+        q.Release();
         action_mandList(mand_list);
     }
 
