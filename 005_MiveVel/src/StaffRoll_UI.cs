@@ -57,6 +57,7 @@ public class StaffRoll_UI : UI_Component_PopUp
                 text.Reset_Height();
             }
         }
+        query.Release();
 
         origin_Text.gameObject.SetActive(false);
         origin_Image.gameObject.SetActive(false);
