@@ -68,6 +68,7 @@ public class AndroidNative_Manager : MonoBehaviour
 		// 플러그인 함수 호출
 		AndroidJavaObject PermissionsManager = new AndroidJavaClass("com.Solvidex.PermissionsManager");
 		PermissionsManager.CallStatic("Check_Permission", permission);
+		PermissionsManager.Dispose();
 	}
 
 	public void Result_Check_Permission(string result)
@@ -93,6 +94,7 @@ public class AndroidNative_Manager : MonoBehaviour
 		AndroidJavaObject PermissionsManager = new AndroidJavaClass("com.Solvidex.PermissionsManager");
 		// Asks about current_permission, whichever permission was last checked or requested.
 		PermissionsManager.CallStatic("ShouldShowRequestPermissionRationale", current_permission);
+		PermissionsManager.Dispose();
 	}
 
 	public void Result_Check_CanWeAskAgain(string result)
@@ -119,6 +121,7 @@ public class AndroidNative_Manager : MonoBehaviour
 		// 플러그인 함수 호출
 		AndroidJavaObject PermissionsManager = new AndroidJavaClass("com.Solvidex.PermissionsManager");
 		PermissionsManager.CallStatic("Request_Permission", permission);
+		PermissionsManager.Dispose();
 	}
 
 	public void Result_Request_Permission(string result)
