@@ -401,6 +401,8 @@ public class BlockBoard : Board
 	private IEnumerator Co_ShowHint()
     {
         yield return new WaitForSeconds(UserInfo.Hint_Timer);
+        if (BoardData.hintData == null)
+            yield break;
         Direction dir = Direction.NONE;
 
         if (BoardData.hintData.Target.x < BoardData.hintData.Active.X)
@@ -479,6 +481,7 @@ public class BlockBoard : Board
 	{
 		Debug.Log("Shuffle");
 		HideHint();
+		int tries = 0;
 		while(true)
 		{
 			for (int i = 0; i < X; i++)
@@ -499,7 +502,7 @@ public class BlockBoard : Board
 			}
 
 			//힌트 없으면 계속
-			if (CheckHint())
+			if (CheckHint() || ++tries >= X * Y)
 			{
 				break;
 			}
