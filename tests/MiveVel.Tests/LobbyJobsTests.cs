@@ -8,6 +8,7 @@ using System.Linq;
 using System.Threading;
 using Petito_Share.ClientServerPacket.ToClient;
 using Petito_Share.ClientServerPacket.ToServer;
+using ShareLib.Network.Http;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -120,7 +121,45 @@ public class LobbyJobsTests : GameTest
         Assert.Empty(links);
     }
 
+    [Fact]
+    public void A_request_that_fails_does_not_hold_back_the_next()
+    {
+        StartToLobby();
+        HttpRequesterBase.ResponseState? failed = null;
+        ServerTimeResponse time = null;
+
+        HttpManager.Instance.RunRequest_Normal<ServerTimeRequest, ServerTimeResponse>(new ServerTimeRequest(), (res, req) => time = res, (s, m) => { });
+        Assert.True(RunUntil(() => time != null), "the requests before are answered");
+        time = null;
+
+        // the network is down for one request: its requester points at a port that nothing listens on
+        var requester = HttpManager.Instance.GameRequester;
+        var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        HttpManager.Instance.GameRequester = Petito_Share.ClientSupport.PetitoHttpGameRequesterCreator.Create("http://127.0.0.1:" + port + "/", (m, e) => { },
+            new ShareLib.Network.Packet.DataSerializer.ProtoBufSerializerWithTypeModel(new PetitoClientPacketDataSerializerRequest()),
+            new ShareLib.Network.Packet.DataSerializer.ProtoBufSerializerWithTypeModel(new PetitoClientPacketDataSerializerResponse()), 1);
+        HttpManager.Instance.RunRequest_Normal<ServerTimeRequest, ServerTimeResponse>(new ServerTimeRequest(), (res, req) => { }, (s, m) => failed = s);
+        Assert.True(RunUntil(() => failed != null), "the failure reaches the caller");
+
+        HttpManager.Instance.GameRequester = requester;
+        HttpManager.Instance.RunRequest_Normal<ServerTimeRequest, ServerTimeResponse>(new ServerTimeRequest(), (res, req) => time = res, (s, m) => { });
+        Assert.True(RunUntil(() => time != null), "the next request is answered");
+    }
+
     // ---- puzzle ----
+
+    [Fact]
+    public void Stage_scores_loaded_again_count_each_stage_once_in_the_total()
+    {
+        var scores = new System.Collections.Generic.Dictionary<int, int> { [1] = 100, [2] = 50 };
+        UserInfo.SetStageScores(scores);
+        UserInfo.SetStageScores(scores);
+
+        Assert.Equal(150, UserInfo.GetStageTotalScore());
+    }
 
     static void Swap(int x1, int y1, int x2, int y2) =>
         Host.Drag(Host.WorldToScreen(new Vector3(x1, -y1)), Host.WorldToScreen(new Vector3(x2, -y2)));
@@ -297,6 +336,12 @@ public class LobbyJobsTests : GameTest
     }
 
     // ---- library ----
+
+    [Fact]
+    public void Story_text_keeps_a_bracket_that_opens_no_tag()
+    {
+        Assert.Equal(new[] { "a", "<", "b" }, TextSplitter.Instance.SplitText("a<b"));
+    }
 
     static void OpenLibraryAndFirstStory()
     {

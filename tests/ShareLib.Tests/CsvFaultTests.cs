@@ -1,5 +1,6 @@
-// Faults in the rules the CSV job rests on: line and column splitting, quoting, short rows.
+// Faults in the rules the CSV job rests on: line and column splitting, quoting, short rows, numbers in any culture.
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using ShareLib.CSVSerializer;
@@ -19,6 +20,13 @@ public class CsvLevel : ICSVRowSerializer
     public int Id, Stars;
     public void Serialize(ICSVRowWriter w) { w.Write("id", Id); w.Write("stars", Stars); }
     public void Deserializer(ICSVRowReader r) { r.Read("id", ref Id); r.Read("stars", ref Stars, 3); }
+}
+
+public class CsvRate : ICSVRowSerializer
+{
+    public int Id; public double Rate;
+    public void Serialize(ICSVRowWriter w) { w.Write("id", Id); w.Write("rate", Rate); }
+    public void Deserializer(ICSVRowReader r) { r.Read("id", ref Id); r.Read("rate", ref Rate); }
 }
 
 public class CsvFaultTests
@@ -57,5 +65,22 @@ public class CsvFaultTests
     {
         var rows = CSVSerializer.CSVSerializer.Deserialize<CsvLevel>(new MemoryStream(Encoding.UTF8.GetBytes("id,stars\n1,2\n7\n")));
         Assert.Equal(new[] { 2, 3 }, rows.ConvertAll(r => r.Stars));
+    }
+
+    [Fact]
+    public void FractionWrittenAndReadUnderACommaDecimalCulture_RoundTrips()
+    {
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            var ms = new MemoryStream();
+            CSVSerializer.CSVSerializer.Serialize(new List<CsvRate> { new() { Id = 1, Rate = 1.5 } }, ms);
+            ms.Position = 0;
+            var back = CSVSerializer.CSVSerializer.Deserialize<CsvRate>(ms);
+            Assert.Equal(1.5, back[0].Rate);
+            Assert.Equal(1, back[0].Id);
+        }
+        finally { CultureInfo.CurrentCulture = culture; }
     }
 }

@@ -81,6 +81,27 @@ public class NetworkFaultTests
     }
 
     [Fact]
+    public void Http_UserRequest_IsRetriedAsOftenAsTheRequesterIsSetTo()
+    {
+        int calls = 0;
+        using var server = new LoopbackHttpServer((page, body) => ++calls <= 3 ? LoopbackHttpServer.Fail
+            : HttpRequesterTests.ServerWriter().Serializer(new FixedSizeHttpBinaryHeader { EncriptType = 1, EntriptKey = 9 }, new UserGameStartCountResponse { GameStartCount = 7 }));
+        var requester = PetitoHttpGameRequesterCreator.Create(server.Host, (m, e) => { },
+            new ProtoBufSerializerWithTypeModel(new PetitoClientPacketDataSerializerRequest()),
+            new ProtoBufSerializerWithTypeModel(new PetitoClientPacketDataSerializerResponse()), 1);
+        requester.DefaultReTryCount = 4;
+        requester.SetUserAccessInfo(1, "uuid");
+        UserGameStartCountResponse got = null; HttpRequesterBase.ResponseState? error = null;
+        requester.RequestUser<UserGameStartCountRequest, UserGameStartCountResponse, object>(new UserGameStartCountRequest(), null,
+            (r, d) => got = r, (s, m) => error = s, false);
+
+        Assert.True(WaitFor(() => got != null || error != null, () => requester.Update(TimeSpan.FromMilliseconds(5))));
+        Assert.Null(error);
+        Assert.Equal(7, got.GameStartCount);
+        Assert.Equal(4, calls);
+    }
+
+    [Fact]
     public void FrameReadAtAnOffset_DecodesAsFromItsStart_AndLeavesTheBufferAsItWas()
     {
         var framing = new PakcetSerializerWithNoPacketSize<FixedSizeHttpBinaryHeader>(new FixedSizeHttpBinaryHeaderSerializer(), new ProtoBufSerializer(), TcpTests.XorStore());
