@@ -199,18 +199,20 @@ public class LobbyJobsTests : GameTest
         SwapUntil(ended);
     }
 
-    /// <summary>Swaps each block with the one below, top to bottom, until the condition holds (a swap that matches nothing rolls back);
-    /// up to three rounds, as the refills are random.</summary>
+    /// <summary>Swaps each block with the one below and the one to its right, top to bottom, until the condition holds (a swap
+    /// that matches nothing rolls back); up to three rounds, as the refills are random.</summary>
     static void SwapUntil(Func<bool> ended)
     {
         for (int round = 0; round < 3 && !ended(); round++)
-        for (int y = 0; y < 6 && !ended(); y++)
+        for (int y = 0; y < 7 && !ended(); y++)
             for (int x = 0; x < 7 && !ended(); x++)
-            {
-                if (BoardData.State != BoardState.IDLE) RunUntil(() => BoardData.State == BoardState.IDLE);
-                Swap(x, y, x, y + 1);
-                RunUntil(() => ended() || BoardData.State == BoardState.IDLE);
-            }
+                foreach (var (dx, dy) in new[] { (0, 1), (1, 0) })
+                {
+                    if (ended() || x + dx > 6 || y + dy > 6) continue;
+                    if (BoardData.State != BoardState.IDLE) RunUntil(() => BoardData.State == BoardState.IDLE);
+                    Swap(x, y, x + dx, y + dy);
+                    RunUntil(() => ended() || BoardData.State == BoardState.IDLE);
+                }
     }
 
     [Fact]
