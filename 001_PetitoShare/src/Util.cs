@@ -223,14 +223,9 @@ public class Util {
 	public class XMLUtil {
 		public static void XmlWrite(string file, object data) {
 			// 書き込む
-			StreamWriter sw = new StreamWriter(file);
-			try {
+			using (StreamWriter sw = new StreamWriter(file)) {
 				XmlSerializer xs = new XmlSerializer(data.GetType());
 				xs.Serialize(sw, data);
-			}
-			finally {
-				sw.Close();
-				sw.Dispose();
 			}
 		}
 
@@ -239,14 +234,9 @@ public class Util {
 
 			if (File.Exists(file)) {
 				// 読み込む
-				StreamReader sr = new StreamReader(file);
-				try {
+				using (StreamReader sr = new StreamReader(file)) {
 					XmlSerializer xs = new XmlSerializer(typeof(T));
 					ret = xs.Deserialize(sr);
-				}
-				finally {
-					sr.Close();
-					sr.Dispose();
 				}
 			}
 
@@ -255,14 +245,9 @@ public class Util {
 		public static void XmlRead<T>(string file, ref object data) where T : class {
 			if (File.Exists(file)) {
 				// 読み込む
-				StreamReader sr = new StreamReader(file);
-				try {
+				using (StreamReader sr = new StreamReader(file)) {
 					XmlSerializer xs = new XmlSerializer(typeof(T));
 					data = xs.Deserialize(sr);
-				}
-				finally {
-					sr.Close();
-					sr.Dispose();
 				}
 			}
 		}
