@@ -106,7 +106,7 @@ public class Option_UI : UI_Component_PopUp
 
                 break;
             case "cs":
-                string url = String.Format(DB.Get_DBSetting(Const.GameSetting_Key.Contact_page_new.GetDescription()), Uri.EscapeDataString(Convert.ToString(UserInfo.User_SVKey)), Uri.EscapeDataString(UserInfo.User_Nickname ?? string.Empty), Uri.EscapeDataString(Application.version ?? string.Empty), Uri.EscapeDataString(SystemInfo.operatingSystem ?? string.Empty));
+                string url = String.Format(DB.Get_DBSetting(Const.GameSetting_Key.Contact_page_new.GetDescription()), Uri.EscapeDataString(UserInfo.User_SVKey ?? string.Empty), Uri.EscapeDataString(UserInfo.User_Nickname ?? string.Empty), Uri.EscapeDataString(Application.version ?? string.Empty), Uri.EscapeDataString(SystemInfo.operatingSystem ?? string.Empty));
                 Application.OpenURL(url);
                 break;
             case "prologue":
