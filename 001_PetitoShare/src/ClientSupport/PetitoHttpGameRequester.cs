@@ -321,7 +321,7 @@ namespace Petito_Share.ClientSupport
 
         static void RegistNormalPacket(PetitoHttpGameRequester requester)
         {
-            requester.Bind<AccountLinkCheckRequest>("AccountCreate.aspx");
+            requester.Bind<AccountLinkCheckRequest>("AccountLinkCheck.aspx");
             requester.Bind<LoginAccountWithLinkBenderRequest>("LoginAccountWithLinkBender.aspx");
             requester.Bind<AccountCreateRequest>("AccountCreate.aspx");
             requester.Bind<ServerTimeRequest>("ServerTime.aspx");

@@ -9,7 +9,7 @@ namespace Petito_Share.ClientServerPacket.ToServer
     [ProtoContract]
     public class AccountLinkCheckRequest : IToServerPacketBase
     {
-        public const string PAGE_NAME = "AccountCreate.aspx";
+        public const string PAGE_NAME = "AccountLinkCheck.aspx";
 
         private AppleAccountLink appleAccountLink;
 
