@@ -67,7 +67,7 @@ namespace ShareLib.CSVSerializer
             return csvLineStartIndexList;
         }
 
-        static public List<string> ParsingCSVLineToColumeList(string line, int defaultListCapacity = 0)
+        static public List<string> ParsingCSVLineToColumeList(string line, int defaultListCapacity = 0, char delimiter = CSV_DIVISION_CHAR)
         {
             var csvColumeStartIndexList = new List<string>(defaultListCapacity);
 
@@ -80,7 +80,7 @@ namespace ShareLib.CSVSerializer
                     if(0 == braceCount) ++braceCount;
                     else --braceCount;
                 }
-                else if(line[i] == ',')
+                else if(line[i] == delimiter)
                 {
                     if(braceCount == 0)
                     {
