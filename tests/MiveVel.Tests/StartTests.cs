@@ -85,4 +85,18 @@ public class StartTests : GameTest
         Assert.Equal((key, nick), (UserInfo.User_KEY, UserInfo.User_Nickname));
         Assert.Empty(Host.Errors);
     }
+
+    [Fact]
+    public void A_collected_progress_value_leaves_the_newer_one_of_its_id_registered()
+    {
+        MakeAndDropProgressValue();
+        var now = new MiveVel.Observer.Subject<float>(0.5f, StaticID.UPDATE_STATE_VALUE);
+        GC.Collect();
+        GC.WaitForPendingFinalizers();
+        Assert.Equal(0.5f.ToString(), MiveVel.Observer.ObserverManager.instance.Get_Property_Value(StaticID.UPDATE_STATE_VALUE));
+        GC.KeepAlive(now);
+    }
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    static void MakeAndDropProgressValue() => new MiveVel.Observer.Subject<float>(0.25f, StaticID.UPDATE_STATE_VALUE);
 }

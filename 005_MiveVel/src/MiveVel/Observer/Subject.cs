@@ -14,7 +14,7 @@ namespace MiveVel.Observer
             has_value = (TYPE_OBJECT)val;
             has_property_name = id;
 
-            ObserverManager.instance.Regist_Property<TYPE_OBJECT>(id, val);            
+            ObserverManager.instance.Regist_Property<TYPE_OBJECT>(id, val, this);            
         }
 
         protected internal void Set_value( TYPE_OBJECT val )
@@ -31,7 +31,7 @@ namespace MiveVel.Observer
 
         ~Subject()
         {
-            ObserverManager.instance.UnRegist_Property( has_property_name );
+            ObserverManager.instance.UnRegist_Dead_Property( has_property_name );
         }
     }
 
