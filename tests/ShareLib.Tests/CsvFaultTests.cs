@@ -89,9 +89,9 @@ public class CsvFaultTests
     {
         var path = Path.GetTempFileName();
         using (var file = File.Create(path))
-            CSVSerializer.CSVSerializer.Serialize(new List<CsvNote> { new() { Id = 1, Text = "a, \"b\"\nc" }, new() { Id = 2, Text = "d" } }, file);
+            CSVSerializer.CSVSerializer.Serialize(new List<CsvNote> { new() { Id = 1, Text = "a, \"b\"\r\nc" }, new() { Id = 2, Text = "d" } }, file);
         var table = TextFieldRader.GetDataTableFromCSVFile(path);
         File.Delete(path);
-        Assert.Equal(new object[] { "1", "a, \"b\"\nc", "2", "d" }, new[] { table.Rows[0]["id"], table.Rows[0]["text"], table.Rows[1]["id"], table.Rows[1]["text"] });
+        Assert.Equal(new object[] { "1", "a, \"b\"\r\nc", "2", "d" }, new[] { table.Rows[0]["id"], table.Rows[0]["text"], table.Rows[1]["id"], table.Rows[1]["text"] });
     }
 }

@@ -27,10 +27,8 @@ namespace ShareLib.CSVSerializer
                         }
                     }
 
-                    while (!sr.EndOfStream)
+                    foreach (string line in CSVUtil.ParsingCSVToLineList(sr.ReadToEnd()))
                     {
-                        string line = sr.ReadLine();
-                        while (line.Split('"').Length % 2 == 0 && !sr.EndOfStream) line += "\n" + sr.ReadLine();
                         string[] rows = CSVUtil.ParsingCSVLineToColumeList(line, 0, delimiter).ConvertAll(CSVUtil.ConvertCSVStringToString).ToArray();
 
                         for (int i = 0, length = rows.Length; i < length; ++i)
